@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ButtonOpenFAQs : MonoBehaviour
+{
+    private void OnClick()
+    {
+        HelpshiftPlugin.Instance.ShowFAQs();
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ButtonOpenHelpShift : MonoBehaviour
+{
+    private void OnClick()
+    {
+        HelpshiftPlugin.Instance.ShowSupport();
+    }
+}

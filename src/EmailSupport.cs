@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class EmailSupport
+{
+	public static void OpenEmail(string subjectDetail, string body)
+	{
+		HelpshiftPlugin.Instance.ShowSupport();
+	}
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+using pririto.playerevents;
+
+public class FacebookLoginReceiptPopup : MonoBehaviour
+{
+    [SerializeField] private UILabel creditsAmountLabel; 
+
+    void OnEnable()
+    {
+		Package p = PackagesManager.GetPackageByIndex("credits", 0);
+		
+		creditsAmountLabel.text = "+" + ((PackagesManager.GetTotalAmountByPackage(p))/2).ToString("##,##0");	
+	}
+	
+    //called from button
+    private void Collect()
+    {
+    }
+}

@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class FadeInOnActivate : MonoBehaviour
+{
+    public float delay;
+	public bool runOnce;	
+	bool ranAlready;
+	UIWidget widget;
+	UIWidget panel;
+    public float fadeToAlpha = 1;
+    public float fadeTime = 1;
+
+
+    void OnEnable()
+    {		
+		if(runOnce && ranAlready) return;
+		if(delay == 0)
+		{
+			FadeIt();
+		}
+		else
+		{
+			CancelInvoke();
+			Invoke("FadeIt", delay);
+		}
+		widget = gameObject.GetComponent<UIWidget>();
+		if(widget!=null)
+		{
+			widget.alpha = 0;
+		}
+		else
+		{
+			var tempPanel = gameObject.GetComponent<UIPanel>();
+			if(tempPanel!=null) tempPanel.alpha = 0;
+		}
+    }
+	
+	void FadeIt()
+	{
+		ranAlready = true;
+        TweenAlpha.Begin(gameObject, fadeTime, fadeToAlpha);	
+	}
+    
+}

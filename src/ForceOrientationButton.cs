@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ForceOrientationButton : MonoBehaviour
+{
+	public ScreenRecognizer SR;
+	public ScreenRecognizer.Orientation orientation = ScreenRecognizer.Orientation.LANDSCAPE;
+
+	void OnClick()
+	{
+	}
+}

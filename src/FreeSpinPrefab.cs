@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class FreeSpinPrefab : MonoBehaviour
+{
+    private bool preInitialize;
+
+    private void Start()
+    {
+    }
+
+    private void Update()
+    {
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using com.ether.extension;
+
+public class GameBackgroundSwitcher : MonoBehaviour {
+	
+
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class HideInKindleIOS : MonoBehaviour
+{
+	void Awake()
+	{
+	}
+
+	void OnEnable()
+	{
+	}
+
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class HideOnLevelWasLoaded : MonoBehaviour 
+{
+
+	void OnLevelWasLoaded() 
+	{
+		NGUITools.SetActive(gameObject, false);
+	}
+	
+	void Update() 
+	{
+	
+	}
+}

@@ -1,0 +1,79 @@
+using UnityEngine;
+
+[ExecuteInEditMode()]
+[RequireComponent(typeof(UIWidget))]
+[AddComponentMenu("SuperLuckyCasino/UI/Limit Widget Size (UISprite, UITexture, UILabel)")]
+public class LimitWidgetSize : MonoBehaviour {
+	public Vector2 sizeLimits = new Vector2(200, 200);
+	[Tooltip("Limit the sprite, on start  (Run once)")]
+	public bool limitOnStart = true;
+	[Tooltip("Limit the sprite, any time it changes (Run on transform.hasChanged)")]
+	public bool limitAlways = false;
+
+	[Tooltip("For testing, in editor")]
+	public bool limitNow = false;
+
+	private UIWidget _widget;
+
+	// Use this for initialization
+	void Start () {
+        LimitWidget();
+	}
+
+	private UIWidget widget
+	{
+		get
+		{
+			if(!_widget)
+			{
+				_widget = GetComponent<UIWidget>();
+			}
+
+			return _widget;
+		}
+	}
+
+
+	void LimitWidget()
+	{
+		if(widget == null) return;
+
+		float gap = widget.transform.localScale.x - sizeLimits.x;
+		float gap2 = widget.transform.localScale.y - sizeLimits.y;
+		
+		if(gap > 0 || gap2 > 0)
+		{
+			float ratio;
+			if(gap > gap2)
+			{
+				ratio = sizeLimits.x / widget.transform.localScale.x;
+				transform.localScale = new Vector2(transform.localScale.x, transform.localScale.y) * ratio;
+			}
+			else
+			{
+				ratio = sizeLimits.y / widget.transform.localScale.y;
+				transform.localScale = new Vector2(transform.localScale.x, transform.localScale.y) * ratio;
+			}
+		}
+	}
+
+    void Update()
+    {
+       if(limitAlways)
+       {
+           if(transform.hasChanged)
+           {
+               LimitWidget();
+           }
+       }
+   }
+   	
+	void OnValidate()
+	{
+		if(limitAlways)
+		{
+			LimitWidget();
+		}
+	}
+	
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LockOrientation : MonoBehaviour 
+{
+
+	[SerializeField]
+	private ScreenRecognizer.Orientation OrientationToApply = ScreenRecognizer.Orientation.LANDSCAPE;
+
+}

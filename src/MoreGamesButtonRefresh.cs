@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MoreGamesButtonRefresh : MonoBehaviour
+{
+	void OnClick()
+	{
+		MoreGamesBonusManager.Instance.OpportuneRefresh();
+	}
+}

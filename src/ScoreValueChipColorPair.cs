@@ -1,0 +1,4 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ScoreValueChipColorPair : SerializableKeyValuePair<int, ChipLayout.E_CHIP_COLOR> {}

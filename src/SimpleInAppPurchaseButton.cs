@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class SimpleInAppPurchaseButton : MonoBehaviour
+{
+
+    [SerializeField]
+    private string PackageName = "jewel_crush_no_ads";
+
+    void OnClick()
+    {
+        doPurchase();
+    }
+
+    private void doPurchase()
+    {
+        App.Purchases.Purchase(PackageName);
+
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class StoreInstance : MonoBehaviour {
+	
+	void Start () {
+
+	}
+
+	void Update ()  {
+	
+	}
+}

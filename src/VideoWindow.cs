@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class VideoWindow : MonoBehaviour 
+{
+	public void OnEnable()
+	{
+	}
+	
+	public void OnDisable()
+	{
+	}
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class VipPreviewer
+{
+	private static PurchaseModel selectedPack = null;
+	
+	public static PurchaseModel LastSelectedPack {
+		get 
+		{ 
+			return selectedPack; 
+		}
+	}
+
+	public static void NewPackSelected(PurchaseModel pack)
+	{
+		selectedPack = pack;
+		NotificationCenter.DefaultCenter.PostNotification((Component)null, "UpdateVipPreview");
+	}
+}
+
+public class SaleWindowManager
+{
+	public static SaleWindowManager Instance
+	{
+		get
+		{
+			return new SaleWindowManager();
+		}
+	}
+
+	public void SetSaleAndShow(string type)
+	{
+		if (type == "limited")
+		{
+			OtherWindowsManager.Instance.ClearQueueAndDisableCurrentWindow();
+			ConnectionlessPopupManager.EnableWindow<LimitedTimePackage>();
+		}
+	}
+
+}

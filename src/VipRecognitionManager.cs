@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class VipRecognitionManager
+{
+
+
+	public static bool PlayerIsWhale
+	{
+		get
+		{
+			return App.Player.TotalPurchase > 90;
+		}
+	}
+}

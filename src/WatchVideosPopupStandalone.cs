@@ -1,0 +1,8 @@
+using UnityEngine;
+using CielaSpike;
+
+public class WatchVideosPopupStandalone : MonoSingleton<WatchVideosPopupStandalone> {
+		
+	void OnEnable() {
+	}
+}

@@ -1,0 +1,18 @@
+using System.Collections;
+using System.Collections.Generic;
+
+namespace pririto.storage
+{
+	public class LocationsModel : DefaultModel
+	{		
+		public LocationsModel() : base()
+		{						
+		}
+		
+		public LocationsModel(IDictionary data) : base(data)
+		{
+		}
+
+
+	}
+}

@@ -1,0 +1,9 @@
+namespace pririto.storage
+{
+	public class PackagesModel : DefaultModel
+	{		
+		public PackagesModel() : base()
+		{						
+		}		
+	}
+}
