@@ -6,7 +6,6 @@
  * AdsWrapper.
  */
 using P31.PartnerSDKs.Chartboost;
-using SimpleJSON;
 using System;
 using pririto.plugins;
 using pririto.storage;

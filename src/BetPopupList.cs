@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Com.Scheduler;
 using UnityEngine;
 
 #pragma warning disable 0108

@@ -5,9 +5,9 @@
 using UnityEngine;
 
 public class BoxColliderSetSizeToTransform : MonoBehaviour {
-    [ToolTip("True: only runs on start\nFalse: run every frame")]
+    [Tooltip("True: only runs on start\nFalse: run every frame")]
     [SerializeField] bool runOnce;
-    [ToolTip("The box collider will match the local scale of this object")]
+    [Tooltip("The box collider will match the local scale of this object")]
     [SerializeField] Transform transformToMatch;
 
     BoxCollider boxCollider;

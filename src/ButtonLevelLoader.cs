@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using com.garlera.flash2unity;
 #pragma warning disable 1591
 
 /// <summary>
@@ -268,7 +267,7 @@ public class ButtonLevelLoader : MonoBehaviour
 
 		if (reelsBG)
 		{
-			if (SlotsLiteConstants.getGame() == SlotsLiteConstants.GameMode.MC1)
+			if (SlotsLiteConstants.getGame() == SlotsLiteConstants.GameNames.MC1)
 			    reelsBG.color = levelDef.background;
 			else
                 reelsBG.color = levelDef.reelsBG;
@@ -718,7 +717,7 @@ public class ButtonLevelLoader : MonoBehaviour
 				unlockLocationDialog.SetUnlockWindow(levelDef.levelName, levelDef.unlockLevel);
 			}
 
-			if (levelManager.lockedMessage && SlotsLiteConstants.getGame() != SlotsLiteConstants.GameMode.MC1)
+			if (levelManager.lockedMessage && SlotsLiteConstants.getGame() != SlotsLiteConstants.GameNames.MC1)
 			{
 				levelManager.lockedMessage.ShowMessage(String.Format(Localization.Localize("locked_until_level_6"), unlockLevel));
 			}

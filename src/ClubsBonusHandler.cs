@@ -29,7 +29,7 @@ public class ClubsBonusHandler : DefaultHandler
 		if (!FeatureLocker.Instance.HasFeature("CLUBS"))
 			return;
 
-		if (!FeatureLocker.IsFeatureUnlocked("CLUBS"))
+		if (!FeatureLocker.IsFeatureUnlocked("CLUBS", 8))
 			return;
 
 		int saleprice = Mathf.RoundToInt(currentPurchase.SalePrice);

@@ -245,7 +245,7 @@ public class DebugGame : MonoBehaviour
 				if (GUILayout.Button("Force Incentive Popup", GUILayout.Height(88)) && Blackjack.Instance)
 				{
 					AdsWrapper.RewardedVideosCallback = Blackjack.Instance.ApplyBonus;
-					ConnectionlessPopupManager.EnableWindow<WatchVideosPopupStandalone>(depth:128);
+					ConnectionlessPopupManager.EnableWindow<WatchVideosPopupStandalone>(priority:128);
 					AdsWrapper.ForceAdsToShow();
 					CloseWindow();
 				}
@@ -262,12 +262,12 @@ public class DebugGame : MonoBehaviour
                 {
                     // EnableWindow returns the RatingsFlow window, and the forced prompt is opened
                     // on it straight away.
-                    RatingsFlow flow = ConnectionlessPopupManager.EnableWindow<RatingsFlow>(depth: 128);
+                    RatingsFlow flow = ConnectionlessPopupManager.EnableWindow<RatingsFlow>(priority: 128);
                     flow.ForceOpenPromptInviter();
                 }
                 if (GUILayout.Button("Show Rating", GUILayout.Height(88)))
                 {
-                    RatingsFlow flow = ConnectionlessPopupManager.EnableWindow<RatingsFlow>(depth: 128);
+                    RatingsFlow flow = ConnectionlessPopupManager.EnableWindow<RatingsFlow>(priority: 128);
                     flow.ForceOpenPromptRating();
                 }
                 // This button is drawn only while a Blackjack instance exists. Its label reads the
@@ -318,7 +318,7 @@ public class DebugGame : MonoBehaviour
 		        if (GUILayout.Button("Next LTO", GUILayout.Height(88)))
 		        {
                     // Enable and then reset cycle
-                    ConnectionlessPopupManager.EnableWindow<LimitedTimePackage>(depth: 128).CycleLTO();
+                    ConnectionlessPopupManager.EnableWindow<LimitedTimePackage>(priority: 128).CycleLTO();
                 }
 			GUILayout.EndHorizontal();
             

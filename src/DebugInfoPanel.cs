@@ -111,7 +111,7 @@ public class DebugInfoPanel : MonoBehaviour
 	
 	private string CurrentLevelInfo()
 	{
-		if (SlotsLiteGame.currentScene != Scenes.MainMenu)
+		if (SlotsLiteGame.currentScene != SlotsLiteGame.GameScenes.mainMenu)
 			return "\n[ff4499]" + LevelManager.CurrentLevel.levelName + "[-]\n  [999999]price:[-] " + LevelManager.CurrentLevel.price.ToString("0.00")
 					+ "  [999999]hasPowerSpins:[-] " + LevelManager.CurrentLevel.hasPowerSpins.ToString() 
 					+ "  [999999]miniGame:[-] " + LevelManager.CurrentLevel.miniGame.ToString();
@@ -126,7 +126,7 @@ public class DebugInfoPanel : MonoBehaviour
 				+ AbstractWindowsManager.Instance.DebugGetQueuedWindowsList();
 	}
 	
-	public void AddInfo(string name, string text, bool showName = true)
+	public void AddInfo(string name, string text = "", bool showName = true)
 	{
 		if( infoLabels.ContainsKey( name ) )
 		{

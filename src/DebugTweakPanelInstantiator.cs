@@ -3,6 +3,7 @@
  * destroys itself. The flag is static, so hiding carries across instances.
  */
 using UnityEngine;
+using com.ether.extension;
 
 public class DebugTweakPanelInstantiator : MonoBehaviour {
 	

@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.ootii.Messages;
 using pririto.core;
 using pririto.common;
 using pririto.patterns;

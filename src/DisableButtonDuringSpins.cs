@@ -70,7 +70,7 @@ public class DisableButtonDuringSpins : MonoBehaviour
 	{
 		if(disableDuringSpins)
 		{
-			if(MonoSingleton<ReelsManager>.Instance.GetSpinState() != ReelsManager.SpinState.STATIONARY)
+			if(MonoSingleton<ReelsManager>.Instance.GetSpinState() != ReelsManager.SpinState.Idle)
 				return true;
 		}
 		

@@ -1,6 +1,4 @@
 using UnityEngine;
-using com.ether.epix.events;
-using com.ether.utils;
 
 public class EnableWhenTold : MonoBehaviour{
 

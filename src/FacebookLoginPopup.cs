@@ -9,7 +9,7 @@ public class FacebookLoginPopup : MonoBehaviour
 
     void OnEnable()
     {
-		Package p = PackagesManager.GetPackageByIndex("credits", 0);
+		var p = PackagesManager.GetPackageByIndex("credits", 0);
 		
 		creditsAmountLabel.text = "+" + ((PackagesManager.GetTotalAmountByPackage(p))/2).ToString("##,##0");
     }

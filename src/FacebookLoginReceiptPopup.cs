@@ -7,7 +7,7 @@ public class FacebookLoginReceiptPopup : MonoBehaviour
 
     void OnEnable()
     {
-		Package p = PackagesManager.GetPackageByIndex("credits", 0);
+		var p = PackagesManager.GetPackageByIndex("credits", 0);
 		
 		creditsAmountLabel.text = "+" + ((PackagesManager.GetTotalAmountByPackage(p))/2).ToString("##,##0");	
 	}

@@ -12,6 +12,8 @@ public class FeatureLocker : MonoBehaviour
     public static string featureToLaunch = string.Empty;
     public delegate void LaunchFeatures(string name);
     public static event LaunchFeatures LaunchFeatureCreepers;
+    // Unlock levels of the CLUBS feature's stages.
+    public enum ClubFeature { CLUB_JOINED = 8 }
 
     public List<LockedFeature> featureList = new List<LockedFeature>();
 
@@ -190,9 +192,9 @@ public class FeatureLocker : MonoBehaviour
                 FeaturePopUp fp = popUp.GetComponent<FeaturePopUp>();
                 fp.SetUp(featureItem.featureName, featureItem.GetLocalizedFeatureName, featureItem.spriteName, featureItem.spriteAtlas, featureItem.launchOptions, featureItem.showWarning, featureItem.GetLocalizedInfoFromKey);
                 if (featureItem.launchOptions) {
-                    AbstractWindowsManager.Instance.AddToQueue(popUp, WindowsManager.WindowAttributes.DefaultPriorityIndex+3);
+                    AbstractWindowsManager.Instance.AddToQueue(popUp, OtherWindowsManager.WindowAttributes.DefaultPriorityIndex+3);
                 } else {
-                    AbstractWindowsManager.Instance.AddToQueue(popUp, WindowsManager.WindowAttributes.DefaultPriorityIndex+2);
+                    AbstractWindowsManager.Instance.AddToQueue(popUp, OtherWindowsManager.WindowAttributes.DefaultPriorityIndex+2);
                 }
             }
 

@@ -3,6 +3,7 @@
  * saved-layouts manager raises its layout-changed event.
  */
 using UnityEngine;
+using Com.EpixCode.Util.Events;
 
 public class FireNotificationOnEnable : MonoBehaviour
 {

@@ -227,7 +227,7 @@ public class FreeSpinUI : MonoSingleton<FreeSpinUI>
 
 	public void UpdateFreeSpinsText()
 	{
-		if(MonoSingleton<GameControlUI>.Instance.showCoinStacks == GameControlUI.CoinStackDisplayType.Freespin)
+		if(MonoSingleton<GameControlUI>.Instance.showCoinStacks == GameControlUI.InGameCoinStacksOption.AllWins)
 		{
 			CancelInvoke(); 
 			Invoke("UpdateFreeSpinsPayout", 1.75f);
@@ -451,7 +451,7 @@ public class FreeSpinUI : MonoSingleton<FreeSpinUI>
 				respinStreakMessage.Hide();
 				freeSpinStatusBar.GetComponent<UIPanel>().alpha = 1;
 
-				if (slotsEngine.machine.NextToken() == SlotMachine.SpinType.BASESPIN)
+				if (slotsEngine.machine.NextToken() == SlotMachine.SpinType.NORMAL)
 				{
 					MonoSingleton<GameControlUI>.Instance.ShowSpinControls();
 				}

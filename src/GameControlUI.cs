@@ -774,7 +774,7 @@ public class GameControlUI : MonoSingleton<GameControlUI>
     args.Add("Amount", (int)1);
     App.Tracker.track(Events.LOCATION_MINIGAME + " " + LevelManager.CurrentLevel.levelName, args, false);
 
-    ConnectionlessPopupManager.EnableWindow<WaitForMiniGameComplete>(ConnectionlessPopupManager.EzAlert.EZ_ALERT_TOP,true);
+    ConnectionlessPopupManager.EnableWindow<WaitForMiniGameComplete>(WindowDepths.DEPTH_128,true);
   }
 
 
@@ -861,7 +861,7 @@ public class GameControlUI : MonoSingleton<GameControlUI>
     }
     else
     {
-      ConnectionlessPopupManager.EnableWindow<OutOfCreditsMessage>(ConnectionlessPopupManager.EzAlert.EZ_ALERT_TOP, true);
+      ConnectionlessPopupManager.EnableWindow<OutOfCreditsMessage>(OOCFlow.priority_OutOfCreditsMessage, true);
     }
   }
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using Com.EpixCode.Util.Events;
 
 public class HandLayout : MonoBehaviour {
 
@@ -184,7 +185,7 @@ public class HandLayout : MonoBehaviour {
 		Debug.LogWarning("SAVE LAYOUT = " + UISavedLayoutsManager.currentLayoutType);
 		if(trueFalse == true) // This is the left hand (the one that moves)
 		{
-			if(UISavedLayoutsManager.currentLayoutType == UIType.Landscape)
+			if(UISavedLayoutsManager.currentLayoutType == UISavedLayoutType.Landscape)
 			{
 				isSplit = true;
 				if(transform != null)
@@ -212,7 +213,7 @@ public class HandLayout : MonoBehaviour {
 		}
 		else // This is the right hand (the one that doesnt move)
 		{
-			if(UISavedLayoutsManager.currentLayoutType == UIType.Landscape)
+			if(UISavedLayoutsManager.currentLayoutType == UISavedLayoutType.Landscape)
 			{
 				if(transform != null)
 					transform.localPosition = HandPosition2Landscape;
@@ -400,7 +401,7 @@ public class HandLayout : MonoBehaviour {
 			/*
 			 * Set the dd and highlight title in the appropriate place anytime the cards get highlighted
 			 * */
-			if(UISavedLayoutsManager.currentLayoutType == UIType.Landscape)
+			if(UISavedLayoutsManager.currentLayoutType == UISavedLayoutType.Landscape)
 			{
 				if( isSplit )
 				{

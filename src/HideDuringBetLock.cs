@@ -1,4 +1,5 @@
 using UnityEngine;
+using com.ether.extension;
 
 public class HideDuringBetLock : MonoBehaviour
 {

@@ -38,7 +38,7 @@ public class ItemDisplay : MonoBehaviour
                 itemTexture.mainTexture = tex;
                 itemTexture.MakePixelPerfect();
 
-                if (packageScale == 1 && consumable == Consumable.CREDITS)
+                if (packageScale == 1 && consumable == Consumable.credits)
                 {
                     itemTexture.transform.localScale = itemTexture.transform.localScale * 0.7f;
                 }
@@ -53,7 +53,7 @@ public class ItemDisplay : MonoBehaviour
         string sizeName = "_" + Mathf.Min(packageScale, 6).ToString();
 
         // Only credits have themed, size-dependent textures
-        if (consumable != Consumable.CREDITS)
+        if (consumable != Consumable.credits)
         {
             dirName = string.Empty;
             sizeName = string.Empty;

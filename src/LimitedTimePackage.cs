@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using Com.EpixCode.Util.Events;
 
 public class LimitedTimePackage : MonoBehaviour {
 	[Tooltip("Credits amount label")]

@@ -5,6 +5,7 @@
  * manualHeight changes, and when refreshNow is ticked, in the editor as well.
  */
 using UnityEngine;
+using Com.EpixCode.Util.Events;
 
 [ExecuteInEditMode]
 public class MonolithScalar : MonoBehaviour {
@@ -47,7 +48,7 @@ public class MonolithScalar : MonoBehaviour {
 	
 	public void HandleOnLayoutChanged(IEventObject obj)
 	{
-		float scale = (UISavedLayoutsManager.currentLayoutType == UILayoutType.Landscape) ? root.manualHeight / height :  root.manualHeight / heightPortrait ;
+		float scale = (UISavedLayoutsManager.currentLayoutType == UISavedLayoutType.Landscape) ? root.manualHeight / height :  root.manualHeight / heightPortrait ;
 		transform.localScale = new Vector3(scale, scale, scale);
 	}
 }

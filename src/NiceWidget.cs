@@ -1,4 +1,5 @@
 using UnityEngine;
+using com.ether.extension;
 
 [ExecuteInEditMode]
 public abstract class NiceWidget : MonoBehaviour

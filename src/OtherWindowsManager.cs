@@ -575,7 +575,7 @@ public class OtherWindowsManager : AbstractWindowsManager
 		return dup;
 	}
 
-	private	void RemoveFromQueue(GameObject window)
+	public override void RemoveFromQueue(GameObject window)
 	{
 		WindowAttributes w = FindWindowAttributeFromObject(window);
 		queuedWindows.Remove(w);

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using com.ootii.Messages;
 using pririto.core;
 using pririto.common;
 using pririto.patterns;

@@ -23,7 +23,7 @@ public class ReelColumnsBG : MonoBehaviour
 
 	private IEnumerator CreateColumnsBG()
 	{
-		if (LevelManager.CurrentLevel.reelColumnBG == UIPanelManager.GameViewBackgroundType.NONE)
+		if (LevelManager.CurrentLevel.reelColumnBG == LevelDefinition.ReelColumnBGOptions.None)
 		{
 			enabled = false;
 			yield break;

@@ -1028,17 +1028,17 @@ public class ReelsManager : MonoSingleton<ReelsManager>
 				}
 				else
 				{
-					ConnectionlessPopupManager.EnableWindow<BigWinEffect>(ConnectionlessPopupManager.Group.SIGN_IN_AND_OFFERS_FLOW);
+					ConnectionlessPopupManager.EnableWindow<BigWinEffect>(WindowDepths.DEPTH_128);
 				}
 			}
 			else
 			{
-				ConnectionlessPopupManager.EnableWindow<BigWinEffect>(ConnectionlessPopupManager.Group.SIGN_IN_AND_OFFERS_FLOW);
+				ConnectionlessPopupManager.EnableWindow<BigWinEffect>(WindowDepths.DEPTH_128);
 			}
 			
 			if (RatingsFlow.CanShowRatingPrompt || RatingsFlow.CanShowInviterPrompt || RatingsFlow.CanShowPlusOnePrompt)
 			{
-				ConnectionlessPopupManager.EnableWindow<RatingsFlow>(ConnectionlessPopupManager.Group.RATINGS_FLOW);
+				ConnectionlessPopupManager.EnableWindow<RatingsFlow>(WindowDepths.DEPTH_128);
 			}
 		}
 		else

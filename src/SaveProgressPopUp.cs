@@ -1,5 +1,6 @@
 using UnityEngine;
 using pririto.plugins;
+using Com.EpixCode.Util.Events;
 
 public class SaveProgressPopUp : MonoBehaviour {
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using com.ether.extension;
 
 public class ScriptedDebugPanelInstantiator : MonoBehaviour
 {

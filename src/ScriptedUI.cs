@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using com.ether.extension;
 
 public class ScriptedUI : MonoBehaviour
 {

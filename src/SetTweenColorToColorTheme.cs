@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameLevelCreator;
 
 [RequireComponent(typeof(TweenColor))]
 public class SetTweenColorToColorTheme : MonoBehaviour {

@@ -276,7 +276,7 @@ public class SlotsEngine : MonoSingletonSelfGenerating<SlotsEngine> {
 			App.Tracker.track(Events.LOCATION_BONUS_SPIN + " " + LevelManager.CurrentLevel.levelName, bonusSpinParams, false);
 		}
 		
-		if (UISavedLayoutsManager.currentLayoutType == UISavedLayoutsManager.LayoutType.Landscape)
+		if (UISavedLayoutsManager.currentLayoutType == UISavedLayoutType.Landscape)
 		{
 			App.Tracker.track(Events.PLAY_LANDSCAPE, "Amount", 1);
 		}

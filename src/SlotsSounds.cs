@@ -1,5 +1,4 @@
 using UnityEngine;
-using Com.Scheduler;
 
 public class SlotsSounds : MonoBehaviour 
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using com.ootii.Messages;
 using pririto.core;
 using pririto.common;
 using pririto.storage;

@@ -40,7 +40,7 @@ public class ToggleLabelOnSpin : MonoBehaviour {
 
 	public void OnEnable()
 	{
-		if (ReelsManager.Instance.GetSpinState() != ReelsManager.SpinState.IDLE)
+		if (ReelsManager.Instance.GetSpinState() != ReelsManager.SpinState.Idle)
 		{
 			if (visibleWhenSpinning)
 			{

@@ -1,4 +1,3 @@
-using Com.Scheduler;
 using UnityEngine;
 
 public class TransitionUI : MonoBehaviour 

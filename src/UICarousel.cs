@@ -217,7 +217,7 @@ public class UICarousel : MonoBehaviour {
 					}
 				}
 				else { 
-				   if(UISavedLayoutsManager.currentLayoutType == UISavedLayoutsManager.LayoutType.landscape){
+				   if(UISavedLayoutsManager.currentLayoutType == UISavedLayoutType.Landscape){
 						NGUITools.SetActive(list[i].gameObject,list[i].position.z < gameObject.transform.position.z - hideAtZLandscape ? true : false);
 					}else{
 						NGUITools.SetActive(list[i].gameObject,list[i].position.z < gameObject.transform.position.z - hideAtZPortrait ? true : false);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Com.EpixCode.Util.Events.EpixEvents;
+using Com.EpixCode.Util.Events;
 
 /// <summary>
 /// This is a base class for setting up layouts....

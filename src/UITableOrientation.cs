@@ -1,4 +1,5 @@
 using UnityEngine;
+using Com.EpixCode.Util.Events;
 
 public class UITableOrientation : MonoBehaviour {
 

@@ -9,11 +9,11 @@ public class WinBoxParticleEffect : MonoBehaviour
 	private Color color = Color.white;
 	
 	private ParticleSystem[] particleSystems;	
-	private OnDisableResetTweens resetTweens;
+	private OnDisableResetTween resetTweens;
 	
 	public void Awake()
 	{
-		resetTweens = GetComponent<OnDisableResetTweens>();
+		resetTweens = GetComponent<OnDisableResetTween>();
 		particleSystems = transform.GetComponentsInChildren<ParticleSystem>();
 		
 		NotificationCenter.DefaultCenter.AddObserver(this, "OnWinningLineColorChange");		
@@ -26,7 +26,7 @@ public class WinBoxParticleEffect : MonoBehaviour
 			color = LinesManager.Instance.GetLineColor(LinesManager.Instance.GetCurrentFlashingLine());
 			if(resetTweens)
 			{
-				resetTweens.ResetAndPlay();
+				resetTweens.ResetEffectRecursively(resetTweens.transform);
 			}
 		}
 

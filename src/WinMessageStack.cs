@@ -1,4 +1,5 @@
 using UnityEngine;
+using com.ether.extension;
 
 [RequireComponent(typeof(UITable))]
 public class WinMessageStack : MonoBehaviour 

@@ -1,3 +1,5 @@
+using System.Collections;
+
 namespace pririto.storage
 {
 	public class PackagesModel : DefaultModel
@@ -5,5 +7,9 @@ namespace pririto.storage
 		public PackagesModel() : base()
 		{						
 		}		
+
+		public PackagesModel(IDictionary data) : base(data)
+		{
+		}
 	}
 }

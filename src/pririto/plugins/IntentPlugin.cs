@@ -1,0 +1,31 @@
+namespace pririto.plugins
+{
+	/// <summary>
+	/// Shares a text and an image through another app of the device. The device side is not present
+	/// on this platform: no such app is installed, and nothing is shared. The last share asked for is
+	/// kept.
+	/// </summary>
+	public class IntentPlugin
+	{
+		public enum Network
+		{
+			TWITTER
+		}
+
+		public static Network? sharedNetwork;
+		public static string sharedText;
+		public static string sharedImagePath;
+
+		public static bool isAppInstalledInDevice(Network network)
+		{
+			return false;
+		}
+
+		public static void showIntent(Network network, string text, string imagePath)
+		{
+			sharedNetwork = network;
+			sharedText = text;
+			sharedImagePath = imagePath;
+		}
+	}
+}

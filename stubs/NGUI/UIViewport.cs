@@ -1,0 +1,11 @@
+// Part of the small working replacement for NGUI 2.x: sets a camera's view to the area between two markers; it keeps
+// them (nothing is rendered).
+using UnityEngine;
+
+public class UIViewport : MonoBehaviour
+{
+	public Camera sourceCamera;
+	public Transform topLeft;
+	public Transform bottomRight;
+	public float fullSize = 1f;
+}

@@ -1,0 +1,28 @@
+// Part of the plain stand-in for the Unity engine: the Android Java bridge (no device: calls do nothing and return defaults).
+using System;
+
+namespace UnityEngine
+{
+	public class AndroidJavaObject : IDisposable
+	{
+		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+		protected string className;
+
+		public void Call(string methodName, params object[] args) { }
+		public T Call<T>(string methodName, params object[] args) { return default(T); }
+		public void CallStatic(string methodName, params object[] args) { }
+		public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
+		public T Get<T>(string fieldName) { return default(T); }
+		public void Set<T>(string fieldName, T val) { }
+		public T GetStatic<T>(string fieldName) { return default(T); }
+		public void SetStatic<T>(string fieldName, T val) { }
+		public IntPtr GetRawObject() { return IntPtr.Zero; }
+		public IntPtr GetRawClass() { return IntPtr.Zero; }
+		public void Dispose() { }
+	}
+
+	public class AndroidJavaClass : AndroidJavaObject
+	{
+		public AndroidJavaClass(string className) : base(className) { }
+	}
+}

@@ -1,0 +1,33 @@
+// Part of the plain stand-in for the Unity engine: Time, advanced by EngineLoop.Engine.Step.
+using System;
+
+namespace UnityEngine
+{
+	public sealed class Time
+	{
+		internal static double now, realNow, levelLoadTime, fixedNow;
+		internal static float delta, unscaledDelta, scale = 1f, fixedDelta = 0.02f;
+		internal static int frames;
+
+		public static float time { get { return (float)now; } }
+		public static float deltaTime { get { return delta; } }
+		public static float smoothDeltaTime { get { return delta; } }
+		public static float unscaledTime { get { return (float)realNow; } }
+		public static float unscaledDeltaTime { get { return unscaledDelta; } }
+		public static float realtimeSinceStartup { get { return (float)realNow; } }
+		public static float timeSinceLevelLoad { get { return (float)(now - levelLoadTime); } }
+		public static float fixedTime { get { return (float)fixedNow; } }
+		public static float fixedDeltaTime { get { return fixedDelta; } set { fixedDelta = Math.Max(value, 0.0001f); } }
+		public static float maximumDeltaTime { get; set; } = 0.3333333f;
+		public static int frameCount { get { return frames; } }
+		public static float timeScale
+		{
+			get { return scale; }
+			set
+			{
+				if (value < 0f || value > 100f) { Debug.LogError("Time.timeScale is out of range. Needs to be between 0 and 100."); return; }
+				scale = value;
+			}
+		}
+	}
+}

@@ -1,0 +1,44 @@
+using System;
+using System.IO;
+using Host;
+using Xunit;
+
+// The engine stand-in has static state: every test that starts a program runs in this collection, one at a time.
+[CollectionDefinition("Jobs", DisableParallelization = true)]
+public class JobsCollection
+{
+}
+
+// A program started in a fresh data folder, as a new player has it.
+public sealed class Play : IDisposable
+{
+	public readonly Session Session;
+	readonly string folder;
+	readonly bool owned;
+
+	// In its own new folder, or in the given one (which the caller then removes with Delete).
+	public Play(string program, string folder = null)
+	{
+		owned = folder == null;
+		this.folder = folder ?? NewFolder();
+		Session = Session.Start(program, this.folder);
+	}
+
+	public void Dispose()
+	{
+		Session.Stop();
+		if (owned) Delete(folder);
+	}
+
+	public static string NewFolder()
+	{
+		string folder = Path.Combine(Path.GetTempPath(), "casino-test-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(folder);
+		return folder;
+	}
+
+	public static void Delete(string folder)
+	{
+		try { Directory.Delete(folder, true); } catch (IOException) { }
+	}
+}
