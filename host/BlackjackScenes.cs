@@ -41,6 +41,9 @@ namespace Host
 			bonus.topCollectButtonLabel = Label("Timer", bonus.gameObject);
 			bonus.amountLabel = Label("Amount", bonus.gameObject);
 			Inspector.FillTree(root);
+			Hide(hud, "rankUpEffect", "sideBetPanel", "insurancePanel", "sideBetEffectPanel", "insuranceWinEffectPanel", "chipScoreEffect",
+				"topUpChipsSlideDown", "levelUpEffect", "clubFrctionless", "InviteGroupPopup");
+			Hide(bonus, "loginBonusWindow");
 		}
 	}
 }

@@ -1,5 +1,6 @@
 // The start: small helpers for building scene objects as the scene files would hold them.
 using System;
+using System.Reflection;
 using EngineLoop;
 using UnityEngine;
 
@@ -58,6 +59,23 @@ namespace Host
 				Inspector.FillTree(go);
 				return go;
 			});
+		}
+
+		// Sets a serialized field, private ones too, as the inspector does.
+		public static void Set(object target, string field, object value)
+		{
+			target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+		}
+
+		// Hides the objects that those fields hold: the popups and effects that the scene keeps hidden until shown.
+		public static void Hide(object target, params string[] fields)
+		{
+			foreach (string field in fields)
+			{
+				object value = target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
+				GameObject go = value as GameObject ?? (value as Component)?.gameObject;
+				if (go != null) go.SetActive(false);
+			}
 		}
 
 		// An object that the game finds by its tag.

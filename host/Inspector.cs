@@ -19,6 +19,14 @@ namespace Host
 		const BindingFlags Declared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 		static readonly Assembly game = typeof(App).Assembly;
 		static readonly Dictionary<object, string[]> left = new Dictionary<object, string[]>(ReferenceEqualityComparer.Instance);
+		static readonly Dictionary<Type, Type[]> companions = new Dictionary<Type, Type[]>();
+
+		// Forgets the last program's scenes.
+		public static void Clear()
+		{
+			left.Clear();
+			companions.Clear();
+		}
 
 		// Fields that the scene leaves empty on that script (the part of a shared script that this scene doesn't use),
 		// or on every script of that type (a reference that the code sets).
@@ -31,7 +39,28 @@ namespace Host
 		public static void FillTree(GameObject root)
 		{
 			foreach (MonoBehaviour script in root.GetComponentsInChildren<MonoBehaviour>(true))
+			{
+				Require(script);
 				Fill(script, script.gameObject, 0);
+			}
+		}
+
+		// Components that the project's objects with that script always have beside it (a message's panel, which it fades).
+		public static void Companion(Type script, params Type[] with)
+		{
+			companions[script] = with;
+		}
+
+		// A required component of an abstract type (UITweener) is one of its kinds; a companion is added too.
+		static void Require(MonoBehaviour script)
+		{
+			Type[] with;
+			if (companions.TryGetValue(script.GetType(), out with))
+				foreach (Type c in with)
+					if (script.GetComponent(c) == null) script.gameObject.AddComponent(c);
+			foreach (RequireComponent need in script.GetType().GetCustomAttributes(typeof(RequireComponent), true))
+				foreach (Type r in new[] { need.m_Type0, need.m_Type1, need.m_Type2 })
+					if (r != null && r.IsAbstract && script.GetComponent(r) == null) script.gameObject.AddComponent(Concrete(r));
 		}
 
 		// A ScriptableObject of the game as the inspector saved it at that Resources path, registered there.
@@ -163,7 +192,7 @@ namespace Host
 			return (left.TryGetValue(target, out fields) || left.TryGetValue(target.GetType(), out fields)) && fields.Contains(field);
 		}
 
-		static bool Plain(Type t) { return t.IsClass && !typeof(Object).IsAssignableFrom(t) && t.Assembly == game && t.IsSerializable; }
+		static bool Plain(Type t) { return t.IsClass && !typeof(Object).IsAssignableFrom(t) && t.Assembly == game && t.IsDefined(typeof(SerializableAttribute), false); }
 		static bool Art(Type t) { return t == typeof(AudioClip) || t == typeof(Texture) || t == typeof(Texture2D); }
 
 		static object Make(Type t, string name, GameObject owner, int depth, string field)
@@ -178,7 +207,7 @@ namespace Host
 			if (typeof(ScriptableObject).IsAssignableFrom(t))
 				return Resources.FindObjectsOfTypeAll(t).FirstOrDefault();
 			if (depth >= MaxDepth || (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t))) return null;
-			if (t.IsAbstract) t = game.GetTypes().Concat(typeof(GameObject).Assembly.GetTypes()).Where(x => t.IsAssignableFrom(x) && !x.IsAbstract && !x.IsGenericType).OrderBy(x => x.Name).FirstOrDefault();
+			if (t.IsAbstract) t = Concrete(t);
 			if (t == null || t.IsGenericType) return null;
 			// a field that names a singleton points at the scene's one
 			if (Singleton(t) && Object.FindObjectOfType(t) is Component single) return single;
@@ -191,10 +220,19 @@ namespace Host
 				if (t == typeof(Transform)) return go.transform;
 				Component c = go.GetComponent(t) ?? go.AddComponent(t);
 				foreach (MonoBehaviour script in go.GetComponents<MonoBehaviour>())
+				{
+					Require(script);
 					Fill(script, go, depth + 1);
+				}
 				return c;
 			};
 			return prefab ? Engine.BuildAsset(build) : build();
+		}
+
+		// the first kind (by name) of an abstract component type
+		static Type Concrete(Type t)
+		{
+			return game.GetTypes().Concat(typeof(GameObject).Assembly.GetTypes()).Where(x => t.IsAssignableFrom(x) && !x.IsAbstract && !x.IsGenericType).OrderBy(x => x.Name).FirstOrDefault();
 		}
 
 		static bool Singleton(Type t)

@@ -32,6 +32,7 @@ namespace Host
 		{
 			Session session = new Session(program, dataFolder);
 			Engine.Reset(dataFolder, true);
+			Inspector.Clear();
 			int port = GameServer.Start(0, dataFolder);
 			Environment.SetEnvironmentVariable(Config.PORT_VARIABLE, port.ToString(CultureInfo.InvariantCulture));
 			GameObject host = new GameObject("Host");

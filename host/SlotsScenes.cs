@@ -2,6 +2,7 @@
 // machine ("SlotsGame") and the mini-game ("MiniGame_Stairway"). Only the objects that the jobs need are built
 // here by hand; Inspector fills the rest of their fields.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using EngineLoop;
 using UnityEngine;
@@ -35,6 +36,13 @@ namespace Host
 			Obj("SlotsApp_SlotsLite", null, typeof(SlotsApp));
 		}
 
+		// What some windows' prefabs hold beyond what Inspector fills.
+		public static readonly Dictionary<Type, Action<GameObject>> WindowSetup = new Dictionary<Type, Action<GameObject>>
+		{
+			// the big win's panel is the window itself, which hides when the count-up has been shown
+			{ typeof(BigWinEffect), w => w.GetComponent<BigWinEffect>().panel = w }
+		};
+
 		public static string Register()
 		{
 			Assets();
@@ -54,7 +62,11 @@ namespace Host
 			Inspector.Prefab<LevelManager>(Folder + "LevelManager_SlotsLite");
 			// the free-spin windows that FreeSpinUI's PrefabsFromFolder puts under it; the star bar sits in a holder
 			foreach (Type window in FreeSpinWindows)
-				Inspector.Prefab<Transform>("prefabs/FreeSpins/" + window.Name, window == typeof(FreeSpinFlyingStarsPanel) || window == typeof(FreeSpinLockedSymbolsIndicator), w => w.gameObject.AddComponent(window));
+				Inspector.Prefab<Transform>("prefabs/FreeSpins/" + window.Name, window == typeof(FreeSpinFlyingStarsPanel) || window == typeof(FreeSpinLockedSymbolsIndicator), w =>
+				{
+					w.gameObject.AddComponent(window);
+					if (window == typeof(FreeSpinStartBar)) Button("SpinEm", w.gameObject, "SPIN'EM", typeof(FreeSpinSpinEmButton));
+				});
 			Inspector.Prefab<Transform>("prefabs/FreeSpins/FiveStarBar", false, holder => Obj("fiveStarsFillBar", holder.gameObject, typeof(FiveStarFillBar)));
 			Common();
 		}
@@ -75,6 +87,9 @@ namespace Host
 		// The popup windows' home (Monolith, kept across scenes) and its windows; the blackjack app shares them.
 		public static void Common()
 		{
+			Inspector.Companion(typeof(WinMessage), typeof(UIPanel));
+			// the big win's coins are the scene's big-win stacks
+			Inspector.Leave(typeof(BigWinEffect), "coinStackManager");
 			Inspector.Prefab<Monolith>("prefabs/Monolith", true, m =>
 			{
 				GameObject popups = Obj("ConnectionlessPopupManager", m.gameObject, typeof(ConnectionlessPopupManager));
@@ -85,6 +100,7 @@ namespace Host
 				{
 					GameObject go = Obj(window.Name, null, window);
 					go.SetActive(false);
+					if (WindowSetup.ContainsKey(window)) WindowSetup[window](go);
 					Inspector.FillTree(go);
 					Engine.RegisterResource("prefabs/MonolithWindows/" + window.Name, go);
 					return go;
@@ -108,7 +124,7 @@ namespace Host
 			return root;
 		}
 
-		// The lobby: the app, the machines' carousel, the credits and the level.
+		// The lobby: the machines' carousel, the credits and the level.
 		static void BuildLobby()
 		{
 			GameObject root = Root();
@@ -139,6 +155,7 @@ namespace Host
 				return tile;
 			});
 			Inspector.FillTree(root);
+			HidePopups(ui);
 		}
 
 		// A machine: the reels, the spin and bet controls, the credits, the win.
@@ -150,6 +167,9 @@ namespace Host
 			Obj("SlotsLiteGame", root, typeof(SlotsLiteGame));
 			ReelsManager reels = Add<ReelsManager>("ReelsManager", root, typeof(AudioSource));
 			Inspector.Leave(reels, "backgroundTilePrefab");
+			// the near-hit racer runs round the reel's border
+			reels.borderTracerEffect = Add<LineRacer>("borderTracerEffect", reels.gameObject);
+			reels.borderTracerEffect.pathPoints = new[] { "TopLeft", "TopRight", "BottomRight", "BottomLeft" }.Select(n => Obj(n, reels.borderTracerEffect.gameObject).transform).ToArray();
 			Inspector.Read(Add<LinesManager>("LinesManager", root), Folder + "LinesManager");
 			WinBoxes winBoxes = Add<WinBoxes>("WinBoxes", root);
 			winBoxes.topSymbolPrefab = Engine.BuildAsset(() =>
@@ -169,20 +189,20 @@ namespace Host
 				Inspector.FillTree(effect);
 				return box;
 			}));
-			Set(winBoxes, "flyingStarPrefab", Prefab("FlyingStar", typeof(UISprite), typeof(FlyToTarget)));
-			Set(winBoxes, "flyingPowerUpPrefab", Prefab("FlyingPowerUp", typeof(UISprite), typeof(FlyToTarget)));
+			Inspector.Leave(typeof(FlyToTarget), "destinationReachedTarget");
+			Set(winBoxes, "flyingStarPrefab", Prefab("FlyingStar", typeof(UISprite), typeof(FlyToTarget), typeof(DeactivateOnDestinationReached)));
+			Set(winBoxes, "flyingPowerUpPrefab", Prefab("FlyingPowerUp", typeof(UISprite), typeof(FlyToTarget), typeof(DeactivateOnDestinationReached)));
 			Inspector.Leave(Add<FreeSpinUI>("FreeSpinUI", root), "freeSpinStartBar", "freeSpinStatusBar", "freeSpinResults", "flyingStarParent",
 				"chooseABonus", "additionalSpinsMessage", "bonusStarsBar", "fiveStarsFillBar", "atlantisCityResults", "birthdayPartyChoice",
 				"respinStreakMessage", "respinLockedSymbolsIndicator", "battleArena");
-			foreach (string tag in new[] { "PowerUpWinBox", "BigWinCoinStack", "PowerUpParticleDestination", "CoinDestinationParticle" })
+			foreach (string tag in new[] { "PowerUpWinBox", "PowerUpParticleDestination", "CoinDestinationParticle" })
 				Tagged(tag, root);
 
 			GameControlUI ui = Add<GameControlUI>("Game", root);
 			Hud(ui);
-			// the win's coins fall in three stacks and fly to the credits
-			ui.coinStacks = Add<GeneralCoinStackManager>("CoinStacks", ui.gameObject);
-			ui.coinStacks.coinStacks = new[] { 0, 1, 2 }.Select(i => Add<GeneralCoinStack>("Stack" + i, ui.coinStacks.gameObject)).ToArray();
-			Inspector.Leave(typeof(GeneralCoinStack), "coinPrefab", "cashOutTarget", "coinCollectedParticle");
+			// the big win shows its count-up over the same coin stacks
+			ui.coinStacks = CoinStacks("CoinStacks", ui.gameObject);
+			ui.coinStacks.tag = "BigWinCoinStack";
 			GameObject spin = Button("Spin", ui.gameObject, null, typeof(UIButton), typeof(SpinButton));
 			spin.GetComponent<SpinButton>().spinLabel = Label("Label", spin, "SPIN!");
 			GameObject auto = Button("AutoSpin", ui.gameObject, "AUTO", typeof(UICheckbox), typeof(ButtonAutoSpin));
@@ -197,11 +217,28 @@ namespace Host
 			ButtonBackToMenu back = Button("Back", ui.gameObject, "LOBBY", typeof(ButtonBackToMenu)).GetComponent<ButtonBackToMenu>();
 			back.level = Lobby;
 			Inspector.FillTree(root);
+			HidePopups(ui);
 		}
 
 		// The mini-game's scene, loaded over the machine; its game is not in the code.
 		static void BuildMiniGame()
 		{
+		}
+
+		// A win's coins: they fall in three stacks and fly to the credits (the stacks' coins are the currency's flat coin).
+		static GeneralCoinStackManager CoinStacks(string name, GameObject parent)
+		{
+			GeneralCoinStackManager coins = Add<GeneralCoinStackManager>(name, parent);
+			coins.coinStacks = new[] { 0, 1, 2 }.Select(i => Add<GeneralCoinStack>("Stack" + i, coins.gameObject)).ToArray();
+			Inspector.Leave(typeof(GeneralCoinStack), "coinPrefab", "cashOutTarget", "coinCollectedParticle");
+			return coins;
+		}
+
+		// The HUD's popups and effects that show only when something happens.
+		static void HidePopups(GameControlUI ui)
+		{
+			Hide(ui, "powerUpActivate", "powerupPurchaseSucceededWindow", "freeKeyEarnedWindow", "errorWindow", "doubleUpButton",
+				"notCreditsMaxBetPrompt", "bonusSpinCount", "betChangedPanelActivate", "freeSpin2XLabel", "freeSpin3XLabel");
 		}
 
 		// The HUD that the lobby and the machines share: the credits and the level.
@@ -224,11 +261,6 @@ namespace Host
 			ui.moreButton.button.tweenTarget = ui.moreButton.gameObject;
 			Set(credits, "UI", ui);
 			return credits;
-		}
-
-		public static void Set(object target, string field, object value)
-		{
-			target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue(target, value);
 		}
 	}
 }

@@ -230,6 +230,7 @@ public class GameControlUI : MonoSingleton<GameControlUI>
       NGUITools.SetActive(gameObject, false);
 
     betInit = false;
+    StartCoroutine(LateStart());
   }
   
   System.Collections.IEnumerator LateStart()

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using Host;
 using Xunit;
 
@@ -16,12 +17,18 @@ public sealed class Play : IDisposable
 	readonly string folder;
 	readonly bool owned;
 
-	// In its own new folder, or in the given one (which the caller then removes with Delete).
-	public Play(string program, string folder = null)
+	// In its own new folder, or in the given one (which the caller then removes with Delete); the game's dice are
+	// fixed, so that a test plays the same spins each time.
+	public Play(string program, string folder = null, int seed = 1)
 	{
 		owned = folder == null;
 		this.folder = folder ?? NewFolder();
 		Session = Session.Start(program, this.folder);
+		UnityEngine.Random.seed = seed;
+		SlotMachine.rand = new Random(seed);
+		SlotsRNGGod.rand = new Random(seed);
+		SlotsLiteGame.rand = new Random(seed);
+		typeof(RandomSet).GetField("random", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new Random(seed));
 	}
 
 	public void Dispose()
