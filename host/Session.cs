@@ -91,9 +91,16 @@ namespace Host
 					if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) return "wait <seconds>";
 					Wait(seconds);
 					return "";
+				case "type": return Engine.Type(arg) ? Step() : "no text field is open";
+				case "screen":
+					int width, height;
+					string[] size = arg.Split(new[] { ' ', 'x' }, StringSplitOptions.RemoveEmptyEntries);
+					if (size.Length != 2 || !int.TryParse(size[0], out width) || !int.TryParse(size[1], out height)) return "screen <width> <height>";
+					Engine.SetScreen(width, height);
+					return Step();
 				case "show": return Show();
 				case "quit": Stop(); return "";
-				default: return "commands: click <object name or path>, key <KeyCode>, wait <seconds>, show, quit";
+				default: return "commands: click <object name or path>, key <KeyCode>, type <text>, screen <width> <height>, wait <seconds>, show, quit";
 			}
 		}
 
@@ -104,6 +111,13 @@ namespace Host
 			bool clicked = go != null && UICamera.Click(go);
 			Engine.Step();
 			return clicked;
+		}
+
+		// two frames for what was typed or turned to be taken in
+		string Step()
+		{
+			Engine.RunFrames(2);
+			return "";
 		}
 
 		public void Key(KeyCode key)

@@ -27,13 +27,17 @@ namespace Host
 			typeof(SuccessProgressPopup), typeof(GameOfTheWeekWindow), typeof(WindowQueueOccupier), typeof(VipFeedbackPopup),
 			typeof(UpdateProfilePopup), typeof(StoreQueuePlaceHolder), typeof(StoreClubReceiptDisplay), typeof(ItemsGrantedWindow),
 			typeof(ItemsGrantedWithDescription), typeof(GeneralStoreMessagePopup), typeof(EmailCollectionPopUp),
-			typeof(ConsolationAwardPopup), typeof(ConnectionlessDialogWindow), typeof(ClubsReceipt), typeof(BothBonusRewardReceipt)
+			typeof(ConsolationAwardPopup), typeof(ConnectionlessDialogWindow), typeof(ClubsReceipt), typeof(BothBonusRewardReceipt),
+			typeof(NewMachineUnlockedWindow), typeof(HappyHourPopup),
+			typeof(SettingsWindow), typeof(RestoreProgressPopUp), typeof(QuitConfirmPopup)
 		};
 
 		// The app, kept across scenes, as the first scene holds it.
 		public static void Boot()
 		{
-			Obj("SlotsApp_SlotsLite", null, typeof(SlotsApp));
+			SlotsSettings.Boot();
+			SlotsProgression.Boot(Obj("SlotsApp_SlotsLite", null, typeof(SlotsApp)));
+			SlotsStore.Boot();
 		}
 
 		// What some windows' prefabs hold beyond what Inspector fills.
@@ -66,8 +70,9 @@ namespace Host
 				{
 					w.gameObject.AddComponent(window);
 					if (window == typeof(FreeSpinStartBar)) Button("SpinEm", w.gameObject, "SPIN'EM", typeof(FreeSpinSpinEmButton));
+					SlotsFeatures.FreeSpinWindow(w.gameObject, window);
 				});
-			Inspector.Prefab<Transform>("prefabs/FreeSpins/FiveStarBar", false, holder => Obj("fiveStarsFillBar", holder.gameObject, typeof(FiveStarFillBar)));
+			Inspector.Prefab<Transform>("prefabs/FreeSpins/FiveStarBar", false, holder => SlotsFeatures.FiveStarBar(Obj("fiveStarsFillBar", holder.gameObject, typeof(FiveStarFillBar))));
 			Common();
 		}
 
@@ -87,6 +92,11 @@ namespace Host
 		// The popup windows' home (Monolith, kept across scenes) and its windows; the blackjack app shares them.
 		public static void Common()
 		{
+			SlotsProgression.Windows();
+			SlotsStore.Windows();
+			BlackjackScenes.Windows();
+			DebugPanels.Register();
+			SlotsSettings.Windows();
 			Inspector.Companion(typeof(WinMessage), typeof(UIPanel));
 			// the big win's coins are the scene's big-win stacks
 			Inspector.Leave(typeof(BigWinEffect), "coinStackManager");
@@ -152,8 +162,14 @@ namespace Host
 				tile.levelNeededRoot = tile.lockRoot;
 				Inspector.FillTree(tile.gameObject);
 				tile.MCAdditiveFade.targets = tile.GetComponentsInChildren<UIWidget>(true);
+				SlotsProgression.Tile(tile);
 				return tile;
 			});
+			SlotsProgression.Lobby(root, ui);
+			SlotsFeatures.Lobby(root, ui);
+			SlotsStore.Lobby(ui.gameObject);
+			DebugPanels.Scene(root);
+			SlotsSettings.Lobby(root, ui);
 			Inspector.FillTree(root);
 			HidePopups(ui);
 		}
@@ -216,6 +232,10 @@ namespace Host
 			ui.betPopupList.betPopupLabel = bet.GetComponent<UIPopupList>().textLabel = Label("Label", bet);
 			ButtonBackToMenu back = Button("Back", ui.gameObject, "LOBBY", typeof(ButtonBackToMenu)).GetComponent<ButtonBackToMenu>();
 			back.level = Lobby;
+			SlotsFeatures.Game(root, ui);
+			SlotsStore.Game(ui);
+			DebugPanels.Scene(root);
+			SlotsSettings.Game(root, ui);
 			Inspector.FillTree(root);
 			HidePopups(ui);
 		}
@@ -223,10 +243,11 @@ namespace Host
 		// The mini-game's scene, loaded over the machine; its game is not in the code.
 		static void BuildMiniGame()
 		{
+			SlotsFeatures.MiniGame();
 		}
 
 		// A win's coins: they fall in three stacks and fly to the credits (the stacks' coins are the currency's flat coin).
-		static GeneralCoinStackManager CoinStacks(string name, GameObject parent)
+		public static GeneralCoinStackManager CoinStacks(string name, GameObject parent)
 		{
 			GeneralCoinStackManager coins = Add<GeneralCoinStackManager>(name, parent);
 			coins.coinStacks = new[] { 0, 1, 2 }.Select(i => Add<GeneralCoinStack>("Stack" + i, coins.gameObject)).ToArray();

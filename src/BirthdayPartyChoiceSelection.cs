@@ -40,6 +40,7 @@ public class BirthdayPartyChoiceSelection : MonoBehaviour
 
 	private void onRandomPickClicked(GameObject sender)
 	{
+		(SlotsEngine.Instance.machine as BirthdaySlotMachine).SelectFeatureSet(chosenIndex);
 		NGUITools.SetActive(base.gameObject, false);
 	}
 }

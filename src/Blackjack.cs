@@ -42,6 +42,14 @@ public class Blackjack : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The table loads the app's look (its colour theme), as the slots game's controller does for its game.
+	/// </summary>
+	void Awake()
+	{
+		GameColorTheme.LoadGameColorTheme(BlackjackApp.GameName);
+	}
+
+	/// <summary>
 	/// Greys out the bets that the player's credits no longer cover, and brings back those they do.
 	/// </summary>
 	public static void recalcBetAmounts()
@@ -105,7 +113,7 @@ public class Blackjack : MonoBehaviour
 
 	#region Tournaments
 	/// <summary>
-	/// Starts a tournament at this table: the buy-in is taken unless it is free.
+	/// Starts a tournament (or duel) at this table: the buy-in is taken unless it is free, and the tournament's HUD shows.
 	/// </summary>
 	public void activateTournamentMode(int buyIn, string name, bool free)
 	{
@@ -119,6 +127,15 @@ public class Blackjack : MonoBehaviour
 
 		Debug.Log("Blackjack: tournament " + name + " started, buy-in " + (free ? 0 : buyIn));
 		IsTournamentMode = true;
+		// the table shows the tournament's HUD in place of the lobby's buttons; a duel's name goes to its history
+		if (TournamentManager.Instance != null)
+		{
+			if (TournamentPanel.duelMode)
+			{
+				TournamentManager.Instance.lastDuelName = name;
+			}
+			TournamentManager.Instance.ShowTournamentMode(true);
+		}
 		NotificationCenter.DefaultCenter.PostNotification(this, "UpdatePlayerStats");
 	}
 

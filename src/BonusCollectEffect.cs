@@ -97,10 +97,8 @@ public class BonusCollectEffect : MonoBehaviour
             if(amount != CreditsBonus)
                 eventType = Events.MEGABONUS_CREDITS;
 
-            if(SpecialsManager.IsActive(SpecialsManager.double_bonus_collect))
-			    amount *= 2;
-
             player.AddCredits(amount);
+            GeneralBonusCollectWindow.setDailyGoalFlag();
 			
 			
             this.lastCollected = player.last_daily_credits = DateTime.UtcNow;
@@ -143,8 +141,6 @@ public class BonusCollectEffect : MonoBehaviour
                 
                 int bonusCount = player.bonuses_collected % 5;
                 rewardAmount = CreditsBonus * (((bonusCount + 1) % 5 == 0) ? 3 : 1);
-                if(SpecialsManager.IsActive(SpecialsManager.double_bonus_collect))
-				    rewardAmount = rewardAmount * 2;
 				    
                 amountLabel.text = rewardAmount.ToString();
                 SetPips((bonusCount == 4) ? 5 : bonusCount);
@@ -228,7 +224,8 @@ public class BonusCollectEffect : MonoBehaviour
             megaBonusUntil.text = (5-amount) == 0 ? Localization.Localize("ready_Mega_Bonus") : string.Format(Localization.Localize("until_Mega_Bonus"), (5-amount).ToString());
         }
         
-        void UpdateAmountLabel(int amount) {
+        void UpdateAmountLabel(float value) {
+            int amount = (int)value;
             amountLabel.text = amount.ToString();
             if(previousAmount != amount && amount%emitOnceEvery == 0) {
                 ShootParticle(1);

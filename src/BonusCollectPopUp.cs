@@ -141,7 +141,7 @@ public class BonusCollectPopUp : MonoBehaviour
 
         NotificationCenter.DefaultCenter.PostNotification(this, "UpdatePlayerStats");
 
-        NotificationCenter.DefaultCenter.PostNotification(this, "BonusCollected");
+        NotificationCenter.DefaultCenter.PostNotification(this, "OnBonusCollected");
 
         ConnectionlessPopupManager.EnableWindow<LimitedTimePackage>(130, true);
 

@@ -711,7 +711,7 @@ public class ButtonLevelLoader : MonoBehaviour
 
 
 			//if it uses "unlock location" then the UAG dialog will popup instead
-			if (unlockLocationDialog && levelDef.IsAvailableRightNow) //never show "unlock location" if not available right now
+			if (unlockLocationDialog && !IsComingSoon) //never show "unlock location" if not available right now
 			{
 				AbstractWindowsManager.Instance.AddToQueue(unlockLocationDialog.gameObject);
 				unlockLocationDialog.SetUnlockWindow(levelDef.levelName, levelDef.unlockLevel);

@@ -150,6 +150,8 @@ public class DailyGoalsManager
 
 	private void CountEvent(GoalType type, int item, decimal value, string goalId, bool accumulate, Dictionary<string, object> properties)
 	{
+		// the goals of the day the event happens on, once the player has reached them
+		RefreshDailyGoals();
 		if (!isInitialized)
 		{
 			return;

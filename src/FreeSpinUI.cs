@@ -451,7 +451,7 @@ public class FreeSpinUI : MonoSingleton<FreeSpinUI>
 				respinStreakMessage.Hide();
 				freeSpinStatusBar.GetComponent<UIPanel>().alpha = 1;
 
-				if (slotsEngine.machine.NextToken() == SlotMachine.SpinType.NORMAL)
+				if (slotsEngine.machine.NextToken() == SlotMachine.SpinType.NONE)
 				{
 					MonoSingleton<GameControlUI>.Instance.ShowSpinControls();
 				}

@@ -511,7 +511,13 @@ public class GameControlUI : MonoSingleton<GameControlUI>
       this.ShowLevelUpNow();
   }
 
-  private void ShowLevelUpNow() { }
+  private void ShowLevelUpNow()
+  {
+    ConnectionlessPopupManager.EnableWindow<ChooseBonusReward>();
+    string machine = LevelManager.getNewlyUnlockedMachine(App.Player.level);
+    if (machine != null)
+      ConnectionlessPopupManager.EnableWindow<NewMachineUnlockedWindow>().SetGame(machine);
+  }
 
 
   public void ShowFreeKeyEarnedWindow() { }
@@ -702,7 +708,7 @@ public class GameControlUI : MonoSingleton<GameControlUI>
       BonusSpinMode(false);
     
     // Check for low-credits persistent window, or one-time
-    if (slotsEngine.machine.NextToken() == SlotMachine.SpinType.NORMAL)
+    if (slotsEngine.machine.NextToken() == SlotMachine.SpinType.NONE)
       CheckLowCredits();
 
     // Check pay effects and turn off glow if needed.
@@ -723,7 +729,7 @@ public class GameControlUI : MonoSingleton<GameControlUI>
     if ( slotsEngine.power_up_finished )
       StopPowerUp();
       
-    if (SlotsLiteGame.DubZilch.last_awarded_amount > 0m && slotsEngine.machine.NextToken() == SlotMachine.SpinType.NORMAL)
+    if (SlotsLiteGame.DubZilch.last_awarded_amount > 0m && slotsEngine.machine.NextToken() == SlotMachine.SpinType.NONE)
     {
       ToggleDoubleUpButton(true);
     }

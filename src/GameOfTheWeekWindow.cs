@@ -42,7 +42,7 @@ public class GameOfTheWeekWindow : MonoBehaviour
 
 	private void LoadAsset()
 	{
-		string url = "http://cdn.velvavia.com/network_games/" + assetName;
+		string url = App.Config.GetServerURL() + "/network_games/" + assetName;
 		string local_id = "networkgameicon" + assetName;
 
 		if(!ImageRequest.ImageInLocal(local_id))

@@ -75,12 +75,12 @@ public class ItemsGrantedWindow : MonoBehaviour
 	
 	public static void Show(int creditsAmt, int keysAmt, int eggsAmt, int powerupsAmt, bool vipApplied, bool freeEgg)
 	{
-		Instance.DoShow(creditsAmt, keysAmt, eggsAmt, powerupsAmt, false, freeEgg);
+		Instance.DoShow(creditsAmt, keysAmt, eggsAmt, powerupsAmt, vipApplied, freeEgg);
 	}
 
     public static void Show(string message, int creditsAmt, int keysAmt, int eggsAmt, int powerupsAmt, bool vipApplied, bool freeEgg)
     {
-        Instance.DoShow(message, creditsAmt, keysAmt, eggsAmt, powerupsAmt, false, freeEgg);
+        Instance.DoShow(message, creditsAmt, keysAmt, eggsAmt, powerupsAmt, vipApplied, freeEgg);
     }
 
 	public static void Show(string message, int creditsAmt, int keysAmt, int eggsAmt, int powerupsAmt)

@@ -62,6 +62,7 @@ public class LanguageRadioButtons : MonoBehaviour
 	public void onLanguageClicked(GameObject sender)
 	{
 		if (Localization.instance != null) Localization.instance.currentLanguage = sender.name;
+		PlayerPrefs.SetString("i18n", sender.name);
 		
 		CancelInvoke();
 		Invoke("Close", 0.25f);

@@ -210,6 +210,10 @@ public class MoreGamesBonusManager : MonoBehaviour
 				totalBonus += amountPerInstall;
 			}
 		}
+		if (refreshRatio != null)
+		{
+			refreshRatio();
+		}
 	}
 
     public void RefreshPackages()

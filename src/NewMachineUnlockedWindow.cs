@@ -80,6 +80,8 @@ public class NewMachineUnlockedWindow : MonoBehaviour {
 		// A LevelManager must be present in the scene; the machine then loads with no delay.
 		levelManager.loadLevelDelay = 0f;
 		levelManager.SetCurrentLevel(unlockedGame,true);
+		levelManager.StartTransitionToLevel();
+		OnFinished();
 	}
 	
 	void onCancelButtonClicked(GameObject sender)

@@ -62,7 +62,7 @@ public class PlayerScore : MonoSingletonSelfGenerating<PlayerScore>
 		NotificationCenter.DefaultCenter.PostNotification(this, "UpdatePlayerStats");
 	}
 
-	private void AddExp(decimal exp)
+	public void AddExp(decimal exp)
 	{
 		if (SlotsLiteGame.double_xp_spins > 0)
 		{

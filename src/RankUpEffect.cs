@@ -81,8 +81,9 @@ public class RankUpEffect : MonoBehaviour
         
     }
 
-    void UpdateExpLabel(int amount)
+    void UpdateExpLabel(float value)
     {
+        int amount = (int)value;
     
         expLabel.text = amount.ToString();
         

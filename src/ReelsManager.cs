@@ -675,7 +675,7 @@ public class ReelsManager : MonoSingleton<ReelsManager>
 		HighlightWinningLines();
 		LockSymbols();
 		
-		if (slotsEngine.machine.spinType == SlotMachine.SpinType.FREESPIN && slotsEngine.machine.NextToken() == SlotMachine.SpinType.NORMAL)
+		if (slotsEngine.machine.spinType == SlotMachine.SpinType.FREESPIN && slotsEngine.machine.NextToken() == SlotMachine.SpinType.NONE)
 		{
 			MonoSingleton<FreeSpinUI>.Instance.EndFreeSpin();
 		}

@@ -21,6 +21,7 @@ public class SaveProgressPopUp : MonoBehaviour {
 			NGUITools.SetActive(gameObject,false);
 			return;
 		}
+		SaveGameManager.Instance.AddObserverServerFail();
 		ServerHandler.Instance.RequestDataFlush(false);
 		updateProgressInformation();
 		

@@ -62,7 +62,7 @@ public class ScheduleNotificationManager
 		}
 		if (!FeatureLocker.IsFeatureUnlocked("CLUBS", (int)FeatureLocker.ClubFeature.CLUB_JOINED))
 		{
-			set.use(1);//no daily push notifications about the club, because no one is on a club
+			set.use(2);//no daily push notifications about the club, because no one is on a club
 		}
 
 		int day = initAtDay;

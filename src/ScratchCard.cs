@@ -84,6 +84,7 @@ public class ScratchCard : MonoBehaviour {
 			cardBG.mainTexture = GameColorTheme.currentGameColorTheme.ScratchCardTexture;
 
 			scratchAreaGO = uiTexture.gameObject;
+			UIEventListener.Get(scratchAreaGO).onPress += OnTouchDown;
 
 			UIEventListener.Get(instantUpsellButton).onClick += OnClickInstantUpsell;
 

@@ -61,6 +61,9 @@ public class SlotsApp : App
 		// The slots game's bets are shares of the player's credits.
 		Economy.usingPercentageBets = true;
 
+		// The level the player starts at, which the level-up reward owes nothing below.
+		ResourceManager.firstLevelOnLoad = App.Player.level;
+
 		// Set the language.
 		SetLanguageFromOS i18n = FindObjectOfType(typeof(SetLanguageFromOS)) as SetLanguageFromOS;
 		if (i18n != null)

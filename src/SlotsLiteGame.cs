@@ -179,6 +179,10 @@ public class SlotsLiteGame : MonoBehaviour
 	public void Start()
 	{
 		this.slotsEngine = MonoSingletonSelfGenerating<SlotsEngine>.Instance;
+		if (tournamentMode)
+		{
+			initTournamentSystem();
+		}
 	}
 	
 	public static void StartAutoSpin()
@@ -229,24 +233,57 @@ public class SlotsLiteGame : MonoBehaviour
 	public static void activateTournamentMode(string name)
 	{
 		Debug.Log("activateTournamentMode");
+		tournamentName = name;
+		tournamentPlayer.score = new decimal(0);
+		updateTourneyTable();
 	}
 	
+	// Each generated opponent plays the spin too; after the last of the tournament's spins the player's place pays
+	// its payout and experience, shown in the results window.
 	public static void playedTournamentSpin()
 	{
+		SlotMachine machine = MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine;
+		foreach (SlotsLiteGame.TourneyPlayer player in tournamentPlayers)
+		{
+			if (player != tournamentPlayer)
+			{
+				player.score += machine.RunOpponentTournamentSpin();
+			}
+		}
+		updateTourneyTable();
+		if (machine.GetTokenCount(SlotMachine.SpinType.TOURNAMENT) > 0)
+		{
+			return;
+		}
+		tournamentSpins = 0;
+		int place = tournamentPlayers.IndexOf(tournamentPlayer);
+		decimal exp = getTournamentExp(place);
+		PlayerScore.Instance.AddExp(exp);
+		ConnectionlessPopupManager.EnableWindow<TournamentWin>().SetInfo((float)getTournamentPayout(place), place + 1, (int)exp);
 	}
 	
-	
+	// What a place (0 is the first) pays: the buy-in times its multiplier; places past the table pay nothing.
 	public static decimal getTournamentPayout(int index)
 	{
-		return new decimal(0);
+		if (index >= tournamentPayoutMults.Length)
+		{
+			return new decimal(0);
+		}
+		return tournamentBuyin * tournamentPayoutMults[index];
 	}
 	
+	// The experience a place earns: what spending the buy-in earns, times the place's multiplier.
 	public static decimal getTournamentExp(int index)
 	{
-		return new decimal(0);
+		if (index >= tournamentExpMults.Length)
+		{
+			return new decimal(0);
+		}
+		return Math.Floor(tournamentBuyin * Economy.xpThrottle * tournamentExpMults[index]);
 	}
 	
 	private static void updateTourneyTable()
 	{
+		tournamentPlayers.Sort();
 	}
 }

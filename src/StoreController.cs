@@ -107,6 +107,7 @@ public class StoreController : MonoSingleton<StoreController>
 		if (purchase.TypeOfScratchcard != ScratchCardType.NONE && StoreViewUI.Instance != null && StoreViewUI.Instance.scratchCard != null)
 		{
 			StoreViewUI.Instance.scratchCard.SetUpScratcher(purchase, purchase.TypeOfScratchcard);
+			StoreWindowManager.Instance.Add(StoreViewUI.Instance.scratchCard.gameObject);
 		}
 
 		NotificationCenter.DefaultCenter.PostNotification(null, "OnPurchaseCompleted");

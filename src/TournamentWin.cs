@@ -21,6 +21,7 @@ public class TournamentWin : MonoBehaviour {
 
 	public void SetInfo(float prize, int rank, int exp)
 	{
+		this.prize = (int)prize;
 		ordinalLabel.SetOrdinalString(rank);
 		placeLabel.text = rank.ToString();
 		winningsLabel.text = prize.ToString ("#,##0");
@@ -70,8 +71,12 @@ public class TournamentWin : MonoBehaviour {
 
 		bool duelmode = TournamentPanel.duelMode;
 
-		TournamentManager.Instance.ShowTournamentMode(false);
-		TournamentManager.Instance.OnClick();
+		// the slots game has no tournament panel to go back to
+		if (TournamentManager.Instance != null)
+		{
+			TournamentManager.Instance.ShowTournamentMode(false);
+			TournamentManager.Instance.OnClick();
+		}
 		
 		if (duelmode)
 		{

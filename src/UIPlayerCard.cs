@@ -67,7 +67,7 @@ public class UIPlayerCard : MonoBehaviour {
     {
         if (isReady)
         {
-            
+            TweenSlider(dollarsSpent, 0);
         }
     }
 

@@ -85,7 +85,7 @@ public class UIPushSlider : MonoBehaviour {
     private PushNotificationSliders PNS;
     private bool isReady = false;
 
-    public void OnPress()
+    public void OnClick()
     {
         this.slider.sliderValue = this.slider.sliderValue < 1 ? 1 : 0;
     }

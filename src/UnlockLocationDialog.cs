@@ -42,6 +42,7 @@ public class UnlockLocationDialog : MonoBehaviour
 		if(App.Player.credits >= price)
 		{
 			Debug.Log("Purchasing location unlock " + location + " for " + price + " credits");
+			App.Player.AddCredits(-price);
 			NotificationCenter.DefaultCenter.PostNotification(null, "UpdatePlayerStats");
 			
 			ButtonLevelLoader button = null;

@@ -4,8 +4,8 @@ public class WatchVideoButton : MonoBehaviour
 {
 	private void OnClick()
 	{
+		AdsWrapper.RewardedVideosCallback = Set2xReward;
 		AdsWrapper.ShowVideoRewards();
-		Set2xReward();
 
 		WatchVideosPopupStandalone watchVideosPopup = ConnectionlessPopupManager.GetWindow<WatchVideosPopupStandalone>();
 		NGUITools.SetActive(watchVideosPopup.gameObject, false);

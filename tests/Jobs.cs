@@ -23,6 +23,8 @@ public sealed class Play : IDisposable
 	{
 		owned = folder == null;
 		this.folder = folder ?? NewFolder();
+		// the purchase handler keeps its first instance in a static, as one process of the game has it
+		typeof(PurchasesHandler).GetField("initialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		Session = Session.Start(program, this.folder);
 		UnityEngine.Random.seed = seed;
 		SlotMachine.rand = new Random(seed);

@@ -36,8 +36,10 @@ namespace EngineLoop
 		// destroys everything, empties the queues, sets Time to 0 and reloads PlayerPrefs from dataPath (if given)
 		public static void Reset(string dataPath = null, bool clearRegistries = false)
 		{
-			foreach (GameObject g in Runtime.live.ToArray())
-				if (!g.destroyed && g.transform.parent == null) Runtime.DestroyNow(g);
+			// what the destroyed objects' OnDisable and OnDestroy make (a Localization for a last lookup) goes too
+			for (int pass = 0; pass < 5 && Runtime.live.Exists(g => !g.destroyed); pass++)
+				foreach (GameObject g in Runtime.live.ToArray())
+					if (!g.destroyed && g.transform.parent == null) Runtime.DestroyNow(g);
 			Runtime.live.Clear();
 			Runtime.behaviours.Clear();
 			Runtime.unstarted.Clear();
@@ -92,6 +94,9 @@ namespace EngineLoop
 		}
 
 		public static void SetScreen(int width, int height, float dpi = 160f) { Screen.Set(width, height, dpi); }
+
+		// the player types text on the device's keyboard (opened by a tapped input) and presses done; false when none is open
+		public static bool Type(string text) { return TouchScreenKeyboard.Type(text); }
 
 		// the player leaves (true) or comes back to (false) the game: OnApplicationPause to every live script
 		public static void Pause(bool paused) { Runtime.SendToAll("OnApplicationPause", paused); }

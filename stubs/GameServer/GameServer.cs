@@ -1,6 +1,7 @@
 // Stands in for the game's server: a small HTTP server on 127.0.0.1 that the game's config points at.
 // It serves the game's remote data (knobs, specials, store items, power items, packages, locations,
-// promotions, scrapbooks) from the serverdata.json it ships with, and keeps what the game sends it:
+// promotions, scrapbooks) from the serverdata.json it ships with, and its one picture (viral.png) as the
+// viral image and the network games' icons; it keeps what the game sends it:
 // each player's data (sync), their progress for restore by support id and link code, awards that the
 // server grants them, and duel scores. With a data folder it keeps all that in gameserver.json there.
 using System;
@@ -99,9 +100,10 @@ public static class GameServer
 	static void Answer(HttpListenerContext context)
 	{
 		string path = context.Request.Url.AbsolutePath;
-		if (context.Request.HttpMethod == "GET" && path.StartsWith("/viral/"))
+		if (context.Request.HttpMethod == "GET" && (path.StartsWith("/viral/") || path.StartsWith("/network_games/")))
 		{
-			string file = Path.Combine(ContentFolder, Path.GetFileName(path));
+			// its one picture, the viral image, also stands for the network games' icons
+			string file = Path.Combine(ContentFolder, path.StartsWith("/viral/") ? Path.GetFileName(path) : "viral.png");
 			if (File.Exists(file)) Reply(context, 200, "image/png", File.ReadAllBytes(file));
 			else Reply(context, 404, "text/plain", Encoding.UTF8.GetBytes("not found"));
 			return;

@@ -1,5 +1,5 @@
 // Part of the small working replacement for NGUI 2.x: a slider whose value (0..1) scales its foreground and is
-// reported to onValueChange and eventReceiver's functionName.
+// reported to onValueChange and eventReceiver's functionName, at its start and at each change.
 using UnityEngine;
 
 public class UISlider : MonoBehaviour
@@ -30,12 +30,13 @@ public class UISlider : MonoBehaviour
 		set { Set(value); }
 	}
 
-	void Start() { UpdateForeground(); }
+	// as NGUI does, the starting value is reported too
+	void Start() { Set(rawValue, true); }
 
-	void Set(float value)
+	void Set(float value, bool force = false)
 	{
 		float v = Mathf.Clamp01(value);
-		if (Mathf.Approximately(rawValue, v)) return;
+		if (!force && Mathf.Approximately(rawValue, v)) return;
 		rawValue = v;
 		UpdateForeground();
 		current = this;

@@ -1,4 +1,5 @@
-// Part of the plain stand-in for the Unity engine: the Android Java bridge (no device: calls do nothing and return defaults).
+// Part of the plain stand-in for the Unity engine: the Android Java bridge (no device: calls do nothing and return defaults;
+// a plug-in's instance, asked for by a static call, is an object of its class that answers nothing).
 using System;
 
 namespace UnityEngine
@@ -11,7 +12,7 @@ namespace UnityEngine
 		public void Call(string methodName, params object[] args) { }
 		public T Call<T>(string methodName, params object[] args) { return default(T); }
 		public void CallStatic(string methodName, params object[] args) { }
-		public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
+		public T CallStatic<T>(string methodName, params object[] args) { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(className) : default(T); }
 		public T Get<T>(string fieldName) { return default(T); }
 		public void Set<T>(string fieldName, T val) { }
 		public T GetStatic<T>(string fieldName) { return default(T); }

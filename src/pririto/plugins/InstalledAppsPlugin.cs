@@ -7,8 +7,9 @@ namespace pririto.plugins
 	/// <summary>
 	/// Which of the studio's other games the device has. UpdateInstalledApps takes the network games
 	/// of the server's promotions: NetworkPromos holds them as the server sent them, and
-	/// PackagesToCheck the sister games (all but this one) with whether each is installed. When that
-	/// answer differs from the last one, it is posted as "OnInstalledAppsResponded". The device side
+	/// PackagesToCheck the sister games (all but this one) with whether each is installed; a query made
+	/// before the promotions have come is answered when they come. When that answer differs from the
+	/// last one (or is this start's first), it is posted as "OnInstalledAppsResponded". The device side
 	/// that would look them up is not present on this platform: only the running game is installed.
 	/// OpenApp goes to a game's store page.
 	/// </summary>
@@ -54,6 +55,7 @@ namespace pririto.plugins
 		public static List<object> NetworkPromos = new List<object>();
 
 		private static string lastAnswer;
+		private static GameObject answeredApp;
 
 		public static void UpdateInstalledApps()
 		{
@@ -61,6 +63,12 @@ namespace pririto.plugins
 			List<GameApp> apps = new List<GameApp>();
 			string answer = string.Empty;
 			IList games = App.Storage != null ? App.Storage.getModel(PROMOTIONS).getData()[NETWORK_GAMES] as IList : null;
+			// The device knows the games to look for once the server's promotions have come: it answers then.
+			if (games == null && App.objectContainer != null)
+			{
+				App.objectContainer.GetComponent<App>().StartCoroutine(AnswerWhenPromoted());
+				return;
+			}
 			if (games != null)
 			{
 				foreach (object game in games)
@@ -84,11 +92,22 @@ namespace pririto.plugins
 			NetworkPromos = promos;
 			PackagesToCheck = apps.ToArray();
 
-			if (answer != lastAnswer)
+			// a new start of the app gets its first answer
+			if (answer != lastAnswer || answeredApp != App.objectContainer)
 			{
 				lastAnswer = answer;
+				answeredApp = App.objectContainer;
 				NotificationCenter.DefaultCenter.PostNotification(null, "OnInstalledAppsResponded");
 			}
+		}
+
+		private static IEnumerator AnswerWhenPromoted()
+		{
+			while (App.Storage.getModel(PROMOTIONS).getData()[NETWORK_GAMES] == null)
+			{
+				yield return null;
+			}
+			UpdateInstalledApps();
 		}
 
 		public static bool IsInstalled(string packageName)
