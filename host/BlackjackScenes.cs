@@ -36,7 +36,8 @@ namespace Host
 			SlotsStore.Boot();
 		}
 
-		// What the shared windows' prefabs hold for the blackjack app's parts (Common calls this for both programs).
+		// What the shared windows' prefabs hold for the blackjack app's parts (Common calls this for both programs; the
+		// slots game's tournament shows its results in the same window).
 		public static void Windows()
 		{
 			SlotsScenes.WindowSetup[typeof(DailyGoalsWindow)] = GoalsWindow;
@@ -74,6 +75,7 @@ namespace Host
 			GameObject goals = Button("Goals", hud.gameObject, "Daily Goals", typeof(ConnectionlessPopupButton));
 			Set(goals.GetComponent<ConnectionlessPopupButton>(), "windowType", ConnectionlessWindowType.DailyGoals);
 			Tournaments(root, table, goals);
+			// the first time, the object that instantiates the shared store and keeps it across scenes
 			if (Object.FindObjectOfType<StoreRootOnDemand>() == null) Obj("StoreRootOnDemand", null, typeof(StoreRootOnDemand));
 			Felt(root, atlas);
 			DebugPanels.Blackjack(root);

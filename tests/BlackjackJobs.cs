@@ -17,7 +17,7 @@ public class BlackjackJobs
 		App.Player.last_daily_credits = DateTime.UtcNow.AddSeconds(-BonusCollectEffect.BonusRefresh - 1);
 	}
 
-	// the timed bonus's base (doubled on its happy hour's day) and the hours between bonuses (two on its day)
+	// the timed bonus's base, doubled on its happy hour's day
 	static int Base { get { return SpecialsManager.IsActive(SpecialsManager.double_bonus_collect) ? 400 : 200; } }
 
 	static string Chips(decimal amount)
@@ -31,6 +31,7 @@ public class BlackjackJobs
 		using (Play play = new Play("blackjack"))
 		{
 			Session s = play.Session;
+			// four hours between bonuses, two on their happy hour's day
 			int hours = BonusCollectEffect.BonusRefresh / 3600;
 			Assert.Equal(SpecialsManager.IsActive(SpecialsManager.bonus_each_2_hours) ? 2 : 4, hours);
 			Assert.Equal("Collect", s.Text("Bonus/Timer"));
