@@ -17,8 +17,8 @@ public class BlackjackJobs
 		App.Player.last_daily_credits = DateTime.UtcNow.AddSeconds(-BonusCollectEffect.BonusRefresh - 1);
 	}
 
-	// the timed bonus's base, doubled on its happy hour's day
-	static int Base { get { return SpecialsManager.IsActive(SpecialsManager.double_bonus_collect) ? 400 : 200; } }
+	// the timed bonus's base (doubled on its happy hour's day, which the tests' day is not)
+	const int Base = 200;
 
 	static string Chips(decimal amount)
 	{
@@ -31,9 +31,9 @@ public class BlackjackJobs
 		using (Play play = new Play("blackjack"))
 		{
 			Session s = play.Session;
-			// four hours between bonuses, two on their happy hour's day
+			// four hours between bonuses (two on their happy hour's day)
 			int hours = BonusCollectEffect.BonusRefresh / 3600;
-			Assert.Equal(SpecialsManager.IsActive(SpecialsManager.bonus_each_2_hours) ? 2 : 4, hours);
+			Assert.Equal(4, hours);
 			Assert.Equal("Collect", s.Text("Bonus/Timer"));
 			Assert.Equal(Base.ToString(), s.Text("Bonus/Amount"));
 			Assert.True(s.Click("Collect"));
@@ -269,7 +269,7 @@ public class BlackjackJobs
 			hud.SetExpBar(50f, 100f, 20f, Economy.xpNeeded, true);
 			s.Wait(4f);
 			Assert.Equal("2", s.Text("HUD/Level"));
-			int reward = Economy.levelCreditBonus * (SpecialsManager.IsActive(SpecialsManager.double_levelup_reward) ? 2 : 1);
+			int reward = Economy.levelCreditBonus;
 			Assert.Equal("+" + reward, s.Text("LevelUp/Amount"));
 			Assert.Equal((20f / Economy.xpNeeded * 100f).ToString("0.00") + "%", s.Text("HUD/Experience"));
 			s.Click("LevelUp/Collect");

@@ -249,8 +249,7 @@ public class BlackjackRules
 	}
 
 	// The timed bonus: 200 plus the raises chosen at level-ups (20 each for the first 15, then 10), every four hours
-	// (two with the bonus doubler or on its happy hour's day), three times over every fifth time, twice over on the
-	// double bonus's day.
+	// (two with the bonus doubler), three times over every fifth time; on the tests' day, which has no special.
 	[Theory]
 	[InlineData(0, 0, 0, 200)]
 	[InlineData(1, 0, 0, 220)]
@@ -264,17 +263,16 @@ public class BlackjackRules
 			PlayerPrefs.SetInt("player_bonus_increase", raises);
 			PlayerPrefs.SetInt("player_half_bonus_time", doubler);
 			App.Player.bonuses_collected = collected;
-			int hours = doubler == 1 || SpecialsManager.IsActive(SpecialsManager.bonus_each_2_hours) ? 2 : 4;
+			int hours = doubler == 1 ? 2 : 4;
 			Assert.Equal(hours * 3600, BonusCollectEffect.BonusRefresh);
 			App.Player.last_daily_credits = DateTime.UtcNow.AddHours(-hours).AddSeconds(30);
 			play.Session.Wait(1f);
 			Assert.Matches(@"^0:00:[23]\d$", play.Session.Text("Bonus/Timer"));
 			App.Player.last_daily_credits = DateTime.UtcNow.AddHours(-hours).AddSeconds(-1);
 			play.Session.Wait(1f);
-			int shown = amount * (SpecialsManager.IsActive(SpecialsManager.double_bonus_collect) ? 2 : 1);
-			Assert.Equal(shown.ToString(), play.Session.Text("Bonus/Amount"));
+			Assert.Equal(amount.ToString(), play.Session.Text("Bonus/Amount"));
 			play.Session.Click("Bonus/Collect");
-			Assert.Equal(1000m + shown, App.Player.credits);
+			Assert.Equal(1000m + amount, App.Player.credits);
 		}
 	}
 }

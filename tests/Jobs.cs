@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Text.Json.Nodes;
 using Host;
 using Xunit;
 
@@ -17,15 +19,23 @@ public sealed class Play : IDisposable
 	readonly string folder;
 	readonly bool owned;
 
+	// The day of the week that the tests play on, whatever the date: a Thursday, a day without a special, as is the
+	// next (a test that runs over midnight).
+	public const DayOfWeek Day = DayOfWeek.Thursday;
+
 	// In its own new folder, or in the given one (which the caller then removes with Delete); the game's dice are
-	// fixed, so that a test plays the same spins each time.
+	// fixed, so that a test plays the same spins each time, and its calendar, so that it plays on the same day.
 	public Play(string program, string folder = null, int seed = 1)
 	{
 		owned = folder == null;
 		this.folder = folder ?? NewFolder();
 		// the purchase handler keeps its first instance in a static, as one process of the game has it
 		typeof(PurchasesHandler).GetField("initialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-		Session = Session.Start(program, this.folder);
+		// the server reads its data at its start
+		string content = GameServer.ContentFolder;
+		GameServer.ContentFolder = OnDay(content, Path.Combine(this.folder, "server"));
+		try { Session = Session.Start(program, this.folder); }
+		finally { GameServer.ContentFolder = content; }
 		UnityEngine.Random.seed = seed;
 		SlotMachine.rand = new Random(seed);
 		SlotsRNGGod.rand = new Random(seed);
@@ -37,6 +47,22 @@ public sealed class Play : IDisposable
 	{
 		Session.Stop();
 		if (owned) Delete(folder);
+	}
+
+	// The server's files copied into the folder, with its weekly specials moved by as many days as today is past
+	// the tests' day, so that today has that day's specials.
+	static string OnDay(string content, string folder)
+	{
+		Directory.CreateDirectory(folder);
+		foreach (string file in Directory.GetFiles(content))
+			File.Copy(file, Path.Combine(folder, Path.GetFileName(file)), true);
+		string data = Path.Combine(folder, "serverdata.json");
+		JsonNode root = JsonNode.Parse(File.ReadAllText(data));
+		int days = DateTime.Now.DayOfWeek - Day;
+		foreach (KeyValuePair<string, JsonNode> special in root["data"]["specials"].AsObject())
+			special.Value["weekday"] = ((DayOfWeek)(((int)Enum.Parse<DayOfWeek>((string)special.Value["weekday"]) + days + 7) % 7)).ToString();
+		File.WriteAllText(data, root.ToJsonString());
+		return folder;
 	}
 
 	public static string NewFolder()

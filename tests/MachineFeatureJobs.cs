@@ -35,8 +35,9 @@ public static class Machines
 	// The lowest bet, chosen with the bet-down button (fewer credits spent, so no level-up window comes in between).
 	public static void LowestBet(Session s)
 	{
-		while (SlotsEngine.Instance.betLevelSelection > SlotsLiteConstants.getBet(0))
+		for (int bets = SlotsLiteConstants.getBetCount(); bets > 0 && SlotsEngine.Instance.betLevelSelection > SlotsLiteConstants.getBet(0); bets--)
 			s.Click("BetMinus");
+		Assert.Equal(SlotsLiteConstants.getBet(0), SlotsEngine.Instance.betLevelSelection);
 	}
 
 	// The reels have stopped and the spin is settled.
@@ -233,12 +234,14 @@ public class MachineFeatureJobs
 			Assert.True(Until(s, () => s.Text("Game/Credits") == Credits(App.Player.credits), 10f));
 
 			bool shown;
+			int spins = 0;
 			do
 			{
 				shown = false;
 				SpinOut(s, () => shown |= s.Windows().Contains("BigWinEffect"));
 			}
-			while (machine.finalCreditPayout > 0);
+			while (machine.finalCreditPayout > 0 && ++spins < 40);
+			Assert.Equal(0m, machine.finalCreditPayout);
 			Assert.False(shown);
 		}
 	}

@@ -195,7 +195,7 @@ public class ProgressionJobs
 		Play.Delete(folder);
 	}
 
-	// The server's data with its specials moved to today, all day.
+	// The server's data with its specials moved to the tests' day (today), all day.
 	static string SpecialsToday()
 	{
 		string folder = Play.NewFolder();
@@ -205,7 +205,7 @@ public class ProgressionJobs
 		JsonNode root = JsonNode.Parse(File.ReadAllText(data));
 		foreach (var special in root["data"]["specials"].AsObject())
 		{
-			special.Value["weekday"] = DateTime.Now.DayOfWeek.ToString();
+			special.Value["weekday"] = Play.Day.ToString();
 			special.Value["start_hour"] = 0;
 			special.Value["end_hour"] = 24;
 		}

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using EngineLoop;
 using Host;
 using pririto.plugins;
@@ -14,11 +13,9 @@ public class SettingsJobs
 {
 	const string Settings = "SettingsWindow";
 
-	// A start in the folder, with the notifications that an earlier start in another folder scheduled forgotten
-	// (the plug-in keeps them as one device does).
+	// A start of the slots game in the folder.
 	public static Play Start(string folder = null)
 	{
-		typeof(LocalNotificationsPlugin).GetField("scheduled", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		return new Play("slots", folder);
 	}
 

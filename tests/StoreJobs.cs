@@ -224,7 +224,8 @@ public class StoreJobs
 			Assert.Equal(bundle.Credits.ToString("#,##0"), s.Text("LimitedTimePackage/creditsLabel"));
 			Assert.Equal("$6.99", s.Text("LimitedTimePackage/priceLabel"));
 			Assert.Equal("$25 value", s.Text("LimitedTimePackage/falsePriceLabel"));
-			Assert.Equal("01:59:59", s.Text("LimitedTimePackage/expirationTimeLabel"));
+			// two hours from the offer's start in real time, which has gone on while the game played its seconds
+			Assert.Matches(@"^01:59:5\d$", s.Text("LimitedTimePackage/expirationTimeLabel"));
 
 			s.Click("LimitedTimePackage/Buy");
 			s.Wait(1f);

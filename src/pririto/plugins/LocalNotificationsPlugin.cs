@@ -37,12 +37,13 @@ namespace pririto.plugins
 
 		/// <summary>
 		/// gameName is the title of a notification posted without one; enabledByDefault is each
-		/// switch's state until the player sets it.
+		/// switch's state until the player sets it. The schedule is read from PlayerPrefs anew.
 		/// </summary>
 		public static void Initialize(string gameName, bool enabledByDefault)
 		{
 			LocalNotificationsPlugin.gameName = gameName;
 			LocalNotificationsPlugin.enabledByDefault = enabledByDefault;
+			scheduled = null;
 		}
 
 		public static void PostNotification(NotificationType type, DateTime fireDate, string title = null, string message = null)
