@@ -26,29 +26,7 @@ public class AtlantisSlotMachine : SlotMachine
 		freespinRTP = 0.1824m;
 		minigameHitrate = 0m;
 		minigameRTP = 0m;
-		lineStrings = new int[20][]
-		{
-			new int[5] { 1, 1, 1, 1, 1 },
-			new int[5] { 0, 0, 0, 0, 0 },
-			new int[5] { 2, 2, 2, 2, 2 },
-			new int[5] { 0, 1, 2, 1, 0 },
-			new int[5] { 2, 1, 0, 1, 2 },
-			new int[5] { 0, 0, 1, 2, 2 },
-			new int[5] { 2, 2, 1, 0, 0 },
-			new int[5] { 1, 0, 0, 0, 1 },
-			new int[5] { 1, 2, 2, 2, 1 },
-			new int[5] { 1, 0, 1, 2, 1 },
-			new int[5] { 1, 2, 1, 0, 1 },
-			new int[5] { 0, 1, 0, 1, 0 },
-			new int[5] { 2, 1, 2, 1, 2 },
-			new int[5] { 1, 1, 0, 1, 1 },
-			new int[5] { 1, 1, 2, 1, 1 },
-			new int[5] { 0, 1, 1, 1, 0 },
-			new int[5] { 2, 1, 1, 1, 2 },
-			new int[5] { 0, 2, 0, 2, 0 },
-			new int[5] { 2, 0, 2, 0, 2 },
-			new int[5] { 0, 2, 2, 2, 0 }
-		};
+		lineStrings = LINES_5X3;
 		reelsData = new string[10][]
 		{
 			new string[40]
@@ -149,19 +127,12 @@ public class AtlantisSlotMachine : SlotMachine
 	{
 		if (freespinFeatureTriggered)
 		{
-			RandomSet randomSet = new RandomSet();
-			for (int i = 0; i < prizeWeights.Length; i++)
-			{
-				randomSet.add(i, prizeWeights[i]);
-			}
-			int num = randomSet.roll(false);
+			int num = RandomSet.rollIndex(prizeWeights);
 			freegamePrize = (decimal)prizeTable[num] * spinBetLevel * scatterPayoutMult;
-			randomSet = new RandomSet();
-			randomSet.addIntRange(0, prizeTable.Length - 1);
-			randomSet.use(num);
-			for (int i = 0; i < freegameOtherPrizes.Length; i++)
+			int[] others = RandomSet.othersInRange(prizeTable.Length, num);
+			for (int i = 0; i < others.Length; i++)
 			{
-				freegameOtherPrizes[i] = (decimal)prizeTable[randomSet.roll(false)] * spinBetLevel * scatterPayoutMult;
+				freegameOtherPrizes[i] = (decimal)prizeTable[others[i]] * spinBetLevel * scatterPayoutMult;
 			}
 			minigameCreditValue = freegamePrize;
 			totalFreespinBonusSymbols = 0;

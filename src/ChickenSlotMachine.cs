@@ -29,29 +29,7 @@ public class ChickenSlotMachine : SlotMachine
 		freespinRTP = 0.2928m;
 		minigameHitrate = 0m;
 		minigameRTP = 0m;
-		lineStrings = new int[20][]
-		{
-			new int[5] { 1, 1, 1, 1, 1 },
-			new int[5] { 0, 0, 0, 0, 0 },
-			new int[5] { 2, 2, 2, 2, 2 },
-			new int[5] { 0, 1, 2, 1, 0 },
-			new int[5] { 2, 1, 0, 1, 2 },
-			new int[5] { 0, 0, 1, 2, 2 },
-			new int[5] { 2, 2, 1, 0, 0 },
-			new int[5] { 1, 0, 0, 0, 1 },
-			new int[5] { 1, 2, 2, 2, 1 },
-			new int[5] { 1, 0, 1, 2, 1 },
-			new int[5] { 1, 2, 1, 0, 1 },
-			new int[5] { 0, 1, 0, 1, 0 },
-			new int[5] { 2, 1, 2, 1, 2 },
-			new int[5] { 1, 1, 0, 1, 1 },
-			new int[5] { 1, 1, 2, 1, 1 },
-			new int[5] { 0, 1, 1, 1, 0 },
-			new int[5] { 2, 1, 1, 1, 2 },
-			new int[5] { 0, 2, 0, 2, 0 },
-			new int[5] { 2, 0, 2, 0, 2 },
-			new int[5] { 0, 2, 2, 2, 0 }
-		};
+		lineStrings = LINES_5X3;
 		reelsData = new string[5][]
 		{
 			new string[40]
@@ -166,19 +144,12 @@ public class ChickenSlotMachine : SlotMachine
 				}
 			}
 		}
-		RandomSet randomSet = new RandomSet();
-		for (int i = 0; i < prizeWeights.Length; i++)
-		{
-			randomSet.add(i, prizeWeights[i]);
-		}
-		int num2 = randomSet.roll(false);
+		int num2 = RandomSet.rollIndex(prizeWeights);
 		bonusPrize = (decimal)prizeTable[num2] * spinBetLevel * scatterPayoutMult;
-		randomSet = new RandomSet();
-		randomSet.addIntRange(0, prizeTable.Length - 1);
-		randomSet.use(num2);
-		for (int i = 0; i < bonusOtherPrizes.Length; i++)
+		int[] others = RandomSet.othersInRange(prizeTable.Length, num2);
+		for (int i = 0; i < others.Length; i++)
 		{
-			bonusOtherPrizes[i] = (decimal)prizeTable[randomSet.roll(false)] * spinBetLevel * scatterPayoutMult;
+			bonusOtherPrizes[i] = (decimal)prizeTable[others[i]] * spinBetLevel * scatterPayoutMult;
 		}
 		bonusPrizeTriggered = true;
 		minigameCreditValue = bonusPrize;

@@ -23,29 +23,7 @@ public class FiveStarSlotMachine : SlotMachine
 		freespinRTP = 0.3304m;
 		minigameHitrate = 0m;
 		minigameRTP = 0m;
-		lineStrings = new int[20][]
-		{
-			new int[5] { 1, 1, 1, 1, 1 },
-			new int[5] { 0, 0, 0, 0, 0 },
-			new int[5] { 2, 2, 2, 2, 2 },
-			new int[5] { 0, 1, 2, 1, 0 },
-			new int[5] { 2, 1, 0, 1, 2 },
-			new int[5] { 0, 0, 1, 2, 2 },
-			new int[5] { 2, 2, 1, 0, 0 },
-			new int[5] { 1, 0, 0, 0, 1 },
-			new int[5] { 1, 2, 2, 2, 1 },
-			new int[5] { 1, 0, 1, 2, 1 },
-			new int[5] { 1, 2, 1, 0, 1 },
-			new int[5] { 0, 1, 0, 1, 0 },
-			new int[5] { 2, 1, 2, 1, 2 },
-			new int[5] { 1, 1, 0, 1, 1 },
-			new int[5] { 1, 1, 2, 1, 1 },
-			new int[5] { 0, 1, 1, 1, 0 },
-			new int[5] { 2, 1, 1, 1, 2 },
-			new int[5] { 0, 2, 0, 2, 0 },
-			new int[5] { 2, 0, 2, 0, 2 },
-			new int[5] { 0, 2, 2, 2, 0 }
-		};
+		lineStrings = LINES_5X3;
 		reelsData = new string[5][]
 		{
 			new string[100]
@@ -197,12 +175,7 @@ public class FiveStarSlotMachine : SlotMachine
 		}
 		if (freespinFeatureTriggered)
 		{
-			RandomSet randomSet = new RandomSet();
-			for (int j = 0; j < multWeights.Length; j++)
-			{
-				randomSet.add(j + 1, multWeights[j]);
-			}
-			freespinTotalMult = randomSet.roll(false);
+			freespinTotalMult = RandomSet.rollIndex(multWeights) + 1;
 		}
 		base.ActuateResults();
 		if (spinType == SpinType.FREESPIN && GetTokenCount(SpinType.FREESPIN) == 0)

@@ -23,29 +23,7 @@ public class GoldenDragonSlotMachine : SlotMachine
 		freespinRTP = 0.1183m;
 		minigameHitrate = 0m;
 		minigameRTP = 0m;
-		lineStrings = new int[20][]
-		{
-			new int[5] { 1, 1, 1, 1, 1 },
-			new int[5] { 0, 0, 0, 0, 0 },
-			new int[5] { 2, 2, 2, 2, 2 },
-			new int[5] { 0, 1, 2, 1, 0 },
-			new int[5] { 2, 1, 0, 1, 2 },
-			new int[5] { 0, 0, 1, 2, 2 },
-			new int[5] { 2, 2, 1, 0, 0 },
-			new int[5] { 1, 0, 0, 0, 1 },
-			new int[5] { 1, 2, 2, 2, 1 },
-			new int[5] { 1, 0, 1, 2, 1 },
-			new int[5] { 1, 2, 1, 0, 1 },
-			new int[5] { 0, 1, 0, 1, 0 },
-			new int[5] { 2, 1, 2, 1, 2 },
-			new int[5] { 1, 1, 0, 1, 1 },
-			new int[5] { 1, 1, 2, 1, 1 },
-			new int[5] { 0, 1, 1, 1, 0 },
-			new int[5] { 2, 1, 1, 1, 2 },
-			new int[5] { 0, 2, 0, 2, 0 },
-			new int[5] { 2, 0, 2, 0, 2 },
-			new int[5] { 0, 2, 2, 2, 0 }
-		};
+		lineStrings = LINES_5X3;
 		reelsData = new string[5][]
 		{
 			new string[40]
@@ -124,12 +102,7 @@ public class GoldenDragonSlotMachine : SlotMachine
 		}
 		featurePrizeRowFirstReel = num;
 		featurePrizeRowLastReel = num2;
-		RandomSet randomSet = new RandomSet();
-		for (int j = 0; j < prizeWeights.Length; j++)
-		{
-			randomSet.add(prizeTable[j], prizeWeights[j]);
-		}
-		minigameCreditValue = (decimal)randomSet.roll(false) * spinBetLevel * scatterPayoutMult;
+		minigameCreditValue = (decimal)prizeTable[RandomSet.rollIndex(prizeWeights)] * spinBetLevel * scatterPayoutMult;
 		slotWinningSymbols[0, num] = (slotWinningSymbols[numberOfReels - 1, num2] = true);
 	}
 

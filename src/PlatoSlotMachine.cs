@@ -22,29 +22,7 @@ public class PlatoSlotMachine : SlotMachine
 		freespinRTP = 0.0849m;
 		minigameHitrate = 0m;
 		minigameRTP = 0m;
-		lineStrings = new int[20][]
-		{
-			new int[5] { 1, 1, 1, 1, 1 },
-			new int[5] { 0, 0, 0, 0, 0 },
-			new int[5] { 2, 2, 2, 2, 2 },
-			new int[5] { 0, 1, 2, 1, 0 },
-			new int[5] { 2, 1, 0, 1, 2 },
-			new int[5] { 0, 0, 1, 2, 2 },
-			new int[5] { 2, 2, 1, 0, 0 },
-			new int[5] { 1, 0, 0, 0, 1 },
-			new int[5] { 1, 2, 2, 2, 1 },
-			new int[5] { 1, 0, 1, 2, 1 },
-			new int[5] { 1, 2, 1, 0, 1 },
-			new int[5] { 0, 1, 0, 1, 0 },
-			new int[5] { 2, 1, 2, 1, 2 },
-			new int[5] { 1, 1, 0, 1, 1 },
-			new int[5] { 1, 1, 2, 1, 1 },
-			new int[5] { 0, 1, 1, 1, 0 },
-			new int[5] { 2, 1, 1, 1, 2 },
-			new int[5] { 0, 2, 0, 2, 0 },
-			new int[5] { 2, 0, 2, 0, 2 },
-			new int[5] { 0, 2, 2, 2, 0 }
-		};
+		lineStrings = LINES_5X3;
 		reelsData = new string[5][]
 		{
 			new string[40]

@@ -29,29 +29,7 @@ public class PyramidSlotMachine : SlotMachine
 		freespinRTP = 0.1262m;
 		minigameHitrate = 0m;
 		minigameRTP = 0m;
-		lineStrings = new int[20][]
-		{
-			new int[5] { 1, 1, 1, 1, 1 },
-			new int[5] { 0, 0, 0, 0, 0 },
-			new int[5] { 2, 2, 2, 2, 2 },
-			new int[5] { 0, 1, 2, 1, 0 },
-			new int[5] { 2, 1, 0, 1, 2 },
-			new int[5] { 0, 0, 1, 2, 2 },
-			new int[5] { 2, 2, 1, 0, 0 },
-			new int[5] { 1, 0, 0, 0, 1 },
-			new int[5] { 1, 2, 2, 2, 1 },
-			new int[5] { 1, 0, 1, 2, 1 },
-			new int[5] { 1, 2, 1, 0, 1 },
-			new int[5] { 0, 1, 0, 1, 0 },
-			new int[5] { 2, 1, 2, 1, 2 },
-			new int[5] { 1, 1, 0, 1, 1 },
-			new int[5] { 1, 1, 2, 1, 1 },
-			new int[5] { 0, 1, 1, 1, 0 },
-			new int[5] { 2, 1, 1, 1, 2 },
-			new int[5] { 0, 2, 0, 2, 0 },
-			new int[5] { 2, 0, 2, 0, 2 },
-			new int[5] { 0, 2, 2, 2, 0 }
-		};
+		lineStrings = LINES_5X3;
 		reelsData = new string[5][]
 		{
 			new string[48]
@@ -125,23 +103,23 @@ public class PyramidSlotMachine : SlotMachine
 	{
 		if (freespinFeatureTriggered)
 		{
-			int num = RollPick(prizeWeights);
+			int num = RandomSet.rollIndex(prizeWeights);
 			freegamePrize = (decimal)prizeTable[num] * spinBetLevel * scatterPayoutMult;
-			int[] others = OtherPicks(prizeTable.Length, num);
+			int[] others = RandomSet.othersInRange(prizeTable.Length, num);
 			for (int i = 0; i < others.Length; i++)
 			{
 				freegameOtherPrizes[i] = (decimal)prizeTable[others[i]] * spinBetLevel * scatterPayoutMult;
 			}
-			num = RollPick(spinsWeights);
+			num = RandomSet.rollIndex(spinsWeights);
 			freegameSpins = spinsTable[num];
-			others = OtherPicks(spinsTable.Length, num);
+			others = RandomSet.othersInRange(spinsTable.Length, num);
 			for (int i = 0; i < others.Length; i++)
 			{
 				freegameOtherSpins[i] = spinsTable[others[i]];
 			}
-			num = RollPick(multWeights);
+			num = RandomSet.rollIndex(multWeights);
 			freegameMult = multTable[num];
-			others = OtherPicks(multTable.Length, num);
+			others = RandomSet.othersInRange(multTable.Length, num);
 			for (int i = 0; i < others.Length; i++)
 			{
 				freegameOtherMults[i] = multTable[others[i]];
@@ -150,29 +128,5 @@ public class PyramidSlotMachine : SlotMachine
 			minigameCreditValue = freegamePrize;
 		}
 		base.ActuateResults();
-	}
-
-	private static int RollPick(int[] weights)
-	{
-		RandomSet randomSet = new RandomSet();
-		for (int i = 0; i < weights.Length; i++)
-		{
-			randomSet.add(i, weights[i]);
-		}
-		return randomSet.roll(false);
-	}
-
-	// the values the chests not picked show: the rest of the table, in random order
-	private static int[] OtherPicks(int count, int picked)
-	{
-		RandomSet randomSet = new RandomSet();
-		randomSet.addIntRange(0, count - 1);
-		randomSet.use(picked);
-		int[] array = new int[count - 1];
-		for (int i = 0; i < array.Length; i++)
-		{
-			array[i] = randomSet.roll(false);
-		}
-		return array;
 	}
 }

@@ -5,7 +5,8 @@ using System.Collections.Generic;
 /// A bag of int values with weights to draw from. roll draws one by weight and takes it out of the
 /// bag, unless the set uses replacement or the roll asks to put it back; use takes a value out by
 /// hand; reset puts back all that was taken out, and a bag drawn empty refills itself that way.
-/// singleInRange draws one int between two bounds, both included.
+/// singleInRange draws one int between two bounds, both included; rollIndex draws an index of a
+/// weights table by its weight, and othersInRange the other indexes below count in random order.
 /// </summary>
 public class RandomSet
 {
@@ -20,6 +21,29 @@ public class RandomSet
 	public static int singleInRange(int min, int max)
 	{
 		return random.Next(min, Math.Max(min, max) + 1);
+	}
+
+	public static int rollIndex(int[] weights)
+	{
+		RandomSet randomSet = new RandomSet();
+		for (int i = 0; i < weights.Length; i++)
+		{
+			randomSet.add(i, weights[i]);
+		}
+		return randomSet.roll(false);
+	}
+
+	public static int[] othersInRange(int count, int picked)
+	{
+		RandomSet randomSet = new RandomSet();
+		randomSet.addIntRange(0, count - 1);
+		randomSet.use(picked);
+		int[] array = new int[count - 1];
+		for (int i = 0; i < array.Length; i++)
+		{
+			array[i] = randomSet.roll(false);
+		}
+		return array;
 	}
 
 	public void add(int value, int weight)

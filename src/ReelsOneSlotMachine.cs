@@ -20,29 +20,7 @@ public class ReelsOneSlotMachine : SlotMachine
 		freespinRTP = 0.2260m;
 		minigameHitrate = 230.63m;
 		minigameRTP = 0.07m;
-		lineStrings = new int[20][]
-		{
-			new int[5] { 1, 1, 1, 1, 1 },
-			new int[5] { 0, 0, 0, 0, 0 },
-			new int[5] { 2, 2, 2, 2, 2 },
-			new int[5] { 0, 1, 2, 1, 0 },
-			new int[5] { 2, 1, 0, 1, 2 },
-			new int[5] { 0, 0, 1, 2, 2 },
-			new int[5] { 2, 2, 1, 0, 0 },
-			new int[5] { 1, 0, 0, 0, 1 },
-			new int[5] { 1, 2, 2, 2, 1 },
-			new int[5] { 1, 0, 1, 2, 1 },
-			new int[5] { 1, 2, 1, 0, 1 },
-			new int[5] { 0, 1, 0, 1, 0 },
-			new int[5] { 2, 1, 2, 1, 2 },
-			new int[5] { 1, 1, 0, 1, 1 },
-			new int[5] { 1, 1, 2, 1, 1 },
-			new int[5] { 0, 1, 1, 1, 0 },
-			new int[5] { 2, 1, 1, 1, 2 },
-			new int[5] { 0, 2, 0, 2, 0 },
-			new int[5] { 2, 0, 2, 0, 2 },
-			new int[5] { 0, 2, 2, 2, 0 }
-		};
+		lineStrings = LINES_5X3;
 		reelsData = new string[5][]
 		{
 			new string[40]
@@ -93,15 +71,7 @@ public class ReelsOneSlotMachine : SlotMachine
 		payoutData.Add("sc", new int[4] { 0, 2, 10, 50 });
 		payoutData.Add("bo", new int[4] { 0, 2, 5, 20 });
 		payoutData.Add("mg", new int[4]);
-		stairwayData = new int[6][]
-		{
-			new int[4] { 2, 5, 5, 10 },
-			new int[4] { 0, 3, 8, 10 },
-			new int[4] { 0, 5, 10, 15 },
-			new int[4] { 0, 0, 8, 10 },
-			new int[4] { 0, 0, 0, 25 },
-			new int[4] { 0, 0, 0, 50 }
-		};
+		stairwayData = STAIRWAY;
 	}
 
 	protected override void SetMultiplier()

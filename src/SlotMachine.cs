@@ -54,6 +54,42 @@ public abstract class SlotMachine
 
 	public static System.Random rand = new System.Random();
 
+	// the twenty lines of a five-reel, three-row line machine, row by reel
+	protected static readonly int[][] LINES_5X3 = new int[20][]
+	{
+		new int[5] { 1, 1, 1, 1, 1 },
+		new int[5] { 0, 0, 0, 0, 0 },
+		new int[5] { 2, 2, 2, 2, 2 },
+		new int[5] { 0, 1, 2, 1, 0 },
+		new int[5] { 2, 1, 0, 1, 2 },
+		new int[5] { 0, 0, 1, 2, 2 },
+		new int[5] { 2, 2, 1, 0, 0 },
+		new int[5] { 1, 0, 0, 0, 1 },
+		new int[5] { 1, 2, 2, 2, 1 },
+		new int[5] { 1, 0, 1, 2, 1 },
+		new int[5] { 1, 2, 1, 0, 1 },
+		new int[5] { 0, 1, 0, 1, 0 },
+		new int[5] { 2, 1, 2, 1, 2 },
+		new int[5] { 1, 1, 0, 1, 1 },
+		new int[5] { 1, 1, 2, 1, 1 },
+		new int[5] { 0, 1, 1, 1, 0 },
+		new int[5] { 2, 1, 1, 1, 2 },
+		new int[5] { 0, 2, 0, 2, 0 },
+		new int[5] { 2, 0, 2, 0, 2 },
+		new int[5] { 0, 2, 2, 2, 0 }
+	};
+
+	// the mini-game's six steps, the values behind their four doors, as most machines have them
+	protected static readonly int[][] STAIRWAY = new int[6][]
+	{
+		new int[4] { 2, 5, 5, 10 },
+		new int[4] { 0, 3, 8, 10 },
+		new int[4] { 0, 5, 10, 15 },
+		new int[4] { 0, 0, 8, 10 },
+		new int[4] { 0, 0, 0, 25 },
+		new int[4] { 0, 0, 0, 50 }
+	};
+
 	protected static Type[] typeList = new Type[]
 	{
 		null, // no machine type "0"

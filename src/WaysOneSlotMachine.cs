@@ -70,15 +70,7 @@ public class WaysOneSlotMachine : SlotMachine
 		payoutData.Add("sc", new int[4] { 0, 2, 10, 50 });
 		payoutData.Add("bo", new int[4] { 0, 2, 5, 20 });
 		payoutData.Add("mg", new int[4]);
-		stairwayData = new int[6][]
-		{
-			new int[4] { 2, 5, 5, 10 },
-			new int[4] { 0, 3, 8, 10 },
-			new int[4] { 0, 5, 10, 15 },
-			new int[4] { 0, 0, 8, 10 },
-			new int[4] { 0, 0, 0, 25 },
-			new int[4] { 0, 0, 0, 50 }
-		};
+		stairwayData = STAIRWAY;
 	}
 
 	// all 243 ways pay for one price, whatever the line selection
