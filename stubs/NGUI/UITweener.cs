@@ -1,6 +1,7 @@
 // Part of the small working replacement for NGUI 2.x: the base of the tweens. While enabled it moves its factor
 // from 0 to 1 (or back) over duration seconds in Update, after delay; a finished Once tween samples its end, calls
 // onFinished and eventReceiver's callWhenFinished, and disables itself.
+using EngineLoop;
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
@@ -99,19 +100,10 @@ public abstract class UITweener : MonoBehaviour
 			case Method.EaseIn: val = 1f - Mathf.Sin(0.5f * Mathf.PI * (1f - val)); break;
 			case Method.EaseOut: val = Mathf.Sin(0.5f * Mathf.PI * val); break;
 			case Method.EaseInOut: val = val - Mathf.Sin(val * 2f * Mathf.PI) / (2f * Mathf.PI); break;
-			case Method.BounceIn: val = 1f - Bounce(1f - val); break;
-			case Method.BounceOut: val = Bounce(val); break;
+			case Method.BounceIn: val = 1f - Easing.BounceOut(1f - val); break;
+			case Method.BounceOut: val = Easing.BounceOut(val); break;
 		}
 		OnUpdate(val, isFinished);
-	}
-
-	static float Bounce(float t)
-	{
-		if (t < 1f / 2.75f) return 7.5625f * t * t;
-		if (t < 2f / 2.75f) { t -= 1.5f / 2.75f; return 7.5625f * t * t + 0.75f; }
-		if (t < 2.5f / 2.75f) { t -= 2.25f / 2.75f; return 7.5625f * t * t + 0.9375f; }
-		t -= 2.625f / 2.75f;
-		return 7.5625f * t * t + 0.984375f;
 	}
 
 	public void Play() { Play(true); }

@@ -4,6 +4,7 @@
 // read in any letter case; whole numbers and doubles are taken as floats.
 using System;
 using System.Collections;
+using EngineLoop;
 using UnityEngine;
 
 public class iTween : MonoBehaviour
@@ -214,46 +215,14 @@ public class iTween : MonoBehaviour
 		switch (type)
 		{
 			case EaseType.linear: return t;
-			case EaseType.punch: return t <= 0f || t >= 1f ? 0f : Mathf.Pow(2f, -10f * t) * Mathf.Sin(t * 2f * Mathf.PI / 0.3f);
+			case EaseType.punch: return Easing.Punch(t);
 			case EaseType.spring: return t + (1f - t) * Mathf.Sin(t * Mathf.PI * (0.2f + 2.5f * t * t * t)) * Mathf.Pow(1f - t, 2.2f);
 		}
 		string name = type.ToString();
 		if (name.StartsWith("easeInOut"))
-		{
-			string family = name.Substring(9);
-			return t < 0.5f ? EaseIn(family, 2f * t) / 2f : 1f - EaseIn(family, 2f - 2f * t) / 2f;
-		}
+			return Easing.InOut(name.Substring(9), t);
 		if (name.StartsWith("easeOut"))
-			return 1f - EaseIn(name.Substring(7), 1f - t);
-		return EaseIn(name.Substring(6), t);
-	}
-
-	static float EaseIn(string family, float t)
-	{
-		switch (family)
-		{
-			case "Sine": return 1f - Mathf.Cos(t * Mathf.PI / 2f);
-			case "Quad": return t * t;
-			case "Cubic": return t * t * t;
-			case "Quart": return t * t * t * t;
-			case "Quint": return t * t * t * t * t;
-			case "Expo": return t <= 0f ? 0f : Mathf.Pow(2f, 10f * (t - 1f));
-			case "Circ": return 1f - Mathf.Sqrt(Math.Max(0f, 1f - t * t));
-			case "Back": return t * t * (2.70158f * t - 1.70158f);
-			case "Elastic": return t <= 0f || t >= 1f ? t : -Mathf.Pow(2f, 10f * (t - 1f)) * Mathf.Sin((t - 1.075f) * 2f * Mathf.PI / 0.3f);
-			case "Bounce": return 1f - BounceOut(1f - t);
-		}
-		return t;
-	}
-
-	static float BounceOut(float t)
-	{
-		if (t < 1f / 2.75f)
-			return 7.5625f * t * t;
-		if (t < 2f / 2.75f)
-			return 7.5625f * (t -= 1.5f / 2.75f) * t + 0.75f;
-		if (t < 2.5f / 2.75f)
-			return 7.5625f * (t -= 2.25f / 2.75f) * t + 0.9375f;
-		return 7.5625f * (t -= 2.625f / 2.75f) * t + 0.984375f;
+			return Easing.Out(name.Substring(7), t);
+		return Easing.In(name.Substring(6), t);
 	}
 }
