@@ -50,6 +50,20 @@ namespace Host
 			return go;
 		}
 
+		// A button that hides the window (or adds that to the button).
+		public static GameObject Close(GameObject window, string caption)
+		{
+			return Close(Button("Close", window, caption), window);
+		}
+
+		public static GameObject Close(GameObject button, GameObject window)
+		{
+			UIButtonActivate activate = button.AddComponent<UIButtonActivate>();
+			activate.target = window;
+			activate.state = false;
+			return button;
+		}
+
 		// A prefab (an asset, not in the scene) with the given components, its fields filled.
 		public static GameObject Prefab(string name, params Type[] components)
 		{

@@ -161,20 +161,6 @@ namespace Host
 			close.collectButton = collect;
 		}
 
-		// A button that hides the window (or adds that to the button).
-		static GameObject Close(GameObject window, string caption)
-		{
-			return Close(Button("Close", window, caption), window);
-		}
-
-		static GameObject Close(GameObject button, GameObject window)
-		{
-			UIButtonActivate activate = button.AddComponent<UIButtonActivate>();
-			activate.target = window;
-			activate.state = false;
-			return button;
-		}
-
 		// The lobby's buttons for the bonuses, happy hour, the network bonus, VIP and achievements.
 		public static void Lobby(GameObject root, GameControlUI ui)
 		{

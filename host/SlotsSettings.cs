@@ -190,18 +190,5 @@ namespace Host
 			Set(dispatch, "eventName", eventName);
 			Set(dispatch, "local", false);
 		}
-
-		static GameObject Close(GameObject window, string caption)
-		{
-			return Close(Button("Close", window, caption), window);
-		}
-
-		static GameObject Close(GameObject button, GameObject window)
-		{
-			UIButtonActivate activate = button.AddComponent<UIButtonActivate>();
-			activate.target = window;
-			activate.state = false;
-			return button;
-		}
 	}
 }

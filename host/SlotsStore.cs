@@ -174,14 +174,5 @@ namespace Host
 			Button("Buy", ui.lowCreditsSlideDownPrompt, "BUY CREDITS", typeof(ButtonOpenStore));
 			Close(Button("Close", ui.lowCreditsSlideDownPrompt, "CLOSE"), ui.lowCreditsSlideDownPrompt);
 		}
-
-		// A button that also hides the window.
-		static GameObject Close(GameObject button, GameObject window)
-		{
-			UIButtonActivate activate = button.AddComponent<UIButtonActivate>();
-			activate.target = window;
-			activate.state = false;
-			return button;
-		}
 	}
 }

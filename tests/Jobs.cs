@@ -25,7 +25,8 @@ public sealed class Play : IDisposable
 
 	// In its own new folder, or in the given one (which the caller then removes with Delete); the game's dice are
 	// fixed, so that a test plays the same spins each time, and its calendar, so that it plays on the same day.
-	public Play(string program, string folder = null, int seed = 1)
+	// serverData changes the server's data (its "data" object) for this start.
+	public Play(string program, string folder = null, int seed = 1, Action<JsonNode> serverData = null)
 	{
 		owned = folder == null;
 		this.folder = folder ?? NewFolder();
@@ -33,7 +34,7 @@ public sealed class Play : IDisposable
 		typeof(PurchasesHandler).GetField("initialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		// the server reads its data at its start
 		string content = GameServer.ContentFolder;
-		GameServer.ContentFolder = OnDay(content, Path.Combine(this.folder, "server"));
+		GameServer.ContentFolder = OnDay(content, Path.Combine(this.folder, "server"), serverData);
 		try { Session = Session.Start(program, this.folder); }
 		finally { GameServer.ContentFolder = content; }
 		UnityEngine.Random.seed = seed;
@@ -49,15 +50,16 @@ public sealed class Play : IDisposable
 		if (owned) Delete(folder);
 	}
 
-	// The server's files copied into the folder, with its weekly specials moved by as many days as today is past
-	// the tests' day, so that today has that day's specials.
-	static string OnDay(string content, string folder)
+	// The server's files copied into the folder, changed, and with its weekly specials moved by as many days as
+	// today is past the tests' day, so that today has that day's specials.
+	static string OnDay(string content, string folder, Action<JsonNode> change)
 	{
 		Directory.CreateDirectory(folder);
 		foreach (string file in Directory.GetFiles(content))
 			File.Copy(file, Path.Combine(folder, Path.GetFileName(file)), true);
 		string data = Path.Combine(folder, "serverdata.json");
 		JsonNode root = JsonNode.Parse(File.ReadAllText(data));
+		if (change != null) change(root["data"]);
 		int days = DateTime.Now.DayOfWeek - Day;
 		foreach (KeyValuePair<string, JsonNode> special in root["data"]["specials"].AsObject())
 			special.Value["weekday"] = ((DayOfWeek)(((int)Enum.Parse<DayOfWeek>((string)special.Value["weekday"]) + days + 7) % 7)).ToString();

@@ -7,12 +7,17 @@ using static Machines;
 // Playing a machine in the tests: getting in, waiting for it, spinning it out, fixing its reels.
 public static class Machines
 {
+	// The tile of a machine in the lobby's carousel (BLLCreator names them s0, s1… in the catalogue's order).
+	public static string Tile(string machine)
+	{
+		return "s" + Array.FindIndex(LevelManager.Instance.levels, l => l.levelName == machine);
+	}
+
 	// Into a machine: by its lobby tile when the carousel shows it unlocked, else as a tile's click does it.
 	public static Session Enter(Play play, string machine)
 	{
 		Session s = play.Session;
-		int tile = Array.FindIndex(LevelManager.Instance.levels, l => l.levelName == machine);
-		if (LevelManager.Instance.levels[tile].unlockLevel > App.Player.level || !s.Click("s" + tile))
+		if (Array.Find(LevelManager.Instance.levels, l => l.levelName == machine).unlockLevel > App.Player.level || !s.Click(Tile(machine)))
 		{
 			LevelManager.Instance.SetCurrentLevel(machine);
 			LevelManager.Instance.StartTransitionToLevel();

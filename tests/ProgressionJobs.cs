@@ -6,16 +6,12 @@ using EngineLoop;
 using Host;
 using UnityEngine;
 using Xunit;
+using static Machines;
 
 // Issue 9's jobs, progression and rewards, played from the start as a player would.
 [Collection("Jobs")]
 public class ProgressionJobs
 {
-	static string Tile(string machine)
-	{
-		return "s" + Array.FindIndex(LevelManager.Instance.levels, l => l.levelName == machine);
-	}
-
 	// A player that an earlier start left in the folder as change made them.
 	static string SavedPlayer(Action<Player> change)
 	{
@@ -195,56 +191,39 @@ public class ProgressionJobs
 		Play.Delete(folder);
 	}
 
-	// The server's data with its specials moved to the tests' day (today), all day.
-	static string SpecialsToday()
+	// The server's specials moved to the tests' day (today), all day.
+	static void SpecialsToday(JsonNode data)
 	{
-		string folder = Play.NewFolder();
-		foreach (string file in Directory.GetFiles(GameServer.ContentFolder))
-			File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
-		string data = Path.Combine(folder, "serverdata.json");
-		JsonNode root = JsonNode.Parse(File.ReadAllText(data));
-		foreach (var special in root["data"]["specials"].AsObject())
+		foreach (var special in data["specials"].AsObject())
 		{
 			special.Value["weekday"] = Play.Day.ToString();
 			special.Value["start_hour"] = 0;
 			special.Value["end_hour"] = 24;
 		}
-		File.WriteAllText(data, root.ToJsonString());
-		return folder;
 	}
 
 	[Fact]
 	public void TheSpecialsShowOnTheHappyHourLabelAndCalendarAndEachAppliesOnce()
 	{
-		string content = GameServer.ContentFolder;
-		GameServer.ContentFolder = SpecialsToday();
-		try
+		using (Play play = new Play("slots", serverData: SpecialsToday))
 		{
-			using (Play play = new Play("slots"))
-			{
-				Session s = play.Session;
-				s.Wait(5f);
-				Assert.Equal("Double bonus collect", s.Text("HappyHour/Special"));
-				s.Click("HappyHour");
-				s.Wait(1f);
-				GameObject today = s.Find("Today").transform.parent.gameObject;
-				Assert.Equal(DateTime.Now.DayOfWeek.ToString(), today.transform.Find("Day").GetComponent<UILabel>().text);
-				Assert.Equal("Double bonus collect", today.transform.Find("Special").GetComponent<UILabel>().text);
-				s.Click("HappyHourPopup/Close");
+			Session s = play.Session;
+			s.Wait(5f);
+			Assert.Equal("Double bonus collect", s.Text("HappyHour/Special"));
+			s.Click("HappyHour");
+			s.Wait(1f);
+			GameObject today = s.Find("Today").transform.parent.gameObject;
+			Assert.Equal(DateTime.Now.DayOfWeek.ToString(), today.transform.Find("Day").GetComponent<UILabel>().text);
+			Assert.Equal("Double bonus collect", today.transform.Find("Special").GetComponent<UILabel>().text);
+			s.Click("HappyHourPopup/Close");
 
-				s.Click("Bonus");
-				s.Wait(1f);
-				Assert.Equal("400", s.Text("BonusCollectPopUp/Text/Total"));
-				s.Click("BonusCollectPopUp/Collect");
-				s.Wait(3f);
-				Assert.Equal("1,400", s.Text("Lobby/Credits"));
-				Assert.Matches(@"^1:59:5\d$", s.Text("Bonus/Timer"));
-			}
-		}
-		finally
-		{
-			Play.Delete(GameServer.ContentFolder);
-			GameServer.ContentFolder = content;
+			s.Click("Bonus");
+			s.Wait(1f);
+			Assert.Equal("400", s.Text("BonusCollectPopUp/Text/Total"));
+			s.Click("BonusCollectPopUp/Collect");
+			s.Wait(3f);
+			Assert.Equal("1,400", s.Text("Lobby/Credits"));
+			Assert.Matches(@"^1:59:5\d$", s.Text("Bonus/Timer"));
 		}
 	}
 

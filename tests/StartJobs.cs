@@ -1,17 +1,12 @@
 using System.Linq;
 using Host;
 using Xunit;
+using static Machines;
 
 // Issue 7's jobs, played from the start as a new player would.
 [Collection("Jobs")]
 public class StartJobs
 {
-	// The tile of a machine in the lobby's carousel (BLLCreator names them s0, s1… in the catalogue's order).
-	static string Tile(string machine)
-	{
-		return "s" + System.Array.FindIndex(LevelManager.Instance.levels, l => l.levelName == machine);
-	}
-
 	static Session Enter(Play play, string machine)
 	{
 		Session s = play.Session;
