@@ -134,12 +134,18 @@ namespace EngineLoop
 			Runtime.Compact();
 		}
 
-		// steps until that much game time has passed (real time when the time scale is 0)
+		// steps until that much game time has passed (real time when the time scale is 0); while a request is on
+		// the network, the frames take the time that they would take in the player
 		public static void Run(float seconds, float dt = 1f / 30f)
 		{
 			double game = Time.now, real = Time.realNow;
+			System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
 			while (Time.now - game < seconds - 1e-6 && !(Time.scale <= 0f && Time.realNow - real >= seconds - 1e-6))
+			{
 				Step(dt);
+				while (WWW.inFlight > 0 && clock.Elapsed.TotalSeconds < Time.realNow - real)
+					System.Threading.Thread.Sleep(1);
+			}
 		}
 
 		public static void RunFrames(int frames, float dt = 1f / 30f)

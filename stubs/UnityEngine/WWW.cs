@@ -11,6 +11,8 @@ namespace UnityEngine
 	public sealed class WWW : IDisposable
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+		// the requests not yet answered
+		internal static int inFlight;
 		readonly string requestUrl;
 		readonly bool wantsBundle;
 		volatile bool finished;
@@ -27,6 +29,7 @@ namespace UnityEngine
 		{
 			requestUrl = url;
 			wantsBundle = bundle;
+			System.Threading.Interlocked.Increment(ref inFlight);
 			Task.Run(() => Fetch(postData, requestHeaders));
 		}
 
@@ -67,6 +70,7 @@ namespace UnityEngine
 			}
 			catch (Exception e) { failure = e.Message; }
 			finished = true;
+			System.Threading.Interlocked.Decrement(ref inFlight);
 		}
 
 		public string url { get { return requestUrl; } }
