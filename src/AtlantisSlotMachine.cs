@@ -127,13 +127,7 @@ public class AtlantisSlotMachine : SlotMachine
 	{
 		if (freespinFeatureTriggered)
 		{
-			int num = RandomSet.rollIndex(prizeWeights);
-			freegamePrize = (decimal)prizeTable[num] * spinBetLevel * scatterPayoutMult;
-			int[] others = RandomSet.othersInRange(prizeTable.Length, num);
-			for (int i = 0; i < others.Length; i++)
-			{
-				freegameOtherPrizes[i] = (decimal)prizeTable[others[i]] * spinBetLevel * scatterPayoutMult;
-			}
+			freegamePrize = PickChestPrize(prizeTable, prizeWeights, freegameOtherPrizes);
 			minigameCreditValue = freegamePrize;
 			totalFreespinBonusSymbols = 0;
 			finalFreespinExtraBonus = 0m;

@@ -144,13 +144,7 @@ public class ChickenSlotMachine : SlotMachine
 				}
 			}
 		}
-		int num2 = RandomSet.rollIndex(prizeWeights);
-		bonusPrize = (decimal)prizeTable[num2] * spinBetLevel * scatterPayoutMult;
-		int[] others = RandomSet.othersInRange(prizeTable.Length, num2);
-		for (int i = 0; i < others.Length; i++)
-		{
-			bonusOtherPrizes[i] = (decimal)prizeTable[others[i]] * spinBetLevel * scatterPayoutMult;
-		}
+		bonusPrize = PickChestPrize(prizeTable, prizeWeights, bonusOtherPrizes);
 		bonusPrizeTriggered = true;
 		minigameCreditValue = bonusPrize;
 	}

@@ -138,16 +138,10 @@ public class KnightSlotMachine : SlotMachine
 	{
 		if (freespinFeatureTriggered)
 		{
-			int num = RandomSet.rollIndex(prizeWeights);
-			freegamePrize = (decimal)prizeTable[num] * spinBetLevel * scatterPayoutMult;
-			int[] others = RandomSet.othersInRange(prizeTable.Length, num);
-			for (int i = 0; i < others.Length; i++)
-			{
-				freegameOtherPrizes[i] = (decimal)prizeTable[others[i]] * spinBetLevel * scatterPayoutMult;
-			}
-			num = RandomSet.rollIndex(multWeights);
+			freegamePrize = PickChestPrize(prizeTable, prizeWeights, freegameOtherPrizes);
+			int num = RandomSet.rollIndex(multWeights);
 			colosseumMult = multTable[num];
-			others = RandomSet.othersInRange(multTable.Length, num);
+			int[] others = RandomSet.othersInRange(multTable.Length, num);
 			for (int i = 0; i < others.Length; i++)
 			{
 				colosseumOtherMults[i] = multTable[others[i]];

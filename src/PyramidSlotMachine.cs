@@ -103,16 +103,10 @@ public class PyramidSlotMachine : SlotMachine
 	{
 		if (freespinFeatureTriggered)
 		{
-			int num = RandomSet.rollIndex(prizeWeights);
-			freegamePrize = (decimal)prizeTable[num] * spinBetLevel * scatterPayoutMult;
-			int[] others = RandomSet.othersInRange(prizeTable.Length, num);
-			for (int i = 0; i < others.Length; i++)
-			{
-				freegameOtherPrizes[i] = (decimal)prizeTable[others[i]] * spinBetLevel * scatterPayoutMult;
-			}
-			num = RandomSet.rollIndex(spinsWeights);
+			freegamePrize = PickChestPrize(prizeTable, prizeWeights, freegameOtherPrizes);
+			int num = RandomSet.rollIndex(spinsWeights);
 			freegameSpins = spinsTable[num];
-			others = RandomSet.othersInRange(spinsTable.Length, num);
+			int[] others = RandomSet.othersInRange(spinsTable.Length, num);
 			for (int i = 0; i < others.Length; i++)
 			{
 				freegameOtherSpins[i] = spinsTable[others[i]];

@@ -1293,4 +1293,17 @@ public abstract class SlotMachine
 		
 		return credits;
 	}
+
+	// a battle-arena chest's prize in total bets, drawn by weight from the table; the chests not picked show the
+	// rest of the table, in random order
+	protected decimal PickChestPrize(int[] table, int[] weights, decimal[] otherPrizes)
+	{
+		int num = RandomSet.rollIndex(weights);
+		int[] others = RandomSet.othersInRange(table.Length, num);
+		for (int i = 0; i < others.Length; i++)
+		{
+			otherPrizes[i] = (decimal)table[others[i]] * spinBetLevel * scatterPayoutMult;
+		}
+		return (decimal)table[num] * spinBetLevel * scatterPayoutMult;
+	}
 }
