@@ -6,9 +6,9 @@ using UnityEngine;
 /// The game's conversation with its server, over App.ApiRequester:
 /// - the sync (initial call and each data flush) sends the player's data and gets back the player
 ///   as the server keeps it (the server keeps the further progress unless the flush forces the
-///   client's), the remote data for App.Storage (knobs, specials, store items…) and the awards the
-///   server holds for the player; then App.OnServerUpdatedData runs and "OnServerUpdate" is posted
-///   (after a flush, "OnServerSync" too; when it fails, "OnServerFailed");
+///   client's) and the remote data for App.Storage (knobs, specials, store items…); then
+///   App.OnServerUpdatedData runs and "OnServerUpdate" is posted (after a flush, "OnServerSync" too;
+///   when it fails, "OnServerFailed");
 /// - importProgress restores the progress saved under a support id and link code, and posts
 ///   "OnServerImportResponded" or "OnServerImportFailed".
 /// Its object also runs the net client's requests, so it outlives scene loads.
@@ -21,8 +21,7 @@ public class ServerHandler : MonoSingletonSelfGenerating<ServerHandler>
 	private static List<Award> awards = new List<Award>();
 
 	/// <summary>
-	/// The awards that the server or the game granted the player; StoreReceiptTrigger gives each one
-	/// once.
+	/// The awards that the game granted the player; StoreReceiptTrigger gives each one once.
 	/// </summary>
 	public static List<Award> Awards
 	{
@@ -127,21 +126,6 @@ public class ServerHandler : MonoSingletonSelfGenerating<ServerHandler>
 			int version = response.ContainsKey("version") ? System.Convert.ToInt32(response["version"]) : 0;
 			App.Storage.update(response["data"] as IDictionary, version);
 			App.Storage.PostPlayerCreation(App.Player);
-		}
-		if (response.ContainsKey("awards"))
-		{
-			foreach (object item in (IList)response["awards"])
-			{
-				IDictionary entry = (IDictionary)item;
-				Award award = new Award();
-				award.id = entry["id"].ToString();
-				award.kind = entry["kind"] as string;
-				award.amount = System.Convert.ToDecimal(entry["amount"]);
-				if (!awards.Exists(a => a.id == award.id))
-				{
-					awards.Add(award);
-				}
-			}
 		}
 		App.Player.SaveState();
 

@@ -2,8 +2,7 @@
 // It serves the game's remote data (knobs, specials, store items, power items, packages, locations,
 // promotions, scrapbooks) from the serverdata.json it ships with, and its one picture (viral.png) as the
 // viral image and the network games' icons; it keeps what the game sends it:
-// each player's data (sync), their progress for restore by support id and link code, awards that the
-// server grants them, and duel scores. With a data folder it keeps all that in gameserver.json there.
+// each player's data (sync), their progress for restore by support id and link code, and duel scores. With a data folder it keeps all that in gameserver.json there.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -24,8 +23,6 @@ public static class GameServer
 	static Dictionary<string, object> remoteData;
 	static Dictionary<string, object> state;
 
-	public static int Port { get; private set; }
-
 	// The folder that the server's own files ship in (serverdata.json, the viral image).
 	public static string ContentFolder = Path.Combine(AppContext.BaseDirectory, "GameServer");
 
@@ -44,13 +41,12 @@ public static class GameServer
 		remoteData = (Dictionary<string, object>)Parse(File.ReadAllText(Path.Combine(ContentFolder, "serverdata.json")));
 		stateFile = dataFolder != null ? Path.Combine(dataFolder, STATE_FILE) : null;
 		state = stateFile != null && File.Exists(stateFile) ? (Dictionary<string, object>)Parse(File.ReadAllText(stateFile)) : new Dictionary<string, object>();
-		foreach (string table in new[] { "players", "awards", "duels" })
+		foreach (string table in new[] { "players", "duels" })
 			if (!state.ContainsKey(table)) state[table] = new Dictionary<string, object>();
 
 		listener = new HttpListener();
 		listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
 		listener.Start();
-		Port = port;
 		HttpListener current = listener;
 		Task.Run(() => Serve(current));
 		return port;
@@ -61,18 +57,6 @@ public static class GameServer
 		if (listener == null) return;
 		try { listener.Close(); } catch (Exception) { }
 		listener = null;
-	}
-
-	// What a support agent does: grants the player an award, which the game receives with its next sync.
-	public static void GrantAward(string playerId, string kind, decimal amount)
-	{
-		lock (gate)
-		{
-			Dictionary<string, object> awards = Table("awards");
-			if (!awards.ContainsKey(playerId)) awards[playerId] = new List<object>();
-			((List<object>)awards[playerId]).Add(new Dictionary<string, object> { { "id", "award_" + Guid.NewGuid().ToString("N") }, { "kind", kind }, { "amount", amount } });
-			Save();
-		}
 	}
 
 	// The player's data as the server keeps it (null for an unknown id).
@@ -146,12 +130,7 @@ public static class GameServer
 			record["player"] = sent;
 		if (request.ContainsKey("device")) record["device"] = request["device"];
 
-		Dictionary<string, object> response = DataAnswer(record);
-		Dictionary<string, object> awards = Table("awards");
-		string recordId = Text(record, "id");
-		response["awards"] = awards.ContainsKey(recordId) ? awards[recordId] : new List<object>();
-		awards.Remove(recordId);
-		return response;
+		return DataAnswer(record);
 	}
 
 	static Dictionary<string, object> Import(Dictionary<string, object> request)
