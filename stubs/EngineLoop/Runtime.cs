@@ -497,11 +497,6 @@ namespace EngineLoop
 			timers.RemoveAll(t => t.dead);
 		}
 
-		internal static bool IsInvoking(MonoBehaviour mb, string name)
-		{
-			return timers.Exists(t => !t.dead && t.target == (object)mb && (name == null || t.name == name));
-		}
-
 		internal static void RunTimers()
 		{
 			foreach (Timer t in timers.ToArray())

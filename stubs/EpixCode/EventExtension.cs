@@ -17,9 +17,7 @@ namespace Com.EpixCode.Util.Events
 
 	public static class EventPriority
 	{
-		public const int LOW = -1;
 		public const int NORMAL = 0;
-		public const int HIGH = 1;
 	}
 
 	public static class EventExtension

@@ -117,8 +117,6 @@ public static class NGUITools
 
 	public static void SetActiveSelf(GameObject go, bool state) { go.SetActive(state); }
 
-	public static bool GetActive(GameObject go) { return go != null && go.activeInHierarchy; }
-
 	/// <summary>Activates or deactivates go. As in NGUI 2.x, activating an object whose children are all inactive
 	/// activates them too, all the way down.</summary>
 	public static void SetActive(GameObject go, bool state)

@@ -6,7 +6,6 @@ public class UIButtonColor : MonoBehaviour
 	public GameObject tweenTarget;
 	public Color hover = new Color(0.6f, 1f, 0.2f, 1f);
 	public Color pressed = Color.grey;
-	public float duration = 0.2f;
 
 	protected Color mColor = Color.white;
 	protected bool mInitDone = false;

@@ -5,10 +5,6 @@ using UnityEngine;
 [RequireComponent(typeof(UIPanel))]
 public class UIDraggablePanel : MonoBehaviour
 {
-	public enum DragEffect { None, Momentum, MomentumAndSpring }
-
-	public DragEffect dragEffect = DragEffect.MomentumAndSpring;
-	public bool restrictWithinPanel = true;
 	public Vector3 scale = Vector3.one;
 	public float momentumAmount = 35f;
 	public Vector3 currentMomentum = Vector3.zero;

@@ -13,9 +13,7 @@ public class UILabel : UIWidget
 	public Vector2 effectDistance = Vector2.one;
 	public int lineWidth = 0;
 	public int maxLineCount = 0;
-	public bool multiLine = true;
 	public bool shrinkToFit = false;
-	public bool supportEncoding = true;
 	// Added by the project: the largest scale a shrinking label may have.
 	public float maxFontSize = 0f;
 

@@ -4,12 +4,7 @@ using UnityEngine;
 
 public class UIPanel : MonoBehaviour
 {
-	public enum Clipping { None, HardClip, AlphaClip, SoftClip }
-
-	public Clipping clipping = Clipping.None;
 	public Vector4 clipRange = Vector4.zero;
-	public Vector2 clipSoftness = new Vector2(40f, 40f);
-	public bool widgetsAreStatic = false;
 	[SerializeField] float mAlpha = 1f;
 
 	public float alpha { get { return mAlpha; } set { mAlpha = Mathf.Clamp01(value); } }

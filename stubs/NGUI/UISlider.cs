@@ -10,7 +10,6 @@ public class UISlider : MonoBehaviour
 	public static UISlider current;
 
 	public Transform foreground;
-	public Transform thumb;
 	public Direction direction = Direction.Horizontal;
 	public GameObject eventReceiver;
 	public string functionName = "OnSliderChange";
@@ -45,8 +44,6 @@ public class UISlider : MonoBehaviour
 			eventReceiver.SendMessage(functionName, sliderValue, SendMessageOptions.DontRequireReceiver);
 		current = null;
 	}
-
-	public void ForceUpdate() { UpdateForeground(); }
 
 	void UpdateForeground()
 	{

@@ -16,10 +16,7 @@ public class UIStretch : MonoBehaviour
 		public int right;
 	}
 
-	public Camera uiCamera;
 	public UIWidget widgetContainer;
-	public UIPanel panelContainer;
 	public Style style = Style.None;
-	public Vector2 relativeSize = Vector2.one;
 	public PixelOffsets pixelOffsets = new PixelOffsets();
 }

@@ -12,7 +12,6 @@ public class UITable : MonoBehaviour
 	public Vector2 padding = Vector2.zero;
 	public bool sorted = false;
 	public bool hideInactive = true;
-	public bool keepWithinPanel = false;
 	public bool repositionNow = false;
 
 	bool mStarted = false;

@@ -4,8 +4,6 @@ using UnityEngine;
 
 public class UIViewport : MonoBehaviour
 {
-	public Camera sourceCamera;
 	public Transform topLeft;
 	public Transform bottomRight;
-	public float fullSize = 1f;
 }

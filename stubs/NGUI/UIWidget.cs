@@ -25,10 +25,6 @@ public class UIWidget : MonoBehaviour
 
 	public int depth { get { return mDepth; } set { if (mDepth != value) { mDepth = value; mChanged = true; } } }
 
-	public Pivot pivot { get { return mPivot; } set { if (mPivot != value) { mPivot = value; mChanged = true; } } }
-
-	public Transform cachedTransform { get { return transform; } }
-
 	/// <summary>The panel the widget belongs to; as in NGUI, one is made on the root when there is none.</summary>
 	public UIPanel panel
 	{

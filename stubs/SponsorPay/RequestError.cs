@@ -4,8 +4,5 @@ namespace SponsorPay
 {
 	public class RequestError
 	{
-		public string type { get; set; }
-		public string code { get; set; }
-		public string message { get; set; }
 	}
 }

@@ -8,8 +8,6 @@ namespace UnityEngine
 	public sealed class AnimationClip : Object
 	{
 		public float length { get; set; }
-		public float frameRate { get; set; } = 60f;
-		public WrapMode wrapMode { get; set; }
 	}
 
 	public sealed class AnimationState
@@ -18,13 +16,10 @@ namespace UnityEngine
 		public string name { get; set; }
 		public AnimationClip clip { get; set; }
 		public bool enabled { get; set; }
-		public float weight { get; set; }
 		public float speed { get; set; } = 1f;
 		public float time { get; set; }
-		public float normalizedTime { get { return length > 0f ? time / length : 0f; } set { time = value * length; } }
 		public float length { get { return clip != null ? clip.length : 0f; } }
 		public WrapMode wrapMode { get; set; }
-		public int layer { get; set; }
 	}
 
 	public class Animation : Behaviour, IEnumerable
@@ -32,9 +27,7 @@ namespace UnityEngine
 		readonly List<AnimationState> states = new List<AnimationState>();
 
 		public AnimationClip clip { get; set; }
-		public bool playAutomatically { get; set; } = true;
 		public WrapMode wrapMode { get; set; }
-		public bool animatePhysics { get; set; }
 
 		public AnimationState this[string name] { get { return states.Find(s => s.name == name); } }
 
@@ -44,8 +37,6 @@ namespace UnityEngine
 			if (s == null) states.Add(s = new AnimationState { name = newName });
 			s.clip = clip;
 		}
-		public void RemoveClip(string clipName) { states.RemoveAll(s => s.name == clipName); }
-		public int GetClipCount() { return states.Count; }
 
 		AnimationState State(string name)
 		{
@@ -59,7 +50,6 @@ namespace UnityEngine
 		}
 
 		public bool Play() { return Play(null); }
-		public bool Play(PlayMode mode) { return Play(null); }
 		public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
 		public bool Play(string animation, PlayMode mode)
 		{
@@ -70,16 +60,8 @@ namespace UnityEngine
 			s.playingUntil = Time.now + s.length / Mathf.Max(Mathf.Abs(s.speed), 1e-4f);
 			return true;
 		}
-		public void CrossFade(string animation) { Play(animation); }
-		public void CrossFade(string animation, float fadeLength) { Play(animation); }
-		public void CrossFade(string animation, float fadeLength, PlayMode mode) { Play(animation); }
 		public void Stop() { foreach (AnimationState s in states) { s.enabled = false; s.playingUntil = -1; } }
-		public void Stop(string name) { AnimationState s = this[name]; if (s != null) { s.enabled = false; s.playingUntil = -1; } }
 		public void Rewind() { foreach (AnimationState s in states) s.time = 0f; }
-		public void Rewind(string name) { AnimationState s = this[name]; if (s != null) s.time = 0f; }
-		public void Sample() { }
-		public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && Playing(s); }
-		public bool isPlaying { get { return states.Exists(Playing); } }
 
 		bool Playing(AnimationState s)
 		{

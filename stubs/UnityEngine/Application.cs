@@ -8,28 +8,18 @@ namespace UnityEngine
 	{
 		public static bool isPlaying { get { return true; } }
 		public static bool isEditor { get { return false; } }
-		public static bool isWebPlayer { get { return false; } }
 		public static RuntimePlatform platform { get { return RuntimePlatform.WindowsPlayer; } }
 		public static string persistentDataPath { get { return Engine.DataPath; } }
-		public static string temporaryCachePath { get { return Engine.DataPath; } }
-		public static string dataPath { get { return Engine.DataPath; } }
-		public static string unityVersion { get { return "4.6.9f1"; } }
 		public static SystemLanguage systemLanguage { get { return Engine.SystemLanguage; } }
 		public static NetworkReachability internetReachability { get { return Engine.InternetReachability; } }
-		public static int targetFrameRate { get; set; } = -1;
-		public static bool runInBackground { get; set; }
 
 		public static int loadedLevel { get { return Engine.loadedLevel; } }
 		public static string loadedLevelName { get { return Engine.loadedLevelName; } }
-		public static int levelCount { get { return Engine.sceneOrder.Count; } }
 
 		// scene loads happen at the end of the current frame
 		public static void LoadLevel(string name) { Engine.RequestLoad(name, false, null); }
 		public static void LoadLevel(int index) { Engine.RequestLoad(SceneName(index), false, null); }
 		public static void LoadLevelAdditive(string name) { Engine.RequestLoad(name, true, null); }
-		public static void LoadLevelAdditive(int index) { Engine.RequestLoad(SceneName(index), true, null); }
-		public static AsyncOperation LoadLevelAsync(string name) { AsyncOperation op = new AsyncOperation(); Engine.RequestLoad(name, false, op); return op; }
-		public static AsyncOperation LoadLevelAsync(int index) { return LoadLevelAsync(SceneName(index)); }
 
 		static string SceneName(int index)
 		{
@@ -49,7 +39,6 @@ namespace UnityEngine
 		internal static LogCallback logCallback;
 		public static void RegisterLogCallback(LogCallback handler) { logCallback = handler; }
 
-		public static void CaptureScreenshot(string filename) { }
 		public static void CaptureScreenshot(string filename, int superSize) { }
 	}
 

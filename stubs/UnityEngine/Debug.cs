@@ -6,22 +6,12 @@ namespace UnityEngine
 {
 	public sealed class Debug
 	{
-		public static bool isDebugBuild { get { return false; } }
-
 		public static void Log(object message) { Engine.Write("Log", message, false); }
-		public static void Log(object message, Object context) { Engine.Write("Log", message, false); }
 		public static void LogWarning(object message) { Engine.Write("Warning", message, false); }
 		public static void LogWarning(object message, Object context) { Engine.Write("Warning", message, false); }
 		public static void LogError(object message) { Engine.Write("Error", message, true); }
 		public static void LogError(object message, Object context) { Engine.Write("Error", message, true); }
 		public static void LogException(Exception exception) { Engine.Write("Exception", exception, true); }
 		public static void LogException(Exception exception, Object context) { Engine.Write("Exception", exception, true); }
-		public static void Break() { }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
 	}
 }

@@ -27,15 +27,9 @@ namespace UnityEngine
 			tr.awoken = !isAsset;
 		}
 
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components) AddComponent(t);
-		}
-
 		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return tr; } }
 		public int layer { get; set; }
-		public bool isStatic { get; set; }
 		public string tag { get { return objectTag; } set { objectTag = value ?? "Untagged"; } }
 		public bool CompareTag(string tag) { return objectTag == tag; }
 
@@ -61,12 +55,6 @@ namespace UnityEngine
 			if (was != activeInHierarchy) Runtime.ActiveChanged(this);
 		}
 
-		public void SetActiveRecursively(bool state)
-		{
-			foreach (Transform child in tr.children.ToArray()) child.go.SetActiveRecursively(state);
-			SetActive(state);
-		}
-
 		// components
 		public Component AddComponent(Type componentType) { return Runtime.AddComponent(this, componentType); }
 		public T AddComponent<T>() where T : Component { return (T)Runtime.AddComponent(this, typeof(T)); }
@@ -88,21 +76,15 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component[] GetComponents(Type type) { return Collect<Component>(type, false, false, true); }
 		public T[] GetComponents<T>() { return Collect<T>(typeof(T), false, false, true); }
 
 		public Component GetComponentInChildren(Type type) { Component[] a = Collect<Component>(type, true, false, false); return a.Length > 0 ? a[0] : null; }
 		public T GetComponentInChildren<T>() { T[] a = Collect<T>(typeof(T), true, false, false); return a.Length > 0 ? a[0] : default(T); }
-		public Component[] GetComponentsInChildren(Type type) { return Collect<Component>(type, true, false, false); }
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return Collect<Component>(type, true, false, includeInactive); }
 		public T[] GetComponentsInChildren<T>() { return Collect<T>(typeof(T), true, false, false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return Collect<T>(typeof(T), true, false, includeInactive); }
 
-		public Component GetComponentInParent(Type type) { Component[] a = Collect<Component>(type, false, true, false); return a.Length > 0 ? a[0] : null; }
 		public T GetComponentInParent<T>() { T[] a = Collect<T>(typeof(T), false, true, false); return a.Length > 0 ? a[0] : default(T); }
-		public Component[] GetComponentsInParent(Type type, bool includeInactive = false) { return Collect<Component>(type, false, true, includeInactive); }
-		public T[] GetComponentsInParent<T>() { return Collect<T>(typeof(T), false, true, false); }
-		public T[] GetComponentsInParent<T>(bool includeInactive) { return Collect<T>(typeof(T), false, true, includeInactive); }
 
 		// this object, then its children depth first or its parents; inactive objects only when asked
 		T[] Collect<T>(Type type, bool children, bool parents, bool includeInactive)
@@ -137,9 +119,7 @@ namespace UnityEngine
 		public void SendMessage(string methodName, SendMessageOptions options) { Runtime.SendMessage(this, methodName, Runtime.NoArg, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { Runtime.SendMessage(this, methodName, value, options); }
 		public void SendMessageUpwards(string methodName) { Runtime.SendMessageUpwards(this, methodName, Runtime.NoArg, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, object value) { Runtime.SendMessageUpwards(this, methodName, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessageUpwards(string methodName, SendMessageOptions options) { Runtime.SendMessageUpwards(this, methodName, Runtime.NoArg, options); }
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { Runtime.SendMessageUpwards(this, methodName, value, options); }
 		public void BroadcastMessage(string methodName) { Runtime.BroadcastMessage(this, methodName, Runtime.NoArg, SendMessageOptions.RequireReceiver); }
 		public void BroadcastMessage(string methodName, object parameter) { Runtime.BroadcastMessage(this, methodName, parameter, SendMessageOptions.RequireReceiver); }
 		public void BroadcastMessage(string methodName, SendMessageOptions options) { Runtime.BroadcastMessage(this, methodName, Runtime.NoArg, options); }
@@ -156,7 +136,6 @@ namespace UnityEngine
 
 		// finding
 		public static GameObject Find(string name) { return Runtime.FindGameObject(name); }
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			foreach (GameObject g in Runtime.live)

@@ -9,31 +9,23 @@ namespace UnityEngine
 	{
 		internal bool started;
 
-		public bool useGUILayout { get; set; } = true;
-
 		public Coroutine StartCoroutine(IEnumerator routine) { return Runtime.StartCoroutine(this, routine, null); }
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return Runtime.StartCoroutine(this, routine, null); }
 		public Coroutine StartCoroutine(string methodName) { return Runtime.StartCoroutine(this, methodName, Runtime.NoArg); }
-		public Coroutine StartCoroutine(string methodName, object value) { return Runtime.StartCoroutine(this, methodName, value); }
 
 		public void StopCoroutine(string methodName) { Runtime.StopCoroutines(this, c => c.methodName == methodName); }
 		public void StopCoroutine(IEnumerator routine) { Runtime.StopCoroutines(this, c => c.routine == routine); }
-		public void StopCoroutine(Coroutine routine) { Runtime.StopCoroutines(this, c => c == routine); }
 		public void StopAllCoroutines() { Runtime.StopCoroutines(this, c => true); }
 
 		public void Invoke(string methodName, float time) { Runtime.AddTimer(this, methodName, time, -1f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Runtime.AddTimer(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { Runtime.CancelTimers(this, null); }
 		public void CancelInvoke(string methodName) { Runtime.CancelTimers(this, methodName); }
-		public bool IsInvoking() { return Runtime.IsInvoking(this, null); }
-		public bool IsInvoking(string methodName) { return Runtime.IsInvoking(this, methodName); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class ScriptableObject : Object
 	{
-		public static ScriptableObject CreateInstance(string className) { return CreateInstance(Runtime.FindType(className, typeof(ScriptableObject))); }
 		public static ScriptableObject CreateInstance(Type type)
 		{
 			if (type == null || !typeof(ScriptableObject).IsAssignableFrom(type) || type.IsAbstract)

@@ -8,15 +8,8 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		Material shared, instance;
-		Material[] sharedList = new Material[0];
 
 		public bool enabled { get; set; } = true;
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
-		public bool castShadows { get; set; }
-		public bool receiveShadows { get; set; }
-		public int sortingOrder { get; set; }
-		public string sortingLayerName { get; set; } = "Default";
-		public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 
 		public Material sharedMaterial { get { return shared; } set { shared = value; instance = null; } }
 		// as Unity: reading material gives this renderer its own copy of the shared one
@@ -29,23 +22,11 @@ namespace UnityEngine
 			}
 			set { shared = instance = value; }
 		}
-		public Material[] sharedMaterials
-		{
-			get { return shared != null && sharedList.Length == 0 ? new[] { shared } : sharedList; }
-			set { sharedList = value ?? new Material[0]; if (sharedList.Length > 0) sharedMaterial = sharedList[0]; }
-		}
-		public Material[] materials { get { return sharedMaterials; } set { sharedMaterials = value; } }
 	}
 
 	public class MeshRenderer : Renderer { }
 
-	public class TrailRenderer : Renderer
-	{
-		public float time { get; set; } = 5f;
-		public float startWidth { get; set; } = 1f;
-		public float endWidth { get; set; } = 1f;
-		public bool autodestruct { get; set; }
-	}
+	public class TrailRenderer : Renderer { }
 
 	public class Camera : Behaviour
 	{
@@ -64,22 +45,17 @@ namespace UnityEngine
 				return null;
 			}
 		}
-		public static Camera[] allCameras { get { return Runtime.FindObjects(typeof(Camera), true).ConvertAll(o => (Camera)o).FindAll(c => c.enabled).ToArray(); } }
 
 		public bool orthographic { get; set; }
 		public float orthographicSize { get; set; } = 5f;
 		public float fieldOfView { get; set; } = 60f;
-		public float nearClipPlane { get; set; } = 0.3f;
-		public float farClipPlane { get; set; } = 1000f;
 		public float depth { get; set; }
-		public int cullingMask { get; set; } = -1;
 		public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
 		public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
 		public Rect pixelRect { get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, pixelWidth, pixelHeight); } }
 		public int pixelWidth { get { return Mathf.RoundToInt(rect.width * Screen.width); } }
 		public int pixelHeight { get { return Mathf.RoundToInt(rect.height * Screen.height); } }
 		public float aspect { get { return pixelHeight == 0 ? 1f : (float)pixelWidth / pixelHeight; } }
-		public bool useOcclusionCulling { get; set; } = true;
 
 		// a plain mapping: camera space scaled by the orthographic size (or the view cone at that depth)
 		float HalfHeight(float z) { return orthographic ? orthographicSize : Mathf.Max(Mathf.Abs(z), 1e-4f) * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad); }
@@ -103,12 +79,5 @@ namespace UnityEngine
 		}
 		public Vector3 WorldToScreenPoint(Vector3 p) { return ViewportToScreenPoint(WorldToViewportPoint(p)); }
 		public Vector3 ScreenToWorldPoint(Vector3 p) { return ViewportToWorldPoint(ScreenToViewportPoint(p)); }
-		public Ray ScreenPointToRay(Vector3 p)
-		{
-			Vector3 near = ScreenToWorldPoint(new Vector3(p.x, p.y, nearClipPlane));
-			return new Ray(near, orthographic ? transform.forward : (near - transform.position).normalized);
-		}
-		public Ray ViewportPointToRay(Vector3 v) { return ScreenPointToRay(ViewportToScreenPoint(v)); }
-		public void Render() { }
 	}
 }

@@ -46,9 +46,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-		public static T[] LoadAll<T>(string path) where T : Object { return Array.ConvertAll(LoadAll(path, typeof(T)), o => (T)o); }
-
 		public static Object[] LoadAll(string path, Type systemTypeInstance)
 		{
 			string prefix = path.TrimEnd('/');
@@ -84,7 +81,6 @@ namespace UnityEngine
 		}
 
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { done = true }; }
-		public static void UnloadAsset(Object assetToUnload) { }
 	}
 
 	public class TextAsset : Object
@@ -95,7 +91,6 @@ namespace UnityEngine
 		internal TextAsset(byte[] bytes) { data = bytes; }
 
 		public string text { get { return Encoding.UTF8.GetString(data).TrimStart('\uFEFF'); } }
-		public byte[] bytes { get { return data; } }
 		public override string ToString() { return text; }
 	}
 }

@@ -20,14 +20,11 @@ namespace UnityEngine
 
 		public static int width { get { return w; } }
 		public static int height { get { return h; } }
-		public static float dpi { get { return screenDpi; } }
 		public static ScreenOrientation orientation { get { return orient; } set { orient = value; } }
 		public static bool autorotateToPortrait { get; set; } = true;
 		public static bool autorotateToPortraitUpsideDown { get; set; } = true;
 		public static bool autorotateToLandscapeLeft { get; set; } = true;
 		public static bool autorotateToLandscapeRight { get; set; } = true;
-		public static bool fullScreen { get; set; } = true;
-		public static void SetResolution(int width, int height, bool fullscreen) { Set(width, height, screenDpi); }
 	}
 
 	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }

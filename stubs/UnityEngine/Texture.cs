@@ -26,7 +26,6 @@ namespace UnityEngine
 		}
 
 		public TextureFormat format { get; private set; }
-		public int mipmapCount { get { return 1; } }
 
 		public Color GetPixel(int x, int y)
 		{
@@ -36,12 +35,7 @@ namespace UnityEngine
 			return pixels[y * w + x];
 		}
 		public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < w && y < h) pixels[y * w + x] = color; }
-		public Color[] GetPixels() { return (Color[])pixels.Clone(); }
-		public void SetPixels(Color[] colors) { if (colors.Length == pixels.Length) pixels = (Color[])colors.Clone(); }
 		public void Apply() { }
-		public void Apply(bool updateMipmaps) { }
-		public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
-		public bool Resize(int width, int height) { w = width; h = height; pixels = new Color[width * height]; return true; }
 
 		// keeps the bytes; a PNG's size is read from its header
 		public bool LoadImage(byte[] data)
@@ -57,7 +51,6 @@ namespace UnityEngine
 			}
 			return false;
 		}
-		public byte[] EncodeToPNG() { return encoded ?? new byte[0]; }
 	}
 
 	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, DXT1 = 10, DXT5 = 12, RGBA4444 = 13, PVRTC_RGB2 = 30, PVRTC_RGBA2 = 31, PVRTC_RGB4 = 32, PVRTC_RGBA4 = 33, ETC_RGB4 = 34 }
@@ -78,48 +71,26 @@ namespace UnityEngine
 			props = new Dictionary<string, object>(source.props);
 			name = source.name;
 		}
-		public Material(string contents) { }
 
 		public Shader shader { get; set; }
-		public int renderQueue { get; set; } = 2000;
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 		public Vector2 mainTextureOffset { get { return Get("_MainTex_ST_offset", Vector2.zero); } set { props["_MainTex_ST_offset"] = value; } }
-		public Vector2 mainTextureScale { get { return Get("_MainTex_ST_scale", Vector2.one); } set { props["_MainTex_ST_scale"] = value; } }
 
 		T Get<T>(string key, T fallback) { return props.TryGetValue(key, out object v) && v is T t ? t : fallback; }
-		public bool HasProperty(string propertyName) { return props.ContainsKey(propertyName); }
 		public Color GetColor(string propertyName) { return Get(propertyName, Color.white); }
 		public void SetColor(string propertyName, Color color) { props[propertyName] = color; }
 		public Texture GetTexture(string propertyName) { return Get<Texture>(propertyName, null); }
 		public void SetTexture(string propertyName, Texture texture) { props[propertyName] = texture; }
-		public float GetFloat(string propertyName) { return Get(propertyName, 0f); }
-		public void SetFloat(string propertyName, float value) { props[propertyName] = value; }
-		public Vector2 GetTextureOffset(string propertyName) { return Get(propertyName + "_offset", Vector2.zero); }
-		public void SetTextureOffset(string propertyName, Vector2 offset) { props[propertyName + "_offset"] = offset; }
-		public Vector2 GetTextureScale(string propertyName) { return Get(propertyName + "_scale", Vector2.one); }
-		public void SetTextureScale(string propertyName, Vector2 scale) { props[propertyName + "_scale"] = scale; }
 	}
 
 	public sealed class Mesh : Object
 	{
-		public Vector3[] vertices { get; set; } = new Vector3[0];
-		public Vector2[] uv { get; set; } = new Vector2[0];
-		public Color[] colors { get; set; } = new Color[0];
-		public int[] triangles { get; set; } = new int[0];
-		public Bounds bounds { get; set; }
-		public void Clear() { vertices = new Vector3[0]; uv = new Vector2[0]; colors = new Color[0]; triangles = new int[0]; }
-		public void RecalculateBounds() { }
-		public void RecalculateNormals() { }
 	}
 
 	public sealed class AssetBundle : Object
 	{
 		public Object mainAsset { get { return null; } }
-		public Object Load(string name) { return null; }
 		public Object Load(string name, Type type) { return null; }
-		public Object[] LoadAll() { return new Object[0]; }
-		public bool Contains(string name) { return false; }
-		public void Unload(bool unloadAllLoadedObjects) { }
 	}
 }

@@ -11,14 +11,8 @@ namespace UnityEngine
 
 		public static float time { get { return (float)now; } }
 		public static float deltaTime { get { return delta; } }
-		public static float smoothDeltaTime { get { return delta; } }
-		public static float unscaledTime { get { return (float)realNow; } }
 		public static float unscaledDeltaTime { get { return unscaledDelta; } }
 		public static float realtimeSinceStartup { get { return (float)realNow; } }
-		public static float timeSinceLevelLoad { get { return (float)(now - levelLoadTime); } }
-		public static float fixedTime { get { return (float)fixedNow; } }
-		public static float fixedDeltaTime { get { return fixedDelta; } set { fixedDelta = Math.Max(value, 0.0001f); } }
-		public static float maximumDeltaTime { get; set; } = 0.3333333f;
 		public static int frameCount { get { return frames; } }
 		public static float timeScale
 		{

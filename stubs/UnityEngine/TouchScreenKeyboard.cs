@@ -11,8 +11,6 @@ namespace UnityEngine
 		public string text { get; set; }
 		public bool active { get; set; }
 		public bool done { get; private set; }
-		public bool wasCanceled { get; private set; }
-		public static bool hideInput { get; set; }
 		public static bool visible { get { return shown != null && shown.active; } }
 
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType = TouchScreenKeyboardType.Default, bool autocorrection = true, bool multiline = false, bool secure = false, bool alert = false, string textPlaceholder = "")

@@ -22,7 +22,6 @@ namespace UnityEngine
 		Texture2D tex;
 
 		public WWW(string url) : this(url, null, null, false) { }
-		public WWW(string url, byte[] postData) : this(url, postData, null, false) { }
 		public WWW(string url, byte[] postData, Dictionary<string, string> headers) : this(url, postData, headers, false) { }
 
 		WWW(string url, byte[] postData, Dictionary<string, string> requestHeaders, bool bundle)
@@ -34,7 +33,6 @@ namespace UnityEngine
 		}
 
 		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url, null, null, true); }
-		public static WWW LoadFromCacheOrDownload(string url, int version, uint crc) { return new WWW(url, null, null, true); }
 
 		async Task Fetch(byte[] postData, Dictionary<string, string> requestHeaders)
 		{
@@ -73,14 +71,10 @@ namespace UnityEngine
 			System.Threading.Interlocked.Decrement(ref inFlight);
 		}
 
-		public string url { get { return requestUrl; } }
 		public bool isDone { get { return finished; } }
-		public float progress { get { return finished ? 1f : 0f; } }
-		public float uploadProgress { get { return finished ? 1f : 0f; } }
 		public string error { get { return finished ? failure : null; } }
 		public byte[] bytes { get { return finished ? data : new byte[0]; } }
 		public string text { get { return finished ? Encoding.UTF8.GetString(data) : ""; } }
-		public Dictionary<string, string> responseHeaders { get { return finished ? headers : new Dictionary<string, string>(); } }
 		public AssetBundle assetBundle { get { return null; } }
 		public Texture2D texture
 		{
@@ -90,10 +84,6 @@ namespace UnityEngine
 				return tex;
 			}
 		}
-		public void LoadImageIntoTexture(Texture2D t) { t.LoadImage(bytes); }
 		public void Dispose() { }
-
-		public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? "").Replace("%20", "+"); }
-		public static string UnEscapeURL(string s) { return Uri.UnescapeDataString((s ?? "").Replace("+", " ")); }
 	}
 }
