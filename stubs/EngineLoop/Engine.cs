@@ -167,7 +167,7 @@ namespace EngineLoop
 					if (!g.destroyed && !g.keepOnLoad && g.transform.parent == null) Runtime.DestroyNow(g);
 			int index = sceneOrder.IndexOf(name);
 			if (!scenes.TryGetValue(name, out Action build))
-				Debug.LogError("Level '" + name + "' (-1) couldn't be loaded because it has not been added to the build settings.");
+				Debug.LogError("No scene named '" + name + "': the host builds no such scene.");
 			if (!additive)
 			{
 				loadedLevelName = name;

@@ -80,7 +80,7 @@ public static class FB
 
 	public static void API(string query, Facebook.HttpMethod method, Facebook.FacebookDelegate callback)
 	{
-		Answer(callback, new FBResult("", "An active access token must be used to query information about the current user."));
+		Answer(callback, new FBResult("", "Not signed in: the stand-in has no user to ask about."));
 	}
 
 	public static void AppRequest(string message, string[] to, List<object> filters, string[] excludeIds, int? maxRecipients, string data, string title, Facebook.FacebookDelegate callback)
