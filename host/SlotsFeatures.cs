@@ -231,22 +231,6 @@ namespace Host
 		}
 	}
 
-	// The lobby's tournament plate (its script is not in the code): a tap enters the tournament on its machine, for
-	// its buy-in and with its number of spins.
-	public class TournamentEntry : MonoBehaviour
-	{
-		public string levelName;
-		public decimal buyIn;
-		public int spins;
-
-		void OnClick()
-		{
-			SlotsLiteGame.tournamentBuyin = buyIn;
-			SlotsLiteGame.tournamentSpins = spins;
-			ButtonLevelLoader.LaunchTournamentSlot(levelName, buyIn, false);
-		}
-	}
-
 	// What an animation clip's event does: when its object has been shown for the clip's time, the event's function
 	// is sent to the scripts above it.
 	public class AnimationEventAt : MonoBehaviour
@@ -263,77 +247,6 @@ namespace Host
 		{
 			yield return new WaitForSeconds(time);
 			SendMessageUpwards(function, SendMessageOptions.DontRequireReceiver);
-		}
-	}
-
-	// The stairway, the mini-game's scene (its script is not in the code): the player climbs the machine's
-	// stairwayData a step at a time, opening one of four doors on each; the doors hide the step's values, and a 0
-	// ends the climb. The climb's total, taken against what a climb gives on average, goes through the machine's
-	// calcMinigameWinnings into its minigameCreditValue, which the spin pays; then the scene posts OnMiniGameComplete
-	// and goes.
-	public class StairwayMiniGame : MonoBehaviour
-	{
-		public UILabel stepLabel;
-		public UILabel totalLabel;
-		public UILabel[] doors;
-		public UILabel resultLabel;
-
-		SlotMachine machine;
-		int step;
-		decimal total;
-		int[] values;
-
-		void Start()
-		{
-			machine = SlotsEngine.Instance.machine;
-			GameControlUI.Instance.SuspendMainGame();
-			Climb();
-		}
-
-		// The next step's values, shuffled behind its doors.
-		void Climb()
-		{
-			RandomSet shuffle = new RandomSet();
-			shuffle.addIntRange(0, doors.Length - 1);
-			values = doors.Select(d => machine.stairwayData[step][shuffle.roll(false)]).ToArray();
-			foreach (UILabel door in doors)
-				door.text = "?";
-			stepLabel.text = "STEP " + (step + 1);
-			totalLabel.text = total.ToString(SlotsLiteGame.numberFormat);
-		}
-
-		void Open(GameObject door)
-		{
-			if (values == null)
-				return;
-			int value = values[Array.IndexOf(doors, door.GetComponentInChildren<UILabel>())];
-			values = null;
-			door.GetComponentInChildren<UILabel>().text = value.ToString();
-			total += value;
-			if (value > 0 && ++step < machine.stairwayData.Length)
-			{
-				Invoke("Climb", 1f);
-				return;
-			}
-			machine.minigameCreditValue = total > 0 ? machine.calcMinigameWinnings(total / Average(0)) : 0;
-			totalLabel.text = total.ToString(SlotsLiteGame.numberFormat);
-			resultLabel.text = string.Format(Localization.Localize("you_won_XXX_credits"), machine.minigameCreditValue.ToString(SlotsLiteGame.numberFormat));
-			Invoke("End", 2f);
-		}
-
-		// What the climb from this step gives on average, each door as likely.
-		decimal Average(int from)
-		{
-			if (from >= machine.stairwayData.Length)
-				return 0;
-			int[] row = machine.stairwayData[from];
-			return row.Sum(v => v > 0 ? v + Average(from + 1) : 0) / row.Length;
-		}
-
-		void End()
-		{
-			NotificationCenter.DefaultCenter.PostNotification(this, "OnMiniGameComplete");
-			Destroy(gameObject);
 		}
 	}
 }
