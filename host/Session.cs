@@ -153,14 +153,6 @@ namespace Host
 			return shown;
 		}
 
-		// The text of the label on the named object (or in its children).
-		public string Text(string nameOrPath)
-		{
-			GameObject go = Find(nameOrPath);
-			UILabel label = go == null ? null : go.GetComponent<UILabel>() ?? go.GetComponentInChildren<UILabel>();
-			return label == null ? null : label.text;
-		}
-
 		// What the screen shows: the scene, the open windows, and every active label's text and sprite's name by path.
 		public string Show()
 		{

@@ -6,8 +6,8 @@ using UnityEngine;
 /// at start and on resume) is for a player who has not bought the removal of ads
 /// (InterstitialAdsEnabled), has never paid (IsPurchaser) and whom the game's own rule allows
 /// (CanShowAds: specificGameLogic, which TrackingComponent sets); the in-game one comes once every
-/// GamesToShowInterstitials games. A rewarded video pays, through RewardedVideosCallback, only when
-/// the network reports it watched. The debug panels can force the ads and pick one network.
+/// GamesToShowInterstitials games. A rewarded video would pay, through RewardedVideosCallback, once
+/// the network reported it watched. The debug panels can force the ads and pick one network.
 /// Chartboost's plugin is AdsComponent's own and gives no ad here, so AppLovin is the network asked;
 /// neither has an ad on this platform, so nothing is shown and play goes on.
 /// </summary>
@@ -101,19 +101,6 @@ public static class AdsWrapper
 		if (VideoRewardsAvailable())
 		{
 			AppLovinWrapper.ShowRewardedVideo();
-		}
-	}
-
-	/// <summary>
-	/// The network's report that the player watched a rewarded video to its end: the one path that
-	/// pays for a video.
-	/// </summary>
-	public static void RewardedVideoWatched()
-	{
-		videoRewardsCount++;
-		if (RewardedVideosCallback != null)
-		{
-			RewardedVideosCallback();
 		}
 	}
 

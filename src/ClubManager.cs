@@ -13,23 +13,16 @@ public static class ClubManager
 
 	private const string POINTS_KEY = "club_points_contributed";
 
-	public static int TotalContribution
-	{
-		get
-		{
-			return PlayerPrefs.GetInt(POINTS_KEY, 0);
-		}
-	}
-
 	public static void contribute(int points, ContributionCondition condition, bool showNotification = false)
 	{
 		if (points <= 0 || !UIClub.UserMeetsClubRequirements)
 		{
 			return;
 		}
-		PlayerPrefs.SetInt(POINTS_KEY, TotalContribution + points);
+		int total = PlayerPrefs.GetInt(POINTS_KEY, 0) + points;
+		PlayerPrefs.SetInt(POINTS_KEY, total);
 		PlayerPrefs.Save();
-		Debug.Log("ClubManager: +" + points + " club points for " + condition + ", " + TotalContribution + " in all");
+		Debug.Log("ClubManager: +" + points + " club points for " + condition + ", " + total + " in all");
 
 		if (showNotification)
 		{

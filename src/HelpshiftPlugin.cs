@@ -1,8 +1,8 @@
-using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// The help desk: its FAQ and its support conversation. The device side that would open them is not
-/// present on this platform; each screen asked for is recorded in shown.
+/// present on this platform; each screen asked for goes to the log.
 /// </summary>
 public class HelpshiftPlugin
 {
@@ -10,8 +10,6 @@ public class HelpshiftPlugin
 	public const string SUPPORT = "Support";
 
 	private static HelpshiftPlugin instance;
-
-	public readonly List<string> shown = new List<string>();
 
 	public static HelpshiftPlugin Instance
 	{
@@ -27,11 +25,11 @@ public class HelpshiftPlugin
 
 	public void ShowFAQs()
 	{
-		shown.Add(FAQS);
+		Debug.Log("HelpshiftPlugin: " + FAQS);
 	}
 
 	public void ShowSupport()
 	{
-		shown.Add(SUPPORT);
+		Debug.Log("HelpshiftPlugin: " + SUPPORT);
 	}
 }

@@ -1,14 +1,9 @@
 /// <summary>
 /// Pins a page and an image to Pinterest through its app. The device side is not present on this
-/// platform: the app is not installed, nothing is pinned and no answer comes back. The last pin
-/// asked for is kept.
+/// platform: the app is not installed, nothing is pinned and no answer comes back.
 /// </summary>
 public class PinterestPlugin
 {
-	public static string pinnedUrl;
-	public static string pinnedImageUrl;
-	public static string pinnedDescription;
-
 	public static bool CanPinIt()
 	{
 		return false;
@@ -16,8 +11,5 @@ public class PinterestPlugin
 
 	public static void PinIt(string url, string imageUrl, string description)
 	{
-		pinnedUrl = url;
-		pinnedImageUrl = imageUrl;
-		pinnedDescription = description;
 	}
 }

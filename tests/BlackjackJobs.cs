@@ -43,7 +43,7 @@ public class BlackjackJobs
 			Assert.Equal("4 until Mega Bonus", s.Text("Bonus/megaBonusUntil"));
 			Assert.Matches("^" + (hours - 1) + @":59:5\d$", s.Text("Bonus/Timer"));
 			Assert.False(s.Click("Collect"));
-			Assert.Contains(LocalNotificationsPlugin.GetScheduledNotifications(NotificationType.BONUS_CREDITS),
+			Assert.Contains(SettingsRules.Scheduled(NotificationType.BONUS_CREDITS),
 				n => Math.Abs((n.fireDate - DateTime.UtcNow).TotalSeconds - hours * 3600 - 3) < 3);
 
 			for (int bonus = 2; bonus <= 5; bonus++)

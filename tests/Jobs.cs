@@ -79,3 +79,15 @@ public sealed class Play : IDisposable
 		try { Directory.Delete(folder, true); } catch (IOException) { }
 	}
 }
+
+// What a test reads off the screen.
+public static class Labels
+{
+	// The text of the label on the named object (or in its children).
+	public static string Text(this Session s, string nameOrPath)
+	{
+		UnityEngine.GameObject go = s.Find(nameOrPath);
+		UILabel label = go == null ? null : go.GetComponent<UILabel>() ?? go.GetComponentInChildren<UILabel>();
+		return label == null ? null : label.text;
+	}
+}

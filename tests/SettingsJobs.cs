@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.Json.Nodes;
 using EngineLoop;
 using Host;
 using pririto.plugins;
@@ -147,7 +148,7 @@ public class SettingsJobs
 		using (Play play = Start())
 		{
 			// the daily reminders are scheduled at the start
-			Assert.NotEmpty(LocalNotificationsPlugin.GetScheduledNotifications(NotificationType.DAILY_REMINDER));
+			Assert.NotEmpty(SettingsRules.Scheduled(NotificationType.DAILY_REMINDER));
 			Session s = OpenSettings(play);
 			Assert.Equal(4, Lights(s));
 
@@ -155,13 +156,13 @@ public class SettingsJobs
 			Assert.Equal(3, Lights(s));
 			Assert.False(LocalNotificationsPlugin.IsNotificationEnabled(NotificationType.EGG_HATCH));
 			App.Player.Properties.AddEgg();
-			Assert.Empty(LocalNotificationsPlugin.GetScheduledNotifications(NotificationType.EGG_HATCH));
+			Assert.Empty(SettingsRules.Scheduled(NotificationType.EGG_HATCH));
 			s.Click("Eggs");
 			Assert.True(LocalNotificationsPlugin.IsNotificationEnabled(NotificationType.EGG_HATCH));
 
 			s.Click("All");
 			Assert.Equal(0, Lights(s));
-			Assert.Empty(LocalNotificationsPlugin.GetScheduledNotifications(NotificationType.ALL));
+			Assert.Empty(SettingsRules.Scheduled(NotificationType.ALL));
 			Assert.False(LocalNotificationsPlugin.IsNotificationEnabled(NotificationType.BONUS_CREDITS));
 			s.Click("All");
 			Assert.Equal(4, Lights(s));
@@ -190,8 +191,7 @@ public class SettingsJobs
 			linkCode = App.Player.linkCode;
 			Assert.Equal("Support Id: " + support + "\nLink Code: " + linkCode, s.Text("SaveProgressPopUp/Info"));
 			s.Click("SaveProgressPopUp/Send");
-			Assert.Equal("My Slots progress", ContactsPlugin.mailSubject);
-			Assert.Equal("Your Support Id: " + support + "\nYour Link Code: " + linkCode, ContactsPlugin.mailBody);
+			Assert.Contains("ContactsPlugin: mail \"My Slots progress\": Your Support Id: " + support + "\nYour Link Code: " + linkCode, Engine.Log);
 		}
 		// the same server, on another device
 		File.Copy(Path.Combine(saved, "gameserver.json"), Path.Combine(fresh, "gameserver.json"));
@@ -273,11 +273,10 @@ public class SettingsJobs
 		using (Play play = Start())
 		{
 			Session s = OpenSettings(play);
-			HelpshiftPlugin.Instance.shown.Clear();
 			s.Click("FAQ");
 			s.Click("Support");
 			s.Click("Feedback");
-			Assert.Equal(new[] { HelpshiftPlugin.FAQS, HelpshiftPlugin.SUPPORT, HelpshiftPlugin.SUPPORT }, HelpshiftPlugin.Instance.shown);
+			Assert.Equal(new[] { "HelpshiftPlugin: FAQs", "HelpshiftPlugin: Support", "HelpshiftPlugin: Support" }, Engine.Log.Where(l => l.StartsWith("HelpshiftPlugin")));
 
 			s.Click("Subscribe");
 			Assert.Equal("Email Address", s.Text("EmailCollectionPopUp/Email"));
@@ -293,7 +292,8 @@ public class SettingsJobs
 			s.Wait(2f);
 			Assert.Null(s.Find("EmailCollectionPopUp"));
 			Assert.Equal("player@example.com", App.Player.Email);
-			Assert.Equal("player@example.com", GameServer.GetPlayer(App.Player.id)["email"]);
+			JsonNode server = JsonNode.Parse(File.ReadAllText(Path.Combine(s.DataFolder, "gameserver.json")));
+			Assert.Equal("player@example.com", (string)server["players"][App.Player.id]["player"]["email"]);
 		}
 	}
 

@@ -15,9 +15,13 @@ using Xunit;
 [Collection("Jobs")]
 public class SettingsRules
 {
-	static List<LocalNotificationsPlugin.ScheduledNotification> Scheduled(NotificationType type)
+	// The notifications of the type (of every type for ALL) that the game keeps scheduled in PlayerPrefs, soonest first.
+	internal static List<LocalNotificationsPlugin.ScheduledNotification> Scheduled(NotificationType type)
 	{
-		return LocalNotificationsPlugin.GetScheduledNotifications(type);
+		return ((IList)MiniJSON.Json.Deserialize(PlayerPrefs.GetString("local_notifications_schedule", "[]"))).Cast<IDictionary>()
+			.Select(n => new LocalNotificationsPlugin.ScheduledNotification { type = Enum.Parse<NotificationType>((string)n["type"]), message = (string)n["message"],
+				fireDate = DateTime.Parse((string)n["fireDate"], CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind) })
+			.Where(n => type == NotificationType.ALL || n.type == type).OrderBy(n => n.fireDate).ToList();
 	}
 
 	static double Seconds(LocalNotificationsPlugin.ScheduledNotification n, DateTime from)

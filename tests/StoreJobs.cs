@@ -85,7 +85,7 @@ public class StoreJobs
 			Assert.Equal("VIP BONUS INCLUDED", s.Text("ItemsGrantedWindow/Vip"));
 			Assert.Equal(1000m + 33000m, App.Player.credits);
 			Assert.Equal(vipPoints + VipHandler.CalculateVIPPointsFromPrice(4.99f), App.Player.VipPonts);
-			Assert.Equal(5 * ClubManager.ClubPointsEarned_PurchaseMultiplier, ClubManager.TotalContribution);
+			Assert.Equal(5 * ClubManager.ClubPointsEarned_PurchaseMultiplier, UnityEngine.PlayerPrefs.GetInt("club_points_contributed"));
 			s.Click("ItemsGrantedWindow/Collect");
 			s.Wait(3f);
 			Assert.Equal("34,000", s.Text("Lobby/Credits"));
@@ -261,7 +261,7 @@ public class StoreJobs
 	}
 
 	[Fact]
-	public void AdsAreAskedForAtStartAndAVideoPaysOnlyWhenWatched()
+	public void AdsAreAskedForAtStartAndAVideoThatNoNetworkHasPaysNothing()
 	{
 		using (Play play = new Play("blackjack"))
 		{
@@ -269,7 +269,7 @@ public class StoreJobs
 			Assert.Equal(1, AdsAsked());
 			Assert.False(AdsWrapper.VideoRewardsAvailable());
 
-			// the debug panel's forced video: the offer opens, and watching is what pays
+			// the debug panel's forced video: the offer opens, the network has no video to show, and nothing is paid
 			AdsWrapper.ForceVideoAdsToShow();
 			try
 			{
@@ -278,9 +278,8 @@ public class StoreJobs
 				decimal credits = App.Player.credits;
 				s.Click("WatchVideosPopupStandalone/Watch");
 				s.Wait(1f);
+				Assert.Contains("AppLovinWrapper: no rewarded video to show", Engine.Log);
 				Assert.Equal(credits, App.Player.credits);
-				AdsWrapper.RewardedVideoWatched();
-				Assert.Equal(credits + BonusCollectEffect.CreditsBonus, App.Player.credits);
 			}
 			finally
 			{

@@ -75,16 +75,6 @@ public static class GameServer
 		}
 	}
 
-	// The player's data as the server keeps it (null for an unknown id).
-	public static Dictionary<string, object> GetPlayer(string playerId)
-	{
-		lock (gate)
-		{
-			object record;
-			return Table("players").TryGetValue(playerId, out record) ? PlayerAnswer((Dictionary<string, object>)record) : null;
-		}
-	}
-
 	static async Task Serve(HttpListener current)
 	{
 		while (current.IsListening)

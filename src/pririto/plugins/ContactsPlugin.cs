@@ -1,18 +1,13 @@
+using UnityEngine;
+
 namespace pririto.plugins
 {
 	/// <summary>
 	/// The device's address book and mail composer. The device side is not present on this platform:
-	/// there are no contacts, and nothing is sent. What the game hands over is kept: the invite texts
-	/// of the last contact selection and the last mail.
+	/// there are no contacts, and nothing is sent. The mail the game hands over goes to the log.
 	/// </summary>
 	public class ContactsPlugin
 	{
-		public static string inviteSmsText;
-		public static string inviteEmailSubject;
-		public static string inviteEmailBody;
-		public static string mailSubject;
-		public static string mailBody;
-
 		public static bool ContactsExist()
 		{
 			return false;
@@ -24,9 +19,6 @@ namespace pririto.plugins
 		/// </summary>
 		public static void SelectContacts(bool multipleSelection, int rewardPerContact, int maxReward, string currency, string title, string smsText, string emailSubject, string emailBody)
 		{
-			inviteSmsText = smsText;
-			inviteEmailSubject = emailSubject;
-			inviteEmailBody = emailBody;
 		}
 
 		/// <summary>
@@ -34,8 +26,7 @@ namespace pririto.plugins
 		/// </summary>
 		public static void sendMail(string subject, string body)
 		{
-			mailSubject = subject;
-			mailBody = body;
+			Debug.Log("ContactsPlugin: mail \"" + subject + "\": " + body);
 		}
 	}
 }

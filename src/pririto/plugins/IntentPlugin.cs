@@ -2,8 +2,7 @@ namespace pririto.plugins
 {
 	/// <summary>
 	/// Shares a text and an image through another app of the device. The device side is not present
-	/// on this platform: no such app is installed, and nothing is shared. The last share asked for is
-	/// kept.
+	/// on this platform: no such app is installed, and nothing is shared.
 	/// </summary>
 	public class IntentPlugin
 	{
@@ -12,10 +11,6 @@ namespace pririto.plugins
 			TWITTER
 		}
 
-		public static Network? sharedNetwork;
-		public static string sharedText;
-		public static string sharedImagePath;
-
 		public static bool isAppInstalledInDevice(Network network)
 		{
 			return false;
@@ -23,9 +18,6 @@ namespace pririto.plugins
 
 		public static void showIntent(Network network, string text, string imagePath)
 		{
-			sharedNetwork = network;
-			sharedText = text;
-			sharedImagePath = imagePath;
 		}
 	}
 }

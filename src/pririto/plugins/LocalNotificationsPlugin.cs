@@ -12,9 +12,8 @@ namespace pririto.plugins
 	/// moment (kept in UTC), with its repeat interval and texts, unless notifications are off, all of
 	/// them or its type, as the settings sliders switch them; KillNotification cancels a type. The
 	/// schedule and the switches are kept in PlayerPrefs, as the device keeps its alarms across
-	/// starts, and GetScheduledNotifications answers from that schedule (a notification whose moment
-	/// has passed has fired, and a weekly one moves on to its next week). The device side that would
-	/// raise them on the screen is not present on this platform: nothing is ever raised.
+	/// starts. The device side that would raise them on the screen is not present on this platform:
+	/// nothing is ever raised.
 	/// </summary>
 	public class LocalNotificationsPlugin
 	{
@@ -87,26 +86,6 @@ namespace pririto.plugins
 		{
 			Schedule.RemoveAll(delegate(ScheduledNotification n) { return type == NotificationType.ALL || n.type == type; });
 			Save();
-		}
-
-		/// <summary>
-		/// The notifications of the type (of every type for ALL) that are still to come, soonest first.
-		/// </summary>
-		public static List<ScheduledNotification> GetScheduledNotifications(NotificationType type)
-		{
-			DateTime now = DateTime.UtcNow;
-			Schedule.RemoveAll(delegate(ScheduledNotification n) { return n.interval == NotificationInterval.NO_INTERVAL && n.fireDate <= now; });
-			foreach (ScheduledNotification n in Schedule)
-			{
-				while (n.fireDate <= now)
-				{
-					n.fireDate = n.fireDate.AddDays(7);
-				}
-			}
-			Save();
-			List<ScheduledNotification> result = Schedule.FindAll(delegate(ScheduledNotification n) { return type == NotificationType.ALL || n.type == type; });
-			result.Sort(delegate(ScheduledNotification a, ScheduledNotification b) { return a.fireDate.CompareTo(b.fireDate); });
-			return result;
 		}
 
 		public static bool IsNotificationEnabled(NotificationType type)
