@@ -1134,7 +1134,6 @@ public abstract class SlotMachine
 	protected virtual bool highBalanceLoss()
 	{
 		if ( !SlotsEngine.Instance.hasPowerSpins ) return false;
-		if ( !SlotsRNGGod.isMasterEnabled() ) return false;
 		if ( App.Player.credits < (decimal)SlotsRNGGod.highBalanceFactor ) return false;
 		return ( UnityEngine.Random.Range(0.0f, 1.0f) < SlotsRNGGod.highBalanceBleedRate );
 	}

@@ -19,7 +19,7 @@ public class StoreClosedContextHandler : MonoSingleton<StoreClosedContextHandler
         Debug.LogWarning("CS:: StoreClosedContextManager.OnStoreClose() ~~ Context:" + Context.ToString());
         if (Context == StoreOpenedContext.OUT_OF_CREDITS)
         {
-            if (!AdsWrapper.IsPurchaser() && AdsWrapper.VideoRewardsAvailable())
+            if (!AdsWrapper.IsPurchaser())
             {
                 EarnMoreWindow.SetContext(EarnMoreWindow.Context.OutOfCredits);
                 ConnectionlessPopupManager.EnableWindow<WatchVideosPopupStandalone>(128);

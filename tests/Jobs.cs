@@ -32,6 +32,8 @@ public sealed class Play : IDisposable
 		this.folder = folder ?? NewFolder();
 		// the purchase handler keeps its first instance in a static, as one process of the game has it
 		typeof(PurchasesHandler).GetField("initialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		// and the models' registry, which each start fills
+		((System.Collections.IDictionary)typeof(pririto.storage.ModelFactory).GetField("dataDefinitions", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 		// the server reads its data at its start
 		string content = GameServer.ContentFolder;
 		GameServer.ContentFolder = OnDay(content, Path.Combine(this.folder, "server"), serverData);

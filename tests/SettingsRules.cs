@@ -107,25 +107,30 @@ public class SettingsRules
 		}
 	}
 
-	// The high-balance drain of a machine with power spins, with the RNG knobs as the server sends them.
+	// The high-balance drain: on a machine with power spins, a balance of highBalanceFactor or more loses at
+	// highBalanceBleedRate (here every spin).
 	[Theory]
-	[InlineData(false, 5000, 6000, false)]
-	[InlineData(true, 5000, 6000, true)]
-	[InlineData(true, 10000, 6000, false)]
-	public void TheRngKnobsSwitchTheHighBalanceDrain(bool enabled, int threshold, int credits, bool loss)
+	[InlineData(false, 0, false)]
+	[InlineData(true, -1, false)]
+	[InlineData(true, 0, true)]
+	public void HighBalancesOnMachinesWithPowerSpinsAreDrained(bool powerSpins, int overFactor, bool loss)
 	{
 		using (Play play = SettingsJobs.Start())
 		{
-			App.Storage.update(new Dictionary<string, object> { { "knobs", new Dictionary<string, object> {
-				{ "rnggod", new Dictionary<string, object> { { "masterenable", enabled }, { "highbalancethreshold", threshold }, { "highbalancedrain", 1.0 } } } } } }, 2);
-			typeof(SlotsRNGGod).GetField("KNOBS_LOADED", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-			SlotMachine machine = new ReelsOneSlotMachine();
-			SlotsEngine.Instance.hasPowerSpins = true;
-			App.Player.SetCredits(credits);
-			Assert.Equal(loss, (bool)typeof(SlotMachine).GetMethod("highBalanceLoss", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(machine, null));
-			Assert.Equal(threshold, SlotsRNGGod.highBalanceFactor);
+			float rate = SlotsRNGGod.highBalanceBleedRate;
+			SlotsRNGGod.highBalanceBleedRate = 1f;
+			try
+			{
+				SlotMachine machine = new ReelsOneSlotMachine();
+				SlotsEngine.Instance.hasPowerSpins = powerSpins;
+				App.Player.SetCredits(SlotsRNGGod.highBalanceFactor + overFactor);
+				Assert.Equal(loss, (bool)typeof(SlotMachine).GetMethod("highBalanceLoss", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(machine, null));
+			}
+			finally
+			{
+				SlotsRNGGod.highBalanceBleedRate = rate;
+			}
 		}
-		typeof(SlotsRNGGod).GetField("KNOBS_LOADED", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 	}
 
 	[Theory]

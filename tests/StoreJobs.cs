@@ -103,7 +103,7 @@ public class StoreJobs
 	}
 
 	[Fact]
-	public void OutOfCreditsShowsTheMessageAndAnAdThenTheStoreAndClosingItOffersNoVideo()
+	public void OutOfCreditsShowsTheMessageAndAnAdThenTheStoreAndClosingItOffersAVideo()
 	{
 		using (Play play = new Play("slots"))
 		{
@@ -123,8 +123,11 @@ public class StoreJobs
 			Assert.Equal("11,000", s.Text("Store/Packs/store_item_credits_2/Item/Amount"));
 			s.Click("Store/Close");
 			s.Wait(1f);
-			Assert.Empty(s.Windows());
+			Assert.Equal(new[] { "WatchVideosPopupStandalone" }, s.Windows());
 			Assert.Null(s.Find("Store/Packs"));
+			s.Click("WatchVideosPopupStandalone/Close");
+			s.Wait(1f);
+			Assert.Empty(s.Windows());
 			Assert.Equal("5", s.Text("Game/Credits"));
 		}
 	}

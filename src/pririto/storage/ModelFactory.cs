@@ -15,7 +15,7 @@ namespace pririto.storage
 		
 		public static void AddDataType(string key, System.Type type)
 		{
-			ModelFactory.dataDefinitions[key] = type;
+			ModelFactory.dataDefinitions.Add(key, type);
 		}
 	
 		public static DataModel getNewModel(string type, IDictionary data)
