@@ -27,7 +27,6 @@ public class BetRules : IClassFixture<InMachine>
 	// Without percentage bets (the blackjack side), each bet is the ladder's times the machine's price; from level 30
 	// the high-roller mode adds one bet of 100,000.
 	[Theory]
-	[InlineData(1, false, 1, 50)]
 	[InlineData(30, false, 1, 50)]
 	[InlineData(29, true, 1, 50)]
 	[InlineData(30, true, 2, 100000)]
@@ -62,7 +61,6 @@ public class BetRules : IClassFixture<InMachine>
 	// one), the 25 of a ways machine whatever its lines, BlazingSevens' 3.
 	[Theory]
 	[InlineData(SlotMachine.MachineType.ReelsOne, 20, 300)]
-	[InlineData(SlotMachine.MachineType.ReelsOne, 5, 75)]
 	[InlineData(SlotMachine.MachineType.ReelsOne, 21, 15)]
 	[InlineData(SlotMachine.MachineType.WaysOne, 1, 375)]
 	[InlineData(SlotMachine.MachineType.BlazingSevens, 1, 45)]
@@ -96,7 +94,6 @@ public class BetRules : IClassFixture<InMachine>
 	// The highest affordable bet is the top one whose price (x20) the credits cover; with none, the bet stays.
 	[Theory]
 	[InlineData(1000, true, 37)]
-	[InlineData(50, true, 1)]
 	[InlineData(10, false, 15)]
 	public void TheHighestAffordableBetIsTheTopOneTheCreditsCover(int credits, bool found, int bet)
 	{

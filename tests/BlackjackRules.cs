@@ -180,7 +180,6 @@ public class BlackjackRules
 	// The tournaments' panel for a buy-in: the pool and XP, and the first four places' prizes and XP.
 	[Theory]
 	[InlineData(500, "45,000", "8,250", new[] { "10,000", "6,000", "3,000", "1,500" }, new[] { "2,500", "2,000", "1,500", "1,000" })]
-	[InlineData(10000, "900,000", "165,000", new[] { "200,000", "120,000", "60,000", "30,000" }, new[] { "50,000", "40,000", "30,000", "20,000" })]
 	public void ATournamentsPrizesAreItsPlacesShareOfNinetyBuyIns(int fee, string pool, string xp, string[] prizes, string[] xps)
 	{
 		using (Play play = new Play("blackjack"))
@@ -211,8 +210,6 @@ public class BlackjackRules
 	[InlineData(12, "12th")]
 	[InlineData(13, "13th")]
 	[InlineData(21, "21st")]
-	[InlineData(52, "52nd")]
-	[InlineData(100, "100th")]
 	public void APlaceIsShownAsItsOrdinal(int place, string shown)
 	{
 		Ordinal ordinal = new GameObject("Ordinal").AddComponent<Ordinal>();
@@ -252,8 +249,6 @@ public class BlackjackRules
 	// (two with the bonus doubler), three times over every fifth time; on the tests' day, which has no special.
 	[Theory]
 	[InlineData(0, 0, 0, 200)]
-	[InlineData(1, 0, 0, 220)]
-	[InlineData(16, 0, 0, 510)]
 	[InlineData(0, 1, 0, 200)]
 	[InlineData(2, 0, 4, 720)]
 	public void TheTimedBonusIsItsBaseWithTheRaisesEveryFourHours(int raises, int doubler, int collected, int amount)

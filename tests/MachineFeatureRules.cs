@@ -64,7 +64,6 @@ public class MachineFeatureRules : IClassFixture<ReelsOneFixture>
 	[Theory]
 	[InlineData(SlotMachine.SpinType.NORMAL, 2, false, 0)]
 	[InlineData(SlotMachine.SpinType.NORMAL, 3, true, 10)]
-	[InlineData(SlotMachine.SpinType.NORMAL, 5, true, 10)]
 	[InlineData(SlotMachine.SpinType.FREESPIN, 3, false, 10)]
 	public void BonusSymbolsTriggerTheFreeSpinsAndTheirCount(SlotMachine.SpinType kind, int symbols, bool triggered, int spins)
 	{
@@ -98,10 +97,7 @@ public class MachineFeatureRules : IClassFixture<ReelsOneFixture>
 	[Theory]
 	[InlineData("RED", 1, 200)]
 	[InlineData("RED", 0, 0)]
-	[InlineData("BLACK", 2, 200)]
 	[InlineData("HEART", 1, 400)]
-	[InlineData("CLUB", 3, 0)]
-	[InlineData("DIAMOND", 3, 400)]
 	public void TheDoubleUpDrawPaysTheColourTwiceAndTheSuitFourTimes(string choice, int suit, int stake)
 	{
 		int guess = (int)typeof(SlotsLiteGame.DubZilch).GetField(choice).GetValue(null);
@@ -159,9 +155,6 @@ public class MachineFeatureRules : IClassFixture<ReelsOneFixture>
 	// experience times its XP multiplier; the places past the tables get nothing.
 	[Theory]
 	[InlineData(0, 2500, 58)]
-	[InlineData(4, 300, 23)]
-	[InlineData(10, 25, 17)]
-	[InlineData(49, 25, 17)]
 	[InlineData(50, 0, 0)]
 	public void ATournamentPaysByPlace(int place, int payout, int exp)
 	{

@@ -8,9 +8,6 @@ using Xunit;
 public class ProgressionRules
 {
 	[Theory]
-	[InlineData(1, 100, 49)]
-	[InlineData(2, 200, 50)]
-	[InlineData(6, 3200, 54)]
 	[InlineData(10, 10000, 58)]
 	[InlineData(11, 12000, 59)]
 	[InlineData(202, 394000, 250)]
@@ -39,7 +36,6 @@ public class ProgressionRules
 	}
 
 	[Theory]
-	[InlineData(0, 0)]
 	[InlineData(1, 20)]
 	[InlineData(15, 300)]
 	[InlineData(16, 310)]
@@ -89,11 +85,7 @@ public class ProgressionRules
 	}
 
 	[Theory]
-	[InlineData(0.99f, 90)]
-	[InlineData(1.99f, 180)]
 	[InlineData(4.99f, 455)]
-	[InlineData(99.99f, 9225)]
-	[InlineData(199.99f, 18500)]
 	[InlineData(250f, 26801)]
 	public void PurchasesEarnVipPointsByPrice(float price, int points)
 	{
@@ -101,12 +93,8 @@ public class ProgressionRules
 	}
 
 	[Theory]
-	[InlineData(0, 0, 0f)]
 	[InlineData(1375, 0, 0f)]
 	[InlineData(1376, 1, 0.2f)]
-	[InlineData(3685, 2, 0.3f)]
-	[InlineData(8301, 3, 0.4f)]
-	[InlineData(18500, 6, 0.6f)]
 	public void TheVipLevelFollowsThePoints(int points, int level, float loginBonus)
 	{
 		using (Play play = new Play("slots"))

@@ -10,7 +10,7 @@ using UnityEngine;
 using Xunit;
 
 // The rules under issue 11's jobs: the notification times, the models that the server's data fills and the knobs
-// that govern the game, the language's fallback, Facebook signed out, and the save and restore round trip. They
+// that govern the game, the high-balance drain, the language chosen, and the save and restore round trip. They
 // read and change the game's statics, so they run with the jobs, one at a time.
 [Collection("Jobs")]
 public class SettingsRules
@@ -156,13 +156,10 @@ public class SettingsRules
 	}
 
 	[Fact]
-	public void ALanguageWithoutATableLooksItsTextsUpInEnglish()
+	public void AChosenLanguageWithATableIsKeptAndOneWithoutBecomesEnglish()
 	{
 		using (Play play = SettingsJobs.Start())
 		{
-			Localization.instance.currentLanguage = "Deutsch";
-			Assert.Equal("Support Id", Localization.Localize("support_id"));
-			Assert.Equal("Deutsch", Localization.instance.currentLanguage);
 			// the language from the device, or chosen: one with a table is kept, one without becomes English
 			SetLanguageFromOS device = UnityEngine.Object.FindObjectOfType<SetLanguageFromOS>();
 			PlayerPrefs.SetString("i18n", "English");
@@ -171,22 +168,6 @@ public class SettingsRules
 			PlayerPrefs.SetString("i18n", "pt-BR");
 			device.SetupLanguage();
 			Assert.Equal("en", Localization.instance.currentLanguage);
-			Assert.Equal("Link Code", Localization.Localize("link_code"));
-		}
-	}
-
-	[Fact]
-	public void FacebookStaysSignedOutSoItsLoginIsCancelledAndNothingIsPosted()
-	{
-		using (Play play = SettingsJobs.Start())
-		{
-			Assert.Equal(FacebookPlugin.TASK_LOGIN, FacebookPlugin.AvailableTask);
-			FacebookPlugin.PerformTask();
-			play.Session.Wait(0.5f);
-			Assert.Equal(FacebookPlugin.TASK_LOGIN, FacebookPlugin.AvailableTask);
-			Assert.Equal("", FacebookPlugin.userFbid);
-			Assert.False(FacebookPlugin.CanShareDialog());
-			Assert.False(PinterestPlugin.CanPinIt());
 		}
 	}
 

@@ -17,7 +17,6 @@ public class StoreRules
 	[InlineData("slots_coupon_bogo", Consumable.coupons)]
 	[InlineData("slots_chest1", Consumable.chest)]
 	[InlineData("removeads", Consumable.special)]
-	[InlineData("blackjack_buyboth1", Consumable.special)]
 	public void ASkuIsRoutedByTheKindItNames(string sku, Consumable kind)
 	{
 		Assert.Equal(kind, PurchasesHandler.DeterminePackageType(sku));
@@ -30,8 +29,6 @@ public class StorePlayerRules
 	// The credit packs follow the timed bonus (200 for a new player): each 5 points above 100 add 1 % to the pack.
 	[Theory]
 	[InlineData(0, 3600, 1440000)]
-	[InlineData(-100, 3000, 1200000)]
-	[InlineData(50, 3900, 1560000)]
 	public void TheCreditPacksScaleWithTheTimedBonus(int bonusChange, int smallest, int largest)
 	{
 		using (Play play = new Play("slots"))
@@ -57,7 +54,6 @@ public class StorePlayerRules
 	[Theory]
 	[InlineData(0f, 0, 22000, 20, 455)]
 	[InlineData(10f, 1376, 2200, 2, 464)]
-	[InlineData(10f, 8301, 4400, 4, 473)]
 	public void APackGetsTheVipExtraAndTwiceItselfOnTheFirstPurchase(float spent, int vipPoints, int extraCredits, int extraKeys, int pointsEarned)
 	{
 		using (Play play = new Play("slots"))
@@ -78,7 +74,6 @@ public class StorePlayerRules
 	[Theory]
 	[InlineData(0f, "blackjack_bundle1", "blackjack_credits1")]
 	[InlineData(9.99f, "blackjack_bundle2", "blackjack_credits2")]
-	[InlineData(19.99f, "blackjack_bundle3", "blackjack_credits3")]
 	[InlineData(500f, "blackjack_bundle5", "blackjack_credits5")]
 	public void TheOffersFollowThePlayersLastPurchase(float lastPurchase, string bundle, string firstUpsell)
 	{

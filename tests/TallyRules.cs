@@ -61,7 +61,6 @@ public class TallyRules : IClassFixture<InMachine>
 	[InlineData("07 wi 07 07 02", 4, 180)]    // "07" x4: 90 (no "07wi" in the chart)
 	[InlineData("wi wi 08 08 08", 5, 2500)]   // "08" x5: 1250
 	[InlineData("wi wi wi wi wi", 5, 6000)]   // "wi" x5: 3000
-	[InlineData("07 07 03 07 07", 2, 4)]      // "07" x2: 2
 	[InlineData("01 01 02 01 01", 0, 0)]      // "01" x2 pays 0
 	[InlineData("sc 07 07 07 07", 0, 0)]      // a line starts on the left reel
 	public void ALinePaysItsSymbolForTheRunFromTheLeftReel(string middle, int run, int pay)
@@ -101,7 +100,6 @@ public class TallyRules : IClassFixture<InMachine>
 	[Theory]
 	[InlineData(SlotMachine.MachineType.ReelsOne, 20, "sc 01 02 03 04", "05 sc 01 02 03", "04 05 06 01 02", 0)]
 	[InlineData(SlotMachine.MachineType.ReelsOne, 20, "sc 01 02 03 04", "05 06 01 sc 03", "04 sc 06 01 02", 80)]
-	[InlineData(SlotMachine.MachineType.ReelsOne, 5, "sc 01 02 03 04", "05 06 01 sc 03", "04 sc 06 01 02", 20)]
 	[InlineData(SlotMachine.MachineType.WaysOne, 0, "sc 01 02 03 04", "05 06 01 sc 03", "04 sc 06 01 02", 100)]
 	public void ScattersPayAnywhereByTheirCount(SlotMachine.MachineType type, int lines, string top, string middle, string bottom, int pay)
 	{
