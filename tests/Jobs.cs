@@ -32,6 +32,8 @@ public sealed class Play : IDisposable
 		this.folder = folder ?? NewFolder();
 		// the purchase handler keeps its first instance in a static, as one process of the game has it
 		typeof(PurchasesHandler).GetField("initialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		// and the models' registry, which each start fills
+		((System.Collections.IDictionary)typeof(pririto.storage.ModelFactory).GetField("dataDefinitions", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 		// the server reads its data at its start
 		string content = GameServer.ContentFolder;
 		GameServer.ContentFolder = OnDay(content, Path.Combine(this.folder, "server"), serverData);
@@ -77,5 +79,17 @@ public sealed class Play : IDisposable
 	public static void Delete(string folder)
 	{
 		try { Directory.Delete(folder, true); } catch (IOException) { }
+	}
+}
+
+// What a test reads off the screen.
+public static class Labels
+{
+	// The text of the label on the named object (or in its children).
+	public static string Text(this Session s, string nameOrPath)
+	{
+		UnityEngine.GameObject go = s.Find(nameOrPath);
+		UILabel label = go == null ? null : go.GetComponent<UILabel>() ?? go.GetComponentInChildren<UILabel>();
+		return label == null ? null : label.text;
 	}
 }

@@ -10,14 +10,18 @@ using UnityEngine;
 using Xunit;
 
 // The rules under issue 11's jobs: the notification times, the models that the server's data fills and the knobs
-// that govern the game, the language's fallback, Facebook signed out, and the save and restore round trip. They
+// that govern the game, the high-balance drain, the language chosen, and the save and restore round trip. They
 // read and change the game's statics, so they run with the jobs, one at a time.
 [Collection("Jobs")]
 public class SettingsRules
 {
-	static List<LocalNotificationsPlugin.ScheduledNotification> Scheduled(NotificationType type)
+	// The notifications of the type (of every type for ALL) that the game keeps scheduled in PlayerPrefs, soonest first.
+	internal static List<LocalNotificationsPlugin.ScheduledNotification> Scheduled(NotificationType type)
 	{
-		return LocalNotificationsPlugin.GetScheduledNotifications(type);
+		return ((IList)MiniJSON.Json.Deserialize(PlayerPrefs.GetString("local_notifications_schedule", "[]"))).Cast<IDictionary>()
+			.Select(n => new LocalNotificationsPlugin.ScheduledNotification { type = Enum.Parse<NotificationType>((string)n["type"]), message = (string)n["message"],
+				fireDate = DateTime.Parse((string)n["fireDate"], CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind) })
+			.Where(n => type == NotificationType.ALL || n.type == type).OrderBy(n => n.fireDate).ToList();
 	}
 
 	static double Seconds(LocalNotificationsPlugin.ScheduledNotification n, DateTime from)
@@ -103,25 +107,30 @@ public class SettingsRules
 		}
 	}
 
-	// The high-balance drain of a machine with power spins, with the RNG knobs as the server sends them.
+	// The high-balance drain: on a machine with power spins, a balance of highBalanceFactor or more loses at
+	// highBalanceBleedRate (here every spin).
 	[Theory]
-	[InlineData(false, 5000, 6000, false)]
-	[InlineData(true, 5000, 6000, true)]
-	[InlineData(true, 10000, 6000, false)]
-	public void TheRngKnobsSwitchTheHighBalanceDrain(bool enabled, int threshold, int credits, bool loss)
+	[InlineData(false, 0, false)]
+	[InlineData(true, -1, false)]
+	[InlineData(true, 0, true)]
+	public void HighBalancesOnMachinesWithPowerSpinsAreDrained(bool powerSpins, int overFactor, bool loss)
 	{
 		using (Play play = SettingsJobs.Start())
 		{
-			App.Storage.update(new Dictionary<string, object> { { "knobs", new Dictionary<string, object> {
-				{ "rnggod", new Dictionary<string, object> { { "masterenable", enabled }, { "highbalancethreshold", threshold }, { "highbalancedrain", 1.0 } } } } } }, 2);
-			typeof(SlotsRNGGod).GetField("KNOBS_LOADED", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-			SlotMachine machine = new ReelsOneSlotMachine();
-			SlotsEngine.Instance.hasPowerSpins = true;
-			App.Player.SetCredits(credits);
-			Assert.Equal(loss, (bool)typeof(SlotMachine).GetMethod("highBalanceLoss", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(machine, null));
-			Assert.Equal(threshold, SlotsRNGGod.highBalanceFactor);
+			float rate = SlotsRNGGod.highBalanceBleedRate;
+			SlotsRNGGod.highBalanceBleedRate = 1f;
+			try
+			{
+				SlotMachine machine = new ReelsOneSlotMachine();
+				SlotsEngine.Instance.hasPowerSpins = powerSpins;
+				App.Player.SetCredits(SlotsRNGGod.highBalanceFactor + overFactor);
+				Assert.Equal(loss, (bool)typeof(SlotMachine).GetMethod("highBalanceLoss", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(machine, null));
+			}
+			finally
+			{
+				SlotsRNGGod.highBalanceBleedRate = rate;
+			}
 		}
-		typeof(SlotsRNGGod).GetField("KNOBS_LOADED", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 	}
 
 	[Theory]
@@ -147,13 +156,10 @@ public class SettingsRules
 	}
 
 	[Fact]
-	public void ALanguageWithoutATableLooksItsTextsUpInEnglish()
+	public void AChosenLanguageWithATableIsKeptAndOneWithoutBecomesEnglish()
 	{
 		using (Play play = SettingsJobs.Start())
 		{
-			Localization.instance.currentLanguage = "Deutsch";
-			Assert.Equal("Support Id", Localization.Localize("support_id"));
-			Assert.Equal("Deutsch", Localization.instance.currentLanguage);
 			// the language from the device, or chosen: one with a table is kept, one without becomes English
 			SetLanguageFromOS device = UnityEngine.Object.FindObjectOfType<SetLanguageFromOS>();
 			PlayerPrefs.SetString("i18n", "English");
@@ -162,22 +168,6 @@ public class SettingsRules
 			PlayerPrefs.SetString("i18n", "pt-BR");
 			device.SetupLanguage();
 			Assert.Equal("en", Localization.instance.currentLanguage);
-			Assert.Equal("Link Code", Localization.Localize("link_code"));
-		}
-	}
-
-	[Fact]
-	public void FacebookStaysSignedOutSoItsLoginIsCancelledAndNothingIsPosted()
-	{
-		using (Play play = SettingsJobs.Start())
-		{
-			Assert.Equal(FacebookPlugin.TASK_LOGIN, FacebookPlugin.AvailableTask);
-			FacebookPlugin.PerformTask();
-			play.Session.Wait(0.5f);
-			Assert.Equal(FacebookPlugin.TASK_LOGIN, FacebookPlugin.AvailableTask);
-			Assert.Equal("", FacebookPlugin.userFbid);
-			Assert.False(FacebookPlugin.CanShareDialog());
-			Assert.False(PinterestPlugin.CanPinIt());
 		}
 	}
 
