@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The device's back button (Escape): it closes the window on top, and with no window open it asks
-/// whether to quit (QuitConfirmPopup). BlackjackApp makes sure it exists at start; it lives through
+/// whether to quit (QuitConfirmPopup). Each app makes sure it exists at start; it lives through
 /// scene loads.
 /// </summary>
 public class BackButtonController : MonoSingletonSelfGenerating<BackButtonController>

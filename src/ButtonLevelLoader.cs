@@ -365,7 +365,7 @@ public class ButtonLevelLoader : MonoBehaviour
 			return;
 		DebugLog("HandleLock()", true);
 		var locked = true;
-		var hasEnoughLevel = App.Player.level >= levelDef.unlockLevel;
+		var hasEnoughLevel = App.Player.level >= levelDef.unlockLevel || App.Player.playerStats.ContainsKey("unlocked_" + levelDef.levelName);
 
 		if (hasEnoughLevel)
 		{

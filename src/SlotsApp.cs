@@ -70,5 +70,11 @@ public class SlotsApp : App
 		{
 			i18n.SetupLanguage();
 		}
+
+		// Makes sure this is around
+		if (BackButtonController.Instance == null)
+		{
+			D.LogClientError("Did not find or create the BackButtonController");
+		}
 	}
 }

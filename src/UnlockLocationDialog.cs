@@ -43,6 +43,8 @@ public class UnlockLocationDialog : MonoBehaviour
 		{
 			Debug.Log("Purchasing location unlock " + location + " for " + price + " credits");
 			App.Player.AddCredits(-price);
+			App.Player.playerStats["unlocked_" + location] = 1;
+			App.Player.SaveState();
 			NotificationCenter.DefaultCenter.PostNotification(null, "UpdatePlayerStats");
 			
 			ButtonLevelLoader button = null;

@@ -92,10 +92,10 @@ public class ProgressionJobs
 	[Fact]
 	public void ALockedMachineIsUnlockedForItsCreditPrice()
 	{
-		using (Play play = new Play("slots"))
+		string folder = SavedPlayer(p => p.SetCredits(3000));
+		using (Play play = new Play("slots", folder))
 		{
 			Session s = play.Session;
-			PlayerScore.Instance.SetCredits(3000);
 			string tumble = Tile("Tumble");
 			s.Click(tumble);
 			s.Wait(1f);
@@ -107,10 +107,19 @@ public class ProgressionJobs
 			Assert.Equal("500", s.Text("Lobby/Credits"));
 			Assert.Null(s.Find(tumble + "/UnlockDialog"));
 			Assert.DoesNotContain(tumble + "/LockTag/UnlockLevel", s.Show());
+		}
+		// quit straight after: the unlock and its charge are kept
+		using (Play play = new Play("slots", folder))
+		{
+			Session s = play.Session;
+			string tumble = Tile("Tumble");
+			Assert.Equal("500", s.Text("Lobby/Credits"));
+			Assert.DoesNotContain(tumble + "/LockTag/UnlockLevel", s.Show());
 			s.Click(tumble);
 			s.Wait(2f);
 			Assert.Equal(SlotMachine.MachineType.Tumble, SlotsEngine.Instance.machine.type);
 		}
+		Play.Delete(folder);
 	}
 
 	[Fact]

@@ -337,6 +337,9 @@ public class SettingsJobs
 	{
 		using (Play play = Start())
 		{
+			play.Session.Key(KeyCode.Escape);
+			Assert.Contains("QuitConfirmPopup", play.Session.Windows());
+			play.Session.Click("QuitConfirmPopup/No");
 			Session s = OpenSettings(play);
 			s.Click("Quit");
 			Assert.Contains("QuitConfirmPopup", s.Windows());
