@@ -149,6 +149,7 @@ public class ResourceManager : MonoBehaviour
         if (App.Storage != null)
 		{
 			UpdatePlayerStats();
+			UpdateExpBar();
 		}
 	}
 

@@ -248,14 +248,19 @@ public class BlackjackJobs
 	[Fact]
 	public void TheHudShowsTheTablesExperienceRankUpBestScoresChipsAndHands()
 	{
-		using (Play play = new Play("blackjack"))
+		string folder = Play.NewFolder();
+		using (Play play = new Play("blackjack", folder))
+		{
+			Assert.Equal("0.00%", play.Session.Text("HUD/Experience"));
+			// the table: a hand won 50 XP of the level's 100
+			App.Player.experience += 50;
+			App.Player.SaveState();
+		}
+		// a kept player's HUD shows their experience from the start
+		using (Play play = new Play("blackjack", folder))
 		{
 			Session s = play.Session;
 			ResourceManager hud = ResourceManager.Instance;
-
-			// the table: a hand won 50 XP of the level's 100
-			App.Player.experience += 50;
-			Blackjack.Instance.updateExpBar();
 			s.Wait(1.5f);
 			Assert.Equal("50.00%", s.Text("HUD/Experience"));
 			Assert.Equal(0.5f, hud.expBar.sliderValue, 3);
@@ -342,6 +347,7 @@ public class BlackjackJobs
 			s.Wait(0.1f);
 			Assert.Null(s.Find("Felt/Hand/SayBox"));
 		}
+		Play.Delete(folder);
 	}
 
 	[Fact]
