@@ -138,8 +138,9 @@ namespace Host
 			left.isMoveableHand = true;
 		}
 
-		// The tournaments: the lobby's button opens the panel of tournaments (or duels); a plate shows its details,
-		// whose play button enters it; the HUD ranks the player while it runs; the results and the history.
+		// The tournaments: the lobby's button opens the panel of tournaments (or duels), which its close button shuts; a
+		// plate shows its details, whose play button enters it and close button shuts them; the HUD ranks the player
+		// while it runs; the results and the history.
 		static void Tournaments(GameObject root, Blackjack table, GameObject goals)
 		{
 			TournamentManager manager = Add<TournamentManager>("TournamentManager", root);
@@ -173,6 +174,7 @@ namespace Host
 				details.xpLabels[i] = Label("XP", prize);
 			}
 			Button("Play", details.gameObject, "Play", details.gameObject, "PlayTournament");
+			Close(details.gameObject, "Close");
 			details.tournamentPanelUI = panel.gameObject;
 			panel.detailWindow = details;
 			details.gameObject.SetActive(false);
@@ -181,6 +183,7 @@ namespace Host
 			TournamentHistory history = Add<TournamentHistory>("History", setup);
 			history.grid = Add<UIGrid>("Grid", history.gameObject);
 			history.historyPrefab = Prefab("Entry", typeof(HistoryPlate));
+			Close(setup, "Close");
 			manager.tournamentSetup = setup;
 			setup.SetActive(false);
 

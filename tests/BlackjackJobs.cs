@@ -158,6 +158,16 @@ public class BlackjackJobs
 			Assert.Null(s.Find("Details"));
 			s.Wait(2.5f);
 			Assert.Null(s.Find("6_tournament/Tip"));
+			Assert.True(s.Click("TournamentSetup/Close"));
+			Assert.Null(s.Find("TournamentSetup"));
+			s.Click("Tournaments");
+			s.Wait(1f);
+			// each plate's details show its own prizes
+			s.Click("2_tournament");
+			s.Wait(0.5f);
+			Assert.Equal("Silver Tournament", s.Text("Details/Name"));
+			Assert.Equal("20,000", s.Text("Details/Place1/Prize/Credits"));
+			s.Click("Details/Close");
 			s.Click("1_tournament");
 			s.Wait(0.5f);
 			Assert.Equal("Bronze Tournament", s.Text("Details/Name"));
