@@ -875,7 +875,7 @@ public class ScriptedDebugPanelContent : ScriptedUI
 		if (VipHandler.Instance.GetVIPLevel() <= 0) 
 			return;
 		
-		App.Player.VipPonts = VipHandler.Instance.GetRequiredPointsByIndex(VipHandler.Instance.GetVIPLevel()-2);
+		App.Player.VipPonts = VipHandler.Instance.GetVIPLevel() > 1 ? VipHandler.Instance.GetRequiredPointsByIndex(VipHandler.Instance.GetVIPLevel()-2) : 0;
 		App.Player.SaveState();
 		NotificationCenter.DefaultCenter.PostNotification (this, "UpdatePlayerVIPBar");
 		NotificationCenter.DefaultCenter.PostNotification (this, "UpdatePlayerStats");

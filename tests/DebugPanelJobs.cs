@@ -63,6 +63,9 @@ public class DebugPanelJobs
 			Tap(Control(panel, "Store", "ScriptedButton_ + "));
 			Assert.Equal("1", Shows(panel, "Store", "25"));
 			Assert.Equal(1, VipHandler.Instance.GetVIPLevel());
+			Tap(Control(panel, "Store", "ScriptedButton_ - "));
+			Assert.Equal(0, App.Player.VipPonts);
+			Assert.Equal("0", Shows(panel, "Store", "25"));
 			s.Wait(2f);
 			Assert.Equal("2,000", s.Text("Game/Credits"));
 
