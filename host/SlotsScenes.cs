@@ -149,6 +149,15 @@ namespace Host
 			creator.carousel = Add<UICarousel>("Machines", hinge);
 			creator.carousel.hingeJoint = hinge.GetComponent<HingeJoint>();
 			creator.carousel.hingeTween = hinge.GetComponent<TweenRotation>();
+			// the hinge turns about the vertical; its arrows step it a tile: clockwise brings the next tile (s1 after s0) to the front
+			creator.carousel.hingeJoint.axis = Vector3.up;
+			foreach (bool ccw in new[] { false, true })
+			{
+				UICarouselArrowSpin arrow = Button(ccw ? "ArrowCCW" : "ArrowCW", ui.gameObject, ccw ? "<" : ">", typeof(UICarouselArrowSpin)).GetComponent<UICarouselArrowSpin>();
+				arrow.carousel = creator.carousel;
+				arrow.hinge = creator.carousel.hingeJoint;
+				arrow.isCounterClockWise = ccw;
+			}
 			// the tiles' carousel parts are wired by BLLCreator
 			Inspector.Leave(typeof(UICarouselItemTiltAngle), "carousel", "cam");
 			Inspector.Leave(typeof(UICarouselDraggableItem), "carousel");
@@ -157,6 +166,8 @@ namespace Host
 			{
 				ButtonLevelLoader tile = Add<ButtonLevelLoader>("Machine", null, typeof(BoxCollider));
 				Inspector.Leave(tile, "levelTexture", "levelMesh", "targetButton");
+				// the tile's press reaches the carousel (it snaps to the nearest stop as the finger lifts)
+				tile.MCDraggable = tile.gameObject.AddComponent<UICarouselDraggableItem>();
 				tile.unlockLevelLabel = Label("UnlockLevel", Obj("LockTag", tile.gameObject));
 				tile.lockRoot = tile.unlockLevelLabel.transform.parent;
 				tile.levelNeededRoot = tile.lockRoot;

@@ -32,6 +32,8 @@ public sealed class Play : IDisposable
 		this.folder = folder ?? NewFolder();
 		// the purchase handler keeps its first instance in a static, as one process of the game has it
 		typeof(PurchasesHandler).GetField("initialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		// and the lobby's carousel its last stop
+		typeof(UICarousel).GetField("lastStopRotation", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0f);
 		// the server reads its data at its start
 		string content = GameServer.ContentFolder;
 		GameServer.ContentFolder = OnDay(content, Path.Combine(this.folder, "server"), serverData);

@@ -13,17 +13,35 @@ public static class Machines
 		return "s" + Array.FindIndex(LevelManager.Instance.levels, l => l.levelName == machine);
 	}
 
-	// Into a machine: by its lobby tile when the carousel shows it unlocked, else as a tile's click does it.
+	// Into a machine: its lobby tile turned into sight with the carousel's arrows and tapped; a machine above the
+	// player's level as a tile's click does it.
 	public static Session Enter(Play play, string machine)
 	{
 		Session s = play.Session;
-		if (Array.Find(LevelManager.Instance.levels, l => l.levelName == machine).unlockLevel > App.Player.level || !s.Click(Tile(machine)))
+		if (Array.Find(LevelManager.Instance.levels, l => l.levelName == machine).unlockLevel > App.Player.level)
 		{
 			LevelManager.Instance.SetCurrentLevel(machine);
 			LevelManager.Instance.StartTransitionToLevel();
 		}
+		else
+		{
+			Turn(s, Tile(machine));
+			Assert.True(s.Click(Tile(machine)));
+		}
 		s.Wait(2f);
 		return s;
+	}
+
+	// Turns the lobby's carousel with its arrows, the shorter way round, until the tile shows.
+	public static void Turn(Session s, string tile)
+	{
+		int count = LevelManager.Instance.levels.Length;
+		string arrow = int.Parse(tile.Substring(1)) > count / 2 ? "ArrowCCW" : "ArrowCW";
+		for (int step = 0; step < count && s.Find(tile) == null; step++)
+		{
+			s.Click(arrow);
+			s.Wait(1f);
+		}
 	}
 
 	// Plays on in steps of game time until done, at most seconds.

@@ -55,11 +55,31 @@ public class StartJobs
 		Play.Delete(folder);
 	}
 
+	// The tile nearest the player, at the front of the lobby's carousel.
+	static string Front(Session s)
+	{
+		return s.Find("Hinge/Machines").transform.Cast<UnityEngine.Transform>().OrderBy(t => t.position.z).First().name;
+	}
+
 	[Fact]
 	public void PickingAMachineLoadsItsReels()
 	{
 		using (Play play = new Play("slots"))
 		{
+			// the arrows turn the carousel a tile a tap: each tile comes to the front (s0, s22, s21 … s1) and answers a
+			// tap, a locked one with its unlock dialog, and s1 last by loading its machine
+			play.Session.Click("ArrowCW");
+			play.Session.Wait(1f);
+			for (int tile = 23; tile > 0; tile--)
+			{
+				play.Session.Click("ArrowCCW");
+				play.Session.Wait(1f);
+				string front = "s" + tile % 23;
+				Assert.Equal(front, Front(play.Session));
+				if (play.Session.Find(front + "/LockTag") == null) continue;
+				Assert.True(play.Session.Click(front));
+				Assert.True(play.Session.Click(front + "/UnlockDialog/Close"));
+			}
 			Session s = Enter(play, "BlazingSevens");
 			Assert.Contains("scene: SlotsGame", s.Show());
 			Assert.Equal(SlotMachine.MachineType.BlazingSevens, SlotsEngine.Instance.machine.type);

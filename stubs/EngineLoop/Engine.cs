@@ -43,6 +43,7 @@ namespace EngineLoop
 			Runtime.live.Clear();
 			Runtime.behaviours.Clear();
 			Runtime.unstarted.Clear();
+			Runtime.joints.Clear();
 			Runtime.coroutines.Clear();
 			Runtime.timers.Clear();
 			Runtime.destroyQueue.Clear();
@@ -104,7 +105,7 @@ namespace EngineLoop
 		// the key is down during the next frame and up the one after
 		public static void PressKey(KeyCode key) { Input.Press(key); }
 
-		// one frame: Start, FixedUpdate, Update, Invoke timers, coroutines, LateUpdate, end-of-frame coroutines, destroys, scene load
+		// one frame: Start, FixedUpdate and the hinges' springs, Update, Invoke timers, coroutines, LateUpdate, end-of-frame coroutines, destroys, scene load
 		public static void Step(float dt = 1f / 30f)
 		{
 			Time.frames++;
@@ -118,6 +119,8 @@ namespace EngineLoop
 			{
 				Time.fixedNow += Time.fixedDelta;
 				Runtime.RunFrameMessage("FixedUpdate");
+				foreach (HingeJoint joint in Runtime.joints.ToArray())
+					if (!joint.destroyed && joint.go.activeInHierarchy) joint.Turn(Time.fixedDelta);
 			}
 			Runtime.RunFrameMessage("Update");
 			Runtime.RunTimers();

@@ -15,6 +15,7 @@ namespace EngineLoop
 		internal static readonly List<GameObject> live = new List<GameObject>();          // creation order
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		internal static readonly List<MonoBehaviour> unstarted = new List<MonoBehaviour>();
+		internal static readonly List<HingeJoint> joints = new List<HingeJoint>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<Timer> timers = new List<Timer>();
 		internal static readonly List<KeyValuePair<Object, double>> destroyQueue = new List<KeyValuePair<Object, double>>();
@@ -197,6 +198,7 @@ namespace EngineLoop
 			g.components.Add(c);
 			if (g.isAsset) return;
 			if (c is MonoBehaviour mb) behaviours.Add(mb);
+			if (c is HingeJoint j) joints.Add(j);
 			if (deferDepth == 0 && g.activeInHierarchy) Wake(c);
 		}
 
@@ -587,6 +589,7 @@ namespace EngineLoop
 			live.RemoveAll(g => g.destroyed);
 			behaviours.RemoveAll(b => b.destroyed);
 			unstarted.RemoveAll(b => b.destroyed);
+			joints.RemoveAll(j => j.destroyed);
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Part of the plain stand-in for the Unity engine: colliders, rigidbodies, joints and Physics (no simulation: rays hit nothing).
+// Part of the plain stand-in for the Unity engine: colliders, rigidbodies, joints and Physics (no simulation: rays hit nothing; a hinge's spring turns its body).
 using System;
 
 namespace UnityEngine
@@ -52,6 +52,16 @@ namespace UnityEngine
 		public bool useLimits { get; set; }
 		public float velocity { get; set; }
 		public float angle { get; set; }
+
+		// the physics step, simply: a spring turns the body about the axis toward its target by the shorter way,
+		// slowing as it nears it (velocity in degrees a second); without a spring the body stands still
+		internal void Turn(float dt)
+		{
+			velocity = 0f;
+			if (!useSpring) return;
+			velocity = Mathf.DeltaAngle(Vector3.Dot(transform.localEulerAngles, axis), spring.targetPosition) * Mathf.Sqrt(spring.spring);
+			transform.localRotation = transform.localRotation * Quaternion.AngleAxis(velocity * dt, axis);
+		}
 	}
 
 	public struct JointSpring
