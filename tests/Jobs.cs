@@ -34,6 +34,8 @@ public sealed class Play : IDisposable
 		typeof(PurchasesHandler).GetField("initialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		// and the models' registry, which each start fills
 		((System.Collections.IDictionary)typeof(pririto.storage.ModelFactory).GetField("dataDefinitions", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+		// and the lobby's carousel its last stop
+		typeof(UICarousel).GetField("lastStopRotation", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0f);
 		// the server reads its data at its start
 		string content = GameServer.ContentFolder;
 		GameServer.ContentFolder = OnDay(content, Path.Combine(this.folder, "server"), serverData);

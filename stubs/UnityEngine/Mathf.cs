@@ -41,6 +41,11 @@ namespace UnityEngine
 			return a + d * Clamp01(t);
 		}
 		public static float Repeat(float t, float length) { return t - Floor(t / length) * length; }
+		public static float DeltaAngle(float current, float target)
+		{
+			float d = Repeat(target - current, 360f);
+			return d > 180f ? d - 360f : d;
+		}
 		public static bool Approximately(float a, float b)
 		{
 			return Abs(b - a) < Max(1E-06f * Max(Abs(a), Abs(b)), Epsilon * 8f);
