@@ -144,6 +144,11 @@ namespace Host
 			GameControlUI ui = Add<GameControlUI>("Lobby", root);
 			Inspector.Leave(ui, "betPopupList", "linesLabel", "betTotal", "lastWinLabel", "maxBetButton", "powerSpinButton");
 			Hud(ui);
+			// the level and experience, shown anew at each visit of the lobby
+			LobbyExpUpdater exp = Add<LobbyExpUpdater>("LobbyExpUpdater", ui.gameObject);
+			exp.PlayerLevel = ui.levelLabel;
+			exp.PlayerExperience = ui.expLabel = Label("expLabel", ui.gameObject);
+			exp.ExpBar = ui.expSlider = Add<UISlider>("expSlider", ui.gameObject);
 			BLLCreator creator = Add<BLLCreator>("BLLCreator", ui.gameObject);
 			GameObject hinge = Obj("Hinge", creator.gameObject, typeof(HingeJoint), typeof(TweenRotation));
 			creator.carousel = Add<UICarousel>("Machines", hinge);

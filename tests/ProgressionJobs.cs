@@ -80,6 +80,7 @@ public class ProgressionJobs
 
 			s.Click("Back");
 			s.Wait(3f);
+			Assert.Equal("3", s.Text("Lobby/Level"));
 			Assert.Null(s.Find("HappyHour/Lock"));
 			Assert.Null(s.Find(Tile("Stacked") + "/LockTag"));
 			Assert.Null(s.Find(Tile("Tumble") + "/LockTag"));
