@@ -227,7 +227,8 @@ namespace Host
 			Button("BetPlus", ui.gameObject, "+", ui.gameObject, "BetPlusButton");
 			Button("BetMinus", ui.gameObject, "-", ui.gameObject, "BetMinusButton");
 			ui.maxBetButton = Button("MaxBet", ui.gameObject, "MAX BET", ui.gameObject, "OnMaxBetPress").GetComponent<UIButton>();
-			GameObject bet = Button("Bet", ui.gameObject, null, typeof(UIPopupList), typeof(BetPopupList));
+			// BetPopupList before UIPopupList: a click fills the items before the list opens on them
+			GameObject bet = Button("Bet", ui.gameObject, null, typeof(BetPopupList), typeof(UIPopupList));
 			ui.betPopupList = bet.GetComponent<BetPopupList>();
 			ui.betPopupList.betPopupLabel = bet.GetComponent<UIPopupList>().textLabel = Label("Label", bet);
 			ButtonBackToMenu back = Button("Back", ui.gameObject, "LOBBY", typeof(ButtonBackToMenu)).GetComponent<ButtonBackToMenu>();

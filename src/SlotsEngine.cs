@@ -211,6 +211,10 @@ public class SlotsEngine : MonoSingletonSelfGenerating<SlotsEngine> {
 		else
 		{
 			this.ClearState(State.AUTOSPIN);
+			if (!this.HasState(State.RESPIN))
+			{
+				this.CancelInvoke("Spin");
+			}
 		}
 		return;
 	}

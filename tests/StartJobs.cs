@@ -154,6 +154,11 @@ public class StartJobs
 			s.Click("MaxBet");
 			Assert.Equal(SlotsLiteConstants.getBet(SlotsLiteConstants.getBetCount() - 1), SlotsEngine.Instance.betLevelSelection);
 			Assert.Equal(machine.currentPlayPrice.ToString("#,##0"), s.Text("Game/betTotal"));
+			// the bet list opens at the first tap, on the bets of now
+			s.Click("Bet");
+			Assert.True(s.Click("Bet/Drop-down List/" + SlotsLiteConstants.getBet(0).ToString("#,##0")));
+			Assert.Equal(SlotsLiteConstants.getBet(0), SlotsEngine.Instance.betLevelSelection);
+			Assert.Equal(SlotsLiteConstants.getBet(0).ToString("#,##0"), s.Text("Game/Bet"));
 		}
 	}
 
@@ -170,8 +175,10 @@ public class StartJobs
 			s.Click("AutoSpin");
 			s.Wait(12f);
 			Assert.True(App.Player.LifetimePlays >= plays + 3);
+			// turned off between two spins: no spin follows
+			for (float t = 0f; t < 6f && s.Text("Spin") != "SPIN!"; t += 0.05f)
+				s.Wait(0.05f);
 			s.Click("AutoSpin");
-			s.Wait(6f);
 			plays = App.Player.LifetimePlays;
 			s.Wait(6f);
 			Assert.Equal(plays, App.Player.LifetimePlays);
