@@ -352,7 +352,7 @@ public class FreeSpinUI : MonoSingleton<FreeSpinUI>
 
 		MonoSingleton<GameControlUI>.Instance.ShowTopBar();
 		freeSpinResults.spinsResultsLabel.text = string.Format(Localization.Localize("you_won_XXX_credits"),winnings.ToString(SlotsLiteGame.numberFormat));
-		NGUITools.SetActive(freeSpinResults.gameObject, true);
+		ResultsUISetActive(true);
 		SpinHUDSetActive(false);
 		MonoSingleton<GameControlUI>.Instance.FinishSpinResults();
 	}

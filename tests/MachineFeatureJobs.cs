@@ -96,24 +96,28 @@ public class MachineFeatureJobs
 		{
 			Session s = Enter(play, "ReelsOne");
 			SlotMachine machine = SlotsEngine.Instance.machine;
-			SlotsEngine.Instance.debugForceFreespin = true;
-			s.Click("Spin");
-			SlotsEngine.Instance.debugForceFreespin = false;
-			Assert.True(Until(s, () => s.Find("SpinEm") != null));
-			Assert.Equal("You earned 10 bonus spins!", s.Text("spinsStartLabel"));
-			decimal before = App.Player.credits;
-			s.Wait(0.5f);
-			s.Click("SpinEm");
-			Assert.Null(s.Find("SpinEm"));
-			s.Wait(1f);
-			Assert.Equal("9", s.Text("spinsRemainingLabel"));
-			Assert.True(Until(s, () => s.Find("FreeSpinResults") != null, 120f));
-			Assert.Equal("You won " + Credits(machine.totalFreespinPayout) + " credits!", s.Text("spinsResultsLabel"));
-			Assert.Equal(before + machine.totalFreespinPayout, App.Player.credits);
-			s.Click("Continue");
-			s.Wait(3f);
-			Assert.Equal(Credits(App.Player.credits), s.Text("Game/Credits"));
-			Assert.Equal("SPIN!", s.Text("Spin"));
+			// a second round in the same session is paid and continued as the first
+			for (int round = 0; round < 2; round++)
+			{
+				SlotsEngine.Instance.debugForceFreespin = true;
+				s.Click("Spin");
+				SlotsEngine.Instance.debugForceFreespin = false;
+				Assert.True(Until(s, () => s.Find("SpinEm") != null));
+				Assert.Equal("You earned 10 bonus spins!", s.Text("spinsStartLabel"));
+				decimal before = App.Player.credits;
+				s.Wait(0.5f);
+				s.Click("SpinEm");
+				Assert.Null(s.Find("SpinEm"));
+				s.Wait(1f);
+				Assert.Equal("9", s.Text("spinsRemainingLabel"));
+				Assert.True(Until(s, () => s.Find("FreeSpinResults") != null, 120f));
+				Assert.Equal("You won " + Credits(machine.totalFreespinPayout) + " credits!", s.Text("spinsResultsLabel"));
+				Assert.Equal(before + machine.totalFreespinPayout, App.Player.credits);
+				Assert.True(s.Click("Continue"));
+				s.Wait(3f);
+				Assert.Equal(Credits(App.Player.credits), s.Text("Game/Credits"));
+				Assert.Equal("SPIN!", s.Text("Spin"));
+			}
 		}
 	}
 
