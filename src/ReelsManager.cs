@@ -504,7 +504,11 @@ public class ReelsManager : MonoSingleton<ReelsManager>
 			
 			MonoSingleton<GameControlUI>.Instance.PlayMiniGame(0M);
 			
-			yield return null;
+			// its window may wait in the queue behind another window
+			while (!SlotsLiteGame.playing_miniGame)
+			{
+				yield return null;
+			}
 			if (debugLog)
 			{
 				Debug.LogError("Waiting for minigame...");

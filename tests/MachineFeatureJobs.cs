@@ -255,6 +255,14 @@ public class MachineFeatureJobs
 		}
 	}
 
+	// The level-up's later windows closed as a player would.
+	static bool CloseLevelUp(Session s)
+	{
+		foreach (string button in new[] { "Later", "FeaturePopUp(Clone)/Message/OK" })
+			if (s.Find(button) != null) s.Click(button);
+		return true;
+	}
+
 	[Fact]
 	public void MiniGameSymbolsStartTheStairwayWhoseClimbIsPaid()
 	{
@@ -262,24 +270,37 @@ public class MachineFeatureJobs
 		{
 			Session s = Enter(play, "ReelsOne");
 			SlotMachine machine = SlotsEngine.Instance.machine;
-			SlotsEngine.Instance.debugForceMinigame = true;
-			s.Click("Spin");
-			SlotsEngine.Instance.debugForceMinigame = false;
-			decimal before = App.Player.credits;
-			Assert.True(Until(s, () => s.Text("Stairway/Step") == "STEP 1"));
-			Assert.Contains("WaitForMiniGameComplete", s.Windows());
-			for (int step = 0; step < 6 && string.IsNullOrEmpty(s.Text("Stairway/Result")); step++)
+			// the second time the spin levels up: the stairway's window waits behind the level-up's, and so does the spin
+			for (int round = 0; round < 2; round++)
 			{
-				s.Click("Door1");
-				s.Wait(1.5f);
+				if (round == 1) App.Player.experience = Economy.xpNeeded - 0.01m;
+				SlotsEngine.Instance.debugForceMinigame = true;
+				s.Click("Spin");
+				SlotsEngine.Instance.debugForceMinigame = false;
+				decimal before = App.Player.credits;
+				if (round == 1)
+				{
+					Assert.True(Until(s, () => s.Windows().Contains("ChooseBonusReward")));
+					before += decimal.Parse(s.Text("ChooseBonusReward/Reward"));
+					s.Wait(5f);
+					s.Click("ChooseBonusReward/Collect");
+				}
+				Assert.True(Until(s, () => CloseLevelUp(s) && s.Text("Stairway/Step") == "STEP 1"));
+				Assert.Equal(round + 1, App.Player.level);
+				Assert.Contains("WaitForMiniGameComplete", s.Windows());
+				for (int step = 0; step < 6 && string.IsNullOrEmpty(s.Text("Stairway/Result")); step++)
+				{
+					s.Click("Door1");
+					s.Wait(1.5f);
+				}
+				decimal prize = machine.minigameCreditValue;
+				Assert.True(prize > 0);
+				Assert.Equal("You won " + Credits(prize) + " credits!", s.Text("Stairway/Result"));
+				Assert.True(Until(s, () => CloseLevelUp(s) && s.Find("Stairway") == null && Idle(s)));
+				Assert.True(machine.finalCreditPayout >= prize);
+				Assert.Equal(before + machine.finalCreditPayout, App.Player.credits);
+				Assert.True(Until(s, () => s.Text("Game/Credits") == Credits(App.Player.credits), 10f));
 			}
-			decimal prize = machine.minigameCreditValue;
-			Assert.True(prize > 0);
-			Assert.Equal("You won " + Credits(prize) + " credits!", s.Text("Stairway/Result"));
-			Assert.True(Until(s, () => s.Find("Stairway") == null && Idle(s)));
-			Assert.True(machine.finalCreditPayout >= prize);
-			Assert.Equal(before + machine.finalCreditPayout, App.Player.credits);
-			Assert.True(Until(s, () => s.Text("Game/Credits") == Credits(App.Player.credits), 10f));
 		}
 	}
 
