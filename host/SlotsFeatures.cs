@@ -17,8 +17,22 @@ namespace Host
 			// the bar goes when the free spins that Spin'em starts start
 			if (window == typeof(FreeSpinStartBar))
 				w.AddComponent<HideOnSpinStart>().hideType = HideOnSpinStart.HideType.HideByActive;
+			else if (window == typeof(FreeSpinStatusBar))
+				// the bar's panel, which Casino's streak message fades out
+				w.AddComponent<UIPanel>();
 			else if (window == typeof(FreeSpinResults))
 				w.GetComponent<FreeSpinResults>().continueButton = Button("Continue", w, "CONTINUE", typeof(UIButton)).GetComponent<UIButton>();
+			else if (window == typeof(BonusStarsBar))
+				// the stars that the free spins' free-spin symbols fly to
+				w.GetComponent<BonusStarsBar>().stars = Enumerable.Range(0, 3).Select(i =>
+				{
+					UISprite star = Add<UISprite>("Star" + i, w);
+					star.spriteName = "star";
+					return star.gameObject;
+				}).ToArray();
+			else if (window == typeof(RespinStreakMessage))
+				// a burst over each reel after the first, as the streak locks it
+				w.GetComponent<RespinStreakMessage>().reelParticles = Enumerable.Range(1, 4).Select(i => Add<ParticleSystem>("Reel" + i, w)).ToArray();
 			else if (window == typeof(AtlantisCityResults))
 				w.GetComponent<AtlantisCityResults>().continueButton = Button("Continue", w, "CONTINUE", typeof(UIButton)).GetComponent<UIButton>();
 			else if (window == typeof(ChooseABonus))
@@ -99,6 +113,34 @@ namespace Host
 
 			DoubleUp(root, ui);
 			FullScreen(root, game);
+			ExpandingWilds(root.GetComponentInChildren<ReelsManager>(), root.GetComponentInChildren<LevelAtlasLoader>().symbolsReferenceAtlas);
+		}
+
+		// Starburst's expanding wilds: a grow effect for each reel, its panel clipping the reel's wilds (drawn from the
+		// symbols' atlas), which rise in it, over its energy background.
+		static void ExpandingWilds(ReelsManager reels, UIAtlas symbols)
+		{
+			Set(reels, "expandingWildHandlerPrefab", Engine.BuildAsset(() =>
+			{
+				ExpandingWildHandler wilds = Add<ExpandingWildHandler>("ExpandingWilds", null);
+				wilds.growEffect = Enumerable.Range(0, 5).Select(reel =>
+				{
+					FullSymbolGrowEffect grow = Add<FullSymbolGrowEffect>("Grow" + reel, wilds.gameObject, typeof(UIPanel));
+					grow.targetPanel = grow.GetComponent<UIPanel>();
+					grow.targetTweenPos = Add<TweenPosition>("Wilds", grow.gameObject);
+					grow.wildSprites = Enumerable.Range(0, 3).Select(row =>
+					{
+						UISprite wild = Add<UISprite>("Wild" + row, grow.targetTweenPos.gameObject);
+						wild.atlas = symbols;
+						return wild;
+					}).ToArray();
+					grow.energyBG = Add<UISprite>("EnergyBG", grow.gameObject).gameObject;
+					grow.gameObject.SetActive(false);
+					return grow;
+				}).ToArray();
+				Inspector.FillTree(wilds.gameObject);
+				return wilds;
+			}));
 		}
 
 		// A control whose panel fades out when the controls of its kind hide.

@@ -194,9 +194,12 @@ namespace Host
 		static void BuildGame()
 		{
 			GameObject root = Root();
-			Obj("LevelAtlasLoader", root, typeof(LevelAtlasLoader));
+			// the symbols' reference atlas, which the machine's atlas replaces, is an asset that the prefabs share
+			Add<LevelAtlasLoader>("LevelAtlasLoader", root).symbolsReferenceAtlas = Engine.BuildAsset(() => Add<UIAtlas>("SymbolsReference", null));
 			Obj("SlotsSounds", root, typeof(SlotsSounds));
 			Obj("SlotsLiteGame", root, typeof(SlotsLiteGame));
+			// the network bonus, as in the lobby: the out-of-credits store's close offers it
+			Obj("MoreGamesBonusManager", root, typeof(MoreGamesBonusManager));
 			ReelsManager reels = Add<ReelsManager>("ReelsManager", root, typeof(AudioSource));
 			Inspector.Leave(reels, "backgroundTilePrefab");
 			// the near-hit racer runs round the reel's border
@@ -207,6 +210,9 @@ namespace Host
 			winBoxes.topSymbolPrefab = Engine.BuildAsset(() =>
 			{
 				ReelSymbol symbol = Add<ReelSymbol>("TopSymbol", null, typeof(TweenScale));
+				// FiveStar's free-spin symbol turns over into its wild
+				symbol.sprite = Add<UISprite>("sprite", symbol.gameObject);
+				symbol.gameObject.AddComponent<AnimatedSwapReelSymbol>().symbolSprite = symbol.sprite;
 				Obj("Particle System", symbol.gameObject, typeof(ParticleSystem));
 				Obj("Particle Burst", symbol.gameObject, typeof(ParticleSystem));
 				Inspector.FillTree(symbol.gameObject);

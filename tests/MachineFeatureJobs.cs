@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using EngineLoop;
 using Host;
 using Xunit;
 using static Machines;
@@ -107,6 +108,12 @@ public class MachineFeatureJobs
 		return amount.ToString("#,##0");
 	}
 
+	static void NoException()
+	{
+		string ex = string.Join("\n----\n", Engine.Errors.Where(l => l.StartsWith("Exception")));
+		Assert.True(ex.Length == 0, ex);
+	}
+
 	[Fact]
 	public void FreeSpinSymbolsOpenTheFreeSpinsWhichPlayDownAndPayTheirTotal()
 	{
@@ -124,9 +131,12 @@ public class MachineFeatureJobs
 				Assert.Equal("You earned 10 bonus spins!", s.Text("spinsStartLabel"));
 				decimal before = App.Player.credits;
 				s.Wait(0.5f);
+				// a free-spin symbol in a free spin flies to the bonus stars' bar
+				Fix(SlotMachine.SYMBOL_FREESPIN, "01", "02", "03", "04");
 				s.Click("SpinEm");
 				Assert.Null(s.Find("SpinEm"));
 				s.Wait(1f);
+				SlotsEngine.Instance.debugForceFixed = false;
 				Assert.Equal("9", s.Text("spinsRemainingLabel"));
 				Assert.True(Until(s, () => s.Find("FreeSpinResults") != null, 120f));
 				Assert.Equal("You won " + Credits(machine.totalFreespinPayout) + " credits!", s.Text("spinsResultsLabel"));
@@ -136,6 +146,7 @@ public class MachineFeatureJobs
 				Assert.Equal(Credits(App.Player.credits), s.Text("Game/Credits"));
 				Assert.Equal("SPIN!", s.Text("Spin"));
 			}
+			NoException();
 		}
 	}
 
@@ -169,6 +180,27 @@ public class MachineFeatureJobs
 			decimal total = machine.totalFreespinPayout * machine.freespinTotalMult;
 			Assert.Equal("You won " + Credits(total) + " credits!", s.Text("spinsResultsLabel"));
 			Assert.Equal(before + total, App.Player.credits);
+			NoException();
+		}
+	}
+
+	// Starburst's wild on a middle reel grows over its reel, which stays wild for a respin; Casino's win locks its last
+	// reel as wild for a respin, with the streak's message. Either plays out to the next paid spin.
+	[Theory]
+	[InlineData("Starburst", 1, "Grow1", "01", "wi", "02", "03", "04")]
+	[InlineData("Casino", 4, "RespinStreakMessage", "08", "08", "08", "08", "01")]
+	public void AWildOrAWinLocksAReelForARespin(string name, int reel, string shown, params string[] symbols)
+	{
+		using (Play play = new Play("slots"))
+		{
+			Session s = Enter(play, name);
+			LowestBet(s);
+			Fix(symbols);
+			s.Click("Spin");
+			SlotsEngine.Instance.debugForceFixed = false;
+			Assert.True(Until(s, () => SlotsEngine.Instance.machine.reelsLocked[reel] && s.Find(shown) != null));
+			Assert.True(Until(s, () => Idle(s), 120f));
+			NoException();
 		}
 	}
 

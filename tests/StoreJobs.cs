@@ -103,9 +103,10 @@ public class StoreJobs
 	}
 
 	[Fact]
-	public void OutOfCreditsShowsTheMessageAndAnAdThenTheStoreAndClosingItOffersAVideo()
+	public void OutOfCreditsShowsTheMessageAndAnAdThenTheStoreAndClosingItOffersTheOtherGamesAndAVideo()
 	{
-		using (Play play = new Play("slots"))
+		string folder = PlayerAt(5);
+		using (Play play = new Play("slots", folder))
 		{
 			Session s = Machine(play);
 			int ads = AdsAsked();
@@ -123,13 +124,18 @@ public class StoreJobs
 			Assert.Equal("11,000", s.Text("Store/Packs/store_item_credits_2/Item/Amount"));
 			s.Click("Store/Close");
 			s.Wait(1f);
-			Assert.Equal(new[] { "WatchVideosPopupStandalone" }, s.Windows());
+			Assert.Equal(new[] { "MoreGamesPopup" }, s.Windows());
 			Assert.Null(s.Find("Store/Packs"));
+			s.Click("MoreGamesPopup/Close");
+			s.Wait(1f);
+			Assert.Equal(new[] { "WatchVideosPopupStandalone" }, s.Windows());
 			s.Click("WatchVideosPopupStandalone/Close");
 			s.Wait(1f);
 			Assert.Empty(s.Windows());
 			Assert.Equal("5", s.Text("Game/Credits"));
+			Assert.DoesNotContain(Engine.Errors, l => l.StartsWith("Exception"));
 		}
+		Play.Delete(folder);
 	}
 
 	[Fact]
