@@ -225,6 +225,7 @@ public class SlotsEngine : MonoSingletonSelfGenerating<SlotsEngine> {
 		if (this.HasState(State.OVERLAY) && this.HasState(State.RESPIN | State.AUTOSPIN))
 		{
 			this.Invoke("Spin", 1f);
+			return;
 		}
 		
 

@@ -195,6 +195,20 @@ public class StartJobs
 			s.Click("AutoSpin");
 			s.Wait(12f);
 			Assert.True(App.Player.LifetimePlays >= plays + 3);
+			// a window holds the next spin: none starts while the level-up's windows are open, and autospin goes on after
+			App.Player.experience = Economy.xpNeeded - 0.01m;
+			for (float t = 0f; t < 10f && !s.Windows().Contains("ChooseBonusReward"); t += 0.1f)
+				s.Wait(0.1f);
+			plays = App.Player.LifetimePlays;
+			s.Wait(5f);
+			s.Click("ChooseBonusReward/Collect");
+			s.Wait(2f);
+			s.Click("Later");
+			s.Wait(1f);
+			s.Click("FeaturePopUp(Clone)/Message/OK");
+			Assert.Equal(plays, App.Player.LifetimePlays);
+			s.Wait(5f);
+			Assert.True(App.Player.LifetimePlays > plays);
 			// turned off between two spins: no spin follows
 			for (float t = 0f; t < 6f && s.Text("Spin") != "SPIN!"; t += 0.05f)
 				s.Wait(0.05f);
