@@ -18,7 +18,7 @@ namespace EngineLoop
 
 		internal static Object Instantiate(Object original, bool place, Vector3 position, Quaternion rotation)
 		{
-			if (Object.IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
+			if (Object.IsNull(original)) throw new ArgumentException("Nothing to copy: the original given to Instantiate is null or destroyed.");
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			GameObject src = original as GameObject ?? (original as Component)?.gameObject;
 			if (src == null)

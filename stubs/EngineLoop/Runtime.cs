@@ -86,13 +86,13 @@ namespace EngineLoop
 				if (arg == null ? !pt.IsValueType || Nullable.GetUnderlyingType(pt) != null : pt.IsInstanceOfType(arg)) { pick = one; args = new object[] { arg }; }
 				else if (pick == null)
 				{
-					Debug.LogError("Failed to call function " + name + " of class " + c.GetType().Name + "\nCalling function " + name + " with parameter of type " + (arg == null ? "null" : arg.GetType().Name) + " but the function requires " + pt.Name + ".");
+					Debug.LogError("Message " + name + " not sent to " + c.GetType().Name + ": it was sent a " + (arg == null ? "null" : arg.GetType().Name) + ", and its method takes a " + pt.Name + ".");
 					return true;
 				}
 			}
 			else if (pick == null)
 			{
-				Debug.LogError("Failed to call function " + name + " of class " + c.GetType().Name + "\nCalling function " + name + " with no parameters but the function requires 1.");
+				Debug.LogError("Message " + name + " not sent to " + c.GetType().Name + ": it was sent with no value, and its method takes one.");
 				return true;
 			}
 			object r = Call(c, pick, args);
@@ -118,7 +118,7 @@ namespace EngineLoop
 		{
 			bool found = g.activeInHierarchy && SendToObject(g, name, arg);
 			if (!found && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + name + " has no receiver!");
+				Debug.LogError("Message " + name + " reached no script, and it needed one.");
 		}
 
 		internal static void SendMessageUpwards(GameObject g, string name, object arg, SendMessageOptions options)
@@ -127,7 +127,7 @@ namespace EngineLoop
 			for (Transform t = g.transform; t != null; t = t.parentT)
 				if (t.go.activeInHierarchy && SendToObject(t.go, name, arg)) found = true;
 			if (!found && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + name + " has no receiver!");
+				Debug.LogError("Message " + name + " reached no script, and it needed one.");
 		}
 
 		internal static void BroadcastMessage(GameObject g, string name, object arg, SendMessageOptions options)
@@ -138,7 +138,7 @@ namespace EngineLoop
 			foreach (GameObject x in all)
 				if (!x.destroyed && x.activeInHierarchy && SendToObject(x, name, arg)) found = true;
 			if (!found && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("BroadcastMessage " + name + " has no receiver!");
+				Debug.LogError("Message " + name + ", sent down the hierarchy, reached no script, and it needed one.");
 		}
 
 		// sends to every script of every live active object (OnLevelWasLoaded, OnApplicationQuit...)
@@ -179,7 +179,7 @@ namespace EngineLoop
 		{
 			if (type == null || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract)
 			{
-				Debug.LogError("AddComponent asking for invalid type " + type);
+				Debug.LogError("No component added: " + type + " is not a component that can be made.");
 				return null;
 			}
 			if (type == typeof(Transform)) return g.tr;
@@ -361,7 +361,7 @@ namespace EngineLoop
 			if (routine == null) return null;
 			if (!mb.go.activeInHierarchy)
 			{
-				Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
+				Debug.LogError("No coroutine started on '" + mb.name + "': the object is switched off.");
 				return null;
 			}
 			Coroutine co = new Coroutine { owner = mb, routine = routine, methodName = methodName };
@@ -380,7 +380,7 @@ namespace EngineLoop
 					if (pick == null || m.GetParameters().Length == (arg == NoArg ? 0 : 1)) pick = m;
 			if (pick == null)
 			{
-				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
+				Debug.LogError("No coroutine started: no method named '" + methodName + "'.");
 				return null;
 			}
 			object[] args = pick.GetParameters().Length == 1 ? new[] { arg == NoArg ? null : arg } : null;
@@ -511,7 +511,7 @@ namespace EngineLoop
 				MethodInfo m = NoParam(t.target.GetType(), t.name);
 				if (m == null)
 				{
-					Debug.LogError("Trying to Invoke method: " + t.target.GetType().Name + "." + t.name + " couldn't be called.");
+					Debug.LogError("Invoke: " + t.target.GetType().Name + " has no method " + t.name + " without parameters to call.");
 					continue;
 				}
 				if (Call(t.target, m, null) is IEnumerator e && t.target.go.activeInHierarchy) StartCoroutine(t.target, e, t.name);
@@ -541,7 +541,7 @@ namespace EngineLoop
 		{
 			if (ReferenceEquals(o, null) || o.destroyed) return;
 			if (o is GameObject g) DestroyGameObject(g);
-			else if (o is Transform) Debug.LogError("Destroying the transform component is not allowed.");
+			else if (o is Transform) Debug.LogError("A transform goes only with its object: destroy the object instead.");
 			else if (o is Component c)
 			{
 				Disable(c);

@@ -24,7 +24,7 @@ public class NotificationCenter
 	{
 		if (string.IsNullOrEmpty(name))
 		{
-			Debug.Log("Null name specified for notification in AddObserver.");
+			Debug.Log("AddObserver: no notification name given, nothing observed.");
 			return;
 		}
 		List<Component> list;
@@ -55,7 +55,7 @@ public class NotificationCenter
 	{
 		if (string.IsNullOrEmpty(notification.name))
 		{
-			Debug.Log("Null name sent to PostNotification.");
+			Debug.Log("PostNotification: no notification name given, nothing posted.");
 			return;
 		}
 		List<Component> list;

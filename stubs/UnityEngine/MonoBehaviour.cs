@@ -30,7 +30,7 @@ namespace UnityEngine
 		{
 			if (type == null || !typeof(ScriptableObject).IsAssignableFrom(type) || type.IsAbstract)
 			{
-				Debug.LogError("Instance of " + type + " couldn't be created because there is no script with that name.");
+				Debug.LogError("No ScriptableObject made: " + type + " is not a script of that kind.");
 				return null;
 			}
 			ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);

@@ -19,7 +19,7 @@ namespace UnityEngine
 			get { return scale; }
 			set
 			{
-				if (value < 0f || value > 100f) { Debug.LogError("Time.timeScale is out of range. Needs to be between 0 and 100."); return; }
+				if (value < 0f || value > 100f) { Debug.LogError("Time.timeScale kept: " + value + " is outside 0 to 100."); return; }
 				scale = value;
 			}
 		}

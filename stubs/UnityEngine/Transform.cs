@@ -81,7 +81,7 @@ namespace UnityEngine
 		{
 			if (newParent == parentT) return;
 			for (Transform t = newParent; t != null; t = t.parentT)
-				if (t == this) { Debug.LogError("Cannot set the parent of " + name + " to itself or one of its children."); return; }
+				if (t == this) { Debug.LogError(name + " keeps its parent: an object can't be put under itself or its own children."); return; }
 			bool wasActive = go.activeInHierarchy;
 			Vector3 wp = position, wsc = lossyScale;
 			Quaternion wr = rotation;
