@@ -18,28 +18,13 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity { get; set; }
 		public Vector3 angularVelocity { get; set; }
-		public float mass { get; set; } = 1f;
-		public float drag { get; set; }
-		public float angularDrag { get; set; } = 0.05f;
-		public bool useGravity { get; set; } = true;
-		public bool isKinematic { get; set; }
-		public bool freezeRotation { get; set; }
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 		public void AddTorque(Vector3 torque) { }
-		public void MovePosition(Vector3 position) { transform.position = position; }
-		public void MoveRotation(Quaternion rot) { transform.rotation = rot; }
-		public void Sleep() { }
-		public void WakeUp() { }
 	}
 
 	public class Joint : Component
 	{
-		public Rigidbody connectedBody { get; set; }
 		public Vector3 axis { get; set; } = Vector3.right;
-		public Vector3 anchor { get; set; }
 	}
 
 	public class HingeJoint : Joint
@@ -49,7 +34,6 @@ namespace UnityEngine
 		public bool useSpring { get; set; }
 		public bool useLimits { get; set; }
 		public float velocity { get; set; }
-		public float angle { get; set; }
 
 		// the physics step, simply: a spring turns the body about the axis toward its target by the shorter way,
 		// slowing as it nears it (velocity in degrees a second); without a spring the body stands still
@@ -65,7 +49,6 @@ namespace UnityEngine
 	public struct JointSpring
 	{
 		public float spring;
-		public float damper;
 		public float targetPosition;
 	}
 
@@ -73,8 +56,6 @@ namespace UnityEngine
 	{
 		public float min;
 		public float max;
-		public float minBounce;
-		public float maxBounce;
 	}
 
 	public struct RaycastHit
