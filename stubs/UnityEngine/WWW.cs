@@ -16,6 +16,8 @@ namespace UnityEngine
 		readonly string requestUrl;
 		readonly bool wantsBundle;
 		volatile bool finished;
+		// an answer is seen from the frame after the request, never in the frame that made it
+		readonly int madeAt = Time.frameCount;
 		byte[] data = new byte[0];
 		string failure;
 		Dictionary<string, string> headers = new Dictionary<string, string>();
@@ -71,7 +73,7 @@ namespace UnityEngine
 			System.Threading.Interlocked.Decrement(ref inFlight);
 		}
 
-		public bool isDone { get { return finished; } }
+		public bool isDone { get { return finished && Time.frameCount > madeAt; } }
 		public string error { get { return finished ? failure : null; } }
 		public byte[] bytes { get { return finished ? data : new byte[0]; } }
 		public string text { get { return finished ? Encoding.UTF8.GetString(data) : ""; } }
