@@ -197,8 +197,7 @@ public class StartJobs
 			Assert.True(App.Player.LifetimePlays >= plays + 3);
 			// a window holds the next spin: none starts while the level-up's windows are open, and autospin goes on after
 			App.Player.experience = Economy.xpNeeded - 0.01m;
-			for (float t = 0f; t < 10f && !s.Windows().Contains("ChooseBonusReward"); t += 0.1f)
-				s.Wait(0.1f);
+			Assert.True(Until(s, () => s.Windows().Contains("ChooseBonusReward"), 10f));
 			plays = App.Player.LifetimePlays;
 			s.Wait(5f);
 			s.Click("ChooseBonusReward/Collect");
