@@ -47,8 +47,8 @@ public class ActivateObjectInOtherScene : MonoBehaviour {
 			{
 				dataStored = new Dictionary<string, string>();
 			}
-			dataStored.Add(sceneKey, nextScene);
-			dataStored.Add(objectKey, "True");
+			dataStored[sceneKey] = nextScene;
+			dataStored[objectKey] = "True";
 			
 			PlayerPrefs.SetString(saveName, MiniJSON.Json.Serialize(dataStored));
 		}
