@@ -22,7 +22,7 @@ public class ActivateSequence : MonoBehaviour
 			NGUITools.SetActive(go, false);
 
 		StopCoroutine("PlaySequence");
-		StartCoroutine(PlaySequence());
+		StartCoroutine("PlaySequence");
 	}
 	
 	void OnDisable()
