@@ -72,7 +72,7 @@ public class ApplyGameColorTheme : MonoBehaviour
             {
                 Color c = setting.color;
                 c = new Color(c.r * colorMultiply, c.g * colorMultiply, c.b * colorMultiply, preserveAlpha ? label.alpha : c.a);
-                label.color = c * colorMultiply;
+                label.color = c;
                 label.effectColor = setting.effectColor * colorMultiply;
                 label.effectDistance = setting.effectDistance;
                 label.effectStyle = setting.effect;
@@ -219,7 +219,7 @@ public class ApplyGameColorTheme : MonoBehaviour
             c = currentTheme.GetColor(applyColor);
             c = new Color(c.r * colorMultiply, c.g * colorMultiply, c.b * colorMultiply, preserveAlpha? 1.0f : c.a);            
             Color d = c * 0.5f;
-            d = new Color(d.r * colorMultiply, d.g * colorMultiply, d.b * colorMultiply, preserveAlpha ? 1.0f : d.a);
+            d = new Color(d.r, d.g, d.b, preserveAlpha ? 1.0f : d.a);
 
             button.defaultColor = c;
             button.disabledColor = d;
