@@ -17,8 +17,12 @@ public class AttachToUIActivate : MonoBehaviour
 		}
 		else
 		{
-			Debug.LogError ("finding " + GameObject.FindGameObjectWithTag(activateObjectTag).name);
-			getUIBtnAct.target = GameObject.FindGameObjectWithTag(activateObjectTag);
+			GameObject foundTarget = GameObject.FindGameObjectWithTag(activateObjectTag);
+			if( foundTarget != null )
+			{
+				Debug.LogError ("finding " + foundTarget.name);
+				getUIBtnAct.target = foundTarget;
+			}
 		}
 	}
 
