@@ -89,7 +89,7 @@ public class AutoPlaySelf : MonoBehaviour
 		{
 			text2 = string.Concat(new object[]
 			{
-				"Total Spins",
+				"Total Spins: ",
 				AutoPlaySelf.spinsPlayed.ToString("#,##0"),
 				"\nTotal Stairways: ",
 				AutoPlaySelf.stairwaysPlayed.ToString("#,##0"),
