@@ -67,7 +67,7 @@ public class BetPopupList : MonoBehaviour
 			Debug.Log("BetPopupList - USER PRESSED " + item);
 		}
 		int selectedIndex = betPopupList.GetSelectedIndex();
-		if (selectedIndex < -1)
+		if (selectedIndex < 0)
 		{
 			Debug.LogError("Selection not found in bet list: " + item);
 			return;
@@ -178,7 +178,7 @@ public class BetPopupList : MonoBehaviour
 		{
 			strValue = MetricSystem.ConvertCurrencyToMetric(d, 2, 0, 2, 10);
 		}
-		if (betPopupLabel.text != strValue)
+		if ((bool)betPopupLabel && betPopupLabel.text != strValue)
 		{
 			GameControlUI.Instance.PlayBetChangedEffect();
 		}
