@@ -63,6 +63,6 @@ public class BonusStarsBar : MonoBehaviour
 
 	public Transform GetNextBonusStar()
 	{
-		return stars[stars.Length - 1].transform;
+		return stars[Mathf.Min(visibleStars, stars.Length - 1)].transform;
 	}
 }
