@@ -118,7 +118,7 @@ public class ButtonBackToMenu : MonoBehaviour
 		foreach (GameObject gameObject in array4)
 		{
 			Vector3 to = gameObject.transform.localScale;
-			gameObject.transform.localScale = new Vector3(gameObject.transform.localScale.x * scaleAmount.x, gameObject.transform.localScale.x * scaleAmount.y, gameObject.transform.localScale.x * scaleAmount.z);
+			gameObject.transform.localScale = new Vector3(gameObject.transform.localScale.x * scaleAmount.x, gameObject.transform.localScale.y * scaleAmount.y, gameObject.transform.localScale.z * scaleAmount.z);
 			TweenScale.Begin(gameObject, delay - delay / 12f, to).method = easeType;
 		}
 		GameObject[] array5 = scaleOut2nd;
@@ -127,7 +127,7 @@ public class ButtonBackToMenu : MonoBehaviour
 			if (!(gameObject2 == null))
 			{
 				Vector3 to2 = gameObject2.transform.localScale;
-				gameObject2.transform.localScale = new Vector3(gameObject2.transform.localScale.x * scaleAmount2nd.x, gameObject2.transform.localScale.x * scaleAmount2nd.y, gameObject2.transform.localScale.x * scaleAmount2nd.z);
+				gameObject2.transform.localScale = new Vector3(gameObject2.transform.localScale.x * scaleAmount2nd.x, gameObject2.transform.localScale.y * scaleAmount2nd.y, gameObject2.transform.localScale.z * scaleAmount2nd.z);
 				TweenScale.Begin(gameObject2, delay, to2).method = easeType;
 			}
 		}
