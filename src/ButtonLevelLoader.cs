@@ -163,7 +163,7 @@ public class ButtonLevelLoader : MonoBehaviour
 	{
 		if (!initialized && levelDef != null)
 		{
-			Setup(null, -1);
+			Setup(levelDef, -1);
 		}
 
 		HandleLock();
@@ -173,7 +173,7 @@ public class ButtonLevelLoader : MonoBehaviour
 			levelTexture.color = lockedColor;
 		}
 
-		if (levelDef.downloadOnly)
+		if (levelDef != null && levelDef.downloadOnly)
 		{
 			DownloadMachine();
 		}
@@ -536,7 +536,7 @@ public class ButtonLevelLoader : MonoBehaviour
 		
 		if (jackPot != null)
 		{
-			NGUITools.SetActive(jackPot, levelDef.progressiveJackPot);
+			NGUITools.SetActive(jackPot, levelDef.progressiveJackPot && !(hideJackpotWhenLocked && this.locked));
 		}
 		
 	}
@@ -1074,9 +1074,9 @@ public class ButtonLevelLoader : MonoBehaviour
                                     others[i].gameObject.collider.enabled = false;
                                 }
 
-								if (targetButton != null)
+								if (others[i].targetButton != null)
 								{
-									targetButton.collider.enabled = false;
+									others[i].targetButton.collider.enabled = false;
 								}
                             }
                         }
