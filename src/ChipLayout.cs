@@ -121,7 +121,10 @@ public class ChipLayout : MonoBehaviour
 	// destroy all chips
 	private void ClearChips()
 	{
-		HideChipAmount();
+		if (chipsTabled.Count == 0)
+		{
+			HideChipAmount();
+		}
 		if (chipsToClear.Count > 0)
 		{
 			for (int index=0; index<chipsToClear.Count; index++)
@@ -130,8 +133,11 @@ public class ChipLayout : MonoBehaviour
 				Destroy(chip);
 			}
 			
-			previousChip = null ;
-			currentChip = null ;
+			if (chipsTabled.Count == 0)
+			{
+				previousChip = null ;
+				currentChip = null ;
+			}
 			chipsToClear.Clear() ;
 		}
 	}
@@ -187,6 +193,8 @@ public class ChipLayout : MonoBehaviour
 	{
 		chipsToClear.AddRange(chipsTabled) ;
 		chipsTabled.Clear() ;
+		previousChip = null ;
+		currentChip = null ;
 		if (seconds > 0.0f)
 		{
 			Invoke("ClearChips", seconds) ;
