@@ -63,11 +63,11 @@ public class ChooseBonusReward : MonoBehaviour
 	{
 		get
 		{
-			if (BonusIncreaseTimes <= 15)
+			if (BonusIncreaseTimes < 15)
 			{
 				return 20;
 			}
-			else if (BonusIncreaseTimes <= 65)
+			else if (BonusIncreaseTimes < 65)
 			{
 				return 10;
 			}
@@ -176,6 +176,7 @@ public class ChooseBonusReward : MonoBehaviour
 	
 	private void GiveReward(bool closeWindow)
 	{
+		SetCollidersActive(false);
 		App.Player.AddCredits(coinReward);
 
 		NotificationCenter.DefaultCenter.PostNotification(this, "UpdatePlayerStats");
@@ -188,6 +189,7 @@ public class ChooseBonusReward : MonoBehaviour
 	
 	private void GiveIncrease(bool closeWindow)
 	{
+		SetCollidersActive(false);
 		int playerTimesIncreased = PlayerPrefs.GetInt("player_bonus_increase", 0);
 
 		playerTimesIncreased++;

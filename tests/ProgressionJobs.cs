@@ -57,6 +57,8 @@ public class ProgressionJobs
 			Assert.Equal(credits, App.Player.credits);
 			Assert.Equal(0, ChooseBonusReward.BonusIncreaseAmount);
 
+			// a second tap before the window closes gives nothing more
+			s.Click("ChooseBonusReward/Collect");
 			s.Click("ChooseBonusReward/Collect");
 			s.Wait(2f);
 			Assert.Equal((credits + 50).ToString("#,##0"), s.Text("Game/Credits"));
