@@ -54,9 +54,13 @@ public class CountUpFormatLabel : MonoBehaviour
 	/// </summary>
 	public void SetText( decimal val, bool instant=false )
 	{
+		StopAllCoroutines();
+		iTween.Stop( gameObject );
+		
 		if( instant )
 		{
-			this.uiLabel.text = val.ToString( this.formatString );
+			UiLabel.text = prefixString + val.ToString( this.formatString ) + suffixString;
+			startValue = val;
 			return;
 		}
 		
