@@ -83,7 +83,8 @@ public class CountUpLabel : MonoBehaviour
 
 	// Set Without Coroutine or Running Animation.
 	public void SetTextInstant(decimal amt){
-		uiLabel.text = amt.ToString(SlotsLiteGame.numberFormat);
+		startValue = amt;
+		UpdateCoinLabel( amt );
 	}
 	
 	public void SetText( decimal target, decimal countFromValue )
@@ -124,6 +125,7 @@ public class CountUpLabel : MonoBehaviour
 		} else
 		{
 			incrementPerFrame = 0;
+			mStartValue = targetValue;
 		}		
 		
 		while( mStartValue < targetValue )
