@@ -49,7 +49,7 @@ public class DebugGame : MonoBehaviour
     /// Replaced with the current screen size at the start of every OnGUI call, so the layout
     /// follows rotation or resizing.
     /// </summary>
-    private Vector2 windowSize = new Vector2(Screen.width, Screen.height);
+    private Vector2 windowSize;
 
 	/// <summary>
 	/// Used both in the '+N Credits' button label and as the amount added, so changing it in the

@@ -6,10 +6,10 @@
 using UnityEngine;
 public class DebugMachineSelector : MonoBehaviour {
 	/// <summary>
-	/// Captured when the component is created, so the window keeps that size if the screen size
+	/// Captured in Awake, so the window keeps that size if the screen size
 	/// later changes.
 	/// </summary>
-	private Vector2 windowSize = new Vector2( Screen.width, Screen.height );
+	private Vector2 windowSize;
 	public Vector2 scrollPosition;
 	public bool activate = false;
 	public GUISkin guiSkin;
@@ -19,6 +19,7 @@ public class DebugMachineSelector : MonoBehaviour {
 	
 	private void Awake()
 	{
+		windowSize = new Vector2( Screen.width, Screen.height );
 		labelStyle.normal.textColor = Color.green;	
 		backgroundStyle.normal.background = new Texture2D( (int)(Screen.width * 0.5), (int)(Screen.height * 0.8));
 	}

@@ -9,7 +9,7 @@ public class DebugStats : MonoBehaviour
 	private float[] totalSpent;
 	
 	private Vector2 scrollPosition = new Vector2();
-	private Vector2 windowSize = new Vector2( Screen.width, Screen.height );
+	private Vector2 windowSize;
 	
 	public void Start()
 	{

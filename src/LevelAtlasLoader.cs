@@ -22,8 +22,8 @@ public class LevelAtlasLoader : MonoBehaviour
 	private ScreenOrientation lastScreenOrientation;
 
 	//used to check if the aspect ratio of the screen changes
-	private int lastScreenHeight = Screen.height;
-	private int lastScreenWidth = Screen.width;
+	private int lastScreenHeight;
+	private int lastScreenWidth;
 
     // -- Methods
     // Instance Accessors
