@@ -43,8 +43,6 @@ public class DebugGameSwipeGesture : MonoBehaviour
 	public void OnDrag(Vector2 delta)
 	{
 		draggedAmountSincePressed += delta;
-		if (GetGestureDragAmount() > minimumDragMagnitude)
-			OnRelease();
 	}
 	
 	public void OnRelease()
