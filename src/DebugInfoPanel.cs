@@ -95,7 +95,7 @@ public class DebugInfoPanel : MonoBehaviour
 	{
 		UpdateInfo("Screen Size", ScreenInfo());
 		UpdateInfo("Time Since Start", Time.time.ToString("n2"), false);
-		AddInfo("Font Info", FontInfo());
+		UpdateInfo("Font Info", FontInfo());
 		UpdateInfo("Video Ad Info", VideoAdInfo(), false);
 		UpdateInfo("Ads Info", AdInfo());
 	}
@@ -164,9 +164,9 @@ public class DebugInfoPanel : MonoBehaviour
 	{	
 		foreach (string key in infoLabels.Keys)
 		{
-			if (label.transform.parent.FindChild(key) != null)
+			if (infoLabels[key] != null)
 			{
-				Destroy(label.transform.parent.FindChild(key).gameObject);
+				Destroy(infoLabels[key].gameObject);
 			}
 		}
 		infoLabels.Clear();
