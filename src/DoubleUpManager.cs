@@ -174,7 +174,10 @@ public class DoubleUpManager : MonoBehaviour
 
     private void takeWinnings()
     {
-        PlayerScore.Instance.AddCredits(SlotsLiteGame.DubZilch.last_awarded_amount, 0.2f, false, true);
+        if (!this.showWin.activeSelf)
+        {
+            PlayerScore.Instance.AddCredits(SlotsLiteGame.DubZilch.last_awarded_amount, 0.2f, false, true);
+        }
         base.gameObject.SetActive(false);
         MonoSingleton<GameControlUI>.Instance.UpdateLastWin(SlotsLiteGame.DubZilch.last_awarded_amount);
         NotificationCenter.DefaultCenter.PostNotification(this, "UpdatePlayerStats");

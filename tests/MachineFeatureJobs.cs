@@ -440,6 +440,37 @@ public class MachineFeatureJobs
 	}
 
 	[Fact]
+	public void DoubleUpPaysItsFifthWinOnce()
+	{
+		using (Play play = new Play("slots"))
+		{
+			Session s = Enter(play, "ReelsOne");
+			Fix("03", "03", "03", "01", "02");
+			s.Click("Spin");
+			SlotsEngine.Instance.debugForceFixed = false;
+			Assert.True(Until(s, () => Idle(s)));
+			decimal win = SlotsEngine.Instance.machine.finalCreditPayout;
+			decimal credits = App.Player.credits;
+			s.Click("DoubleUpButton");
+			s.Wait(1f);
+			SlotsLiteGame.DubZilch.cheat = true;
+			for (int bet = 1; bet <= 5; bet++)
+			{
+				s.Click("Spade");
+				decimal winnings = win * (decimal)Math.Pow(4, bet);
+				Assert.True(Until(s, () => s.Text("DoubleUp/Winnings") == Credits(winnings), 5f));
+			}
+			SlotsLiteGame.DubZilch.cheat = false;
+
+			// the fifth win is paid as it shows; Collect before the window closes adds nothing more
+			s.Click("Collect");
+			s.Wait(5f);
+			Assert.Equal(credits - win + win * 1024, App.Player.credits);
+			Assert.Null(s.Find("DoubleUp"));
+		}
+	}
+
+	[Fact]
 	public void AnInterruptedPaidSpinIsPlayedAtTheNextStartWithoutASecondCharge()
 	{
 		string folder = Play.NewFolder();
