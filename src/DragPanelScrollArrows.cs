@@ -120,14 +120,14 @@ public class DragPanelScrollArrows : MonoBehaviour
 	}
 
 	public void ScrollLeft() {
-		float newDest = GetNearest(draggablePanel.transform.localPosition.x + scrollAmount, scrollAmount) + startingXOffset;
+		float newDest = GetNearest(draggablePanel.transform.localPosition.x - startingXOffset + scrollAmount, scrollAmount) + startingXOffset;
 		SpringPanel.Begin(draggablePanel.gameObject, 
 		                  new Vector3(newDest, draggablePanel.transform.localPosition.y, 0), 
 		                  momentumAmount);
 	}
 	
 	public void ScrollRight() {
-		float newDest = GetNearest(draggablePanel.transform.localPosition.x - scrollAmount, scrollAmount) + startingXOffset;
+		float newDest = GetNearest(draggablePanel.transform.localPosition.x - startingXOffset - scrollAmount, scrollAmount) + startingXOffset;
 		SpringPanel.Begin(draggablePanel.gameObject, 
 		                  new Vector3(newDest, draggablePanel.transform.localPosition.y, 0), 
 		                  momentumAmount);
