@@ -509,7 +509,11 @@ public class FacebookPlugin {
   {
     // For example "fbavatar_12345" becomes "12345", the key used for the texture lookup.
     string fbidx = filename.Substring(9);
-    List<UITexture> texList = avatarTexturesByFbid[fbidx];
+    List<UITexture> texList;
+    if (!avatarTexturesByFbid.TryGetValue(fbidx, out texList))
+    {
+      return;
+    }
     int count = texList.Count;
     // Walking backwards lets destroyed textures be removed without skipping the entries that
     // follow.
