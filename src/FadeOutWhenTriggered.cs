@@ -42,7 +42,7 @@ public class FadeOutWhenTriggered : MonoBehaviour
 		
         ranAlready = true;
         UIWidget widget = gameObject.GetComponent<UIWidget>();
-        if (widget != null) widget.alpha = 0;
+        if (widget != null) widget.alpha = 1;
         TweenAlpha tween = TweenAlpha.Begin(gameObject, fadeTime, fadeToAlpha);
         if (disableWhenComplete || fadeOutThenFadeBackIn)
         {
