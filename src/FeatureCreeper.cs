@@ -85,6 +85,7 @@ public class FeatureCreeper : MonoBehaviour
         this.launchOptions = feature.launchOptions;
         if (this.launchOptions)
         {
+            UnregisterLaunch();
             RegisterLaunch();
         }
     }
