@@ -51,7 +51,7 @@ public class FiveStarFillBar : MonoBehaviour
 	
 	void FillStar(int index)
 	{
-		NGUITools.SetActive(filledStars[index].gameObject,false);
+		NGUITools.SetActive(filledStars[index].gameObject,true);
 	}
 	
 	public bool IsFilled(int reel)
