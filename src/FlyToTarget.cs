@@ -51,7 +51,7 @@ public class FlyToTarget : MonoBehaviour
 			else
 			{
 				StopAllCoroutines();
-				StartCoroutine(yieldFly(flyDelay));
+				StartCoroutine(yieldFly(0));
 			}
 		}
 
