@@ -115,8 +115,11 @@ public class FullScreenManager : MonoBehaviour
 		TweenScale.Begin(reelScale.gameObject, transitionDuration, 
 			(state ? reelScaleDown : reelScale_originalScale)).method = transitionEaseType;
 		
-		TweenScale.Begin(panelBG_ReelsBackground.gameObject, transitionDuration, 
-			(state ? panelBG_ReelsBackground_scaleUp : panelBG_ReelsBackground_originalScale)).method = transitionEaseType;
+		if(panelBG_ReelsBackground)
+		{
+			TweenScale.Begin(panelBG_ReelsBackground.gameObject, transitionDuration, 
+				(state ? panelBG_ReelsBackground_scaleUp : panelBG_ReelsBackground_originalScale)).method = transitionEaseType;
+		}
 		
 		if(panelFiveStar)
 		{
