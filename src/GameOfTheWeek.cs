@@ -80,7 +80,7 @@ public class GameOfTheWeek : MonoSingletonSelfGenerating<GameOfTheWeek>
 
 		string appPackage = App.Config.Key("packageName");
 
-		if(appName==appPackage)
+		if(promoPackageName==appPackage)
 		{
 			return; //dont show this game of the week, its lobby app!
 		}
@@ -129,7 +129,8 @@ public class GameOfTheWeek : MonoSingletonSelfGenerating<GameOfTheWeek>
 				}
 				else
 				{
-					DateTime time = DateTime.Parse(value);
+					DateTime time;
+					DateTime.TryParse(value, out time);
 					TimeSpan span = DateTime.UtcNow - time;
 
 					if(span.TotalDays >= 1)

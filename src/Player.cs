@@ -436,9 +436,9 @@ public class Player : ScriptableObject
 		this.support = PlayerPrefs.GetString ("player_support", "00-00-00");
 		this._credits = ParseCredits ();
 		this.experience = ParseExperience ();
-		this.created_at = DateTime.Parse (PlayerPrefs.GetString ("player_created_at"));
+		DateTime.TryParse (PlayerPrefs.GetString ("player_created_at"), out this.created_at);
 		this.playerBucket = PlayerPrefs.GetString ("player_bucket", UnityEngine.Random.Range(1, 11) < 6 ? "A" : "B");
-		this.last_daily_credits = DateTime.Parse (PlayerPrefs.GetString ("player_last_daily_credits"));
+		DateTime.TryParse (PlayerPrefs.GetString ("player_last_daily_credits"), out this.last_daily_credits);
 		this.clientCreated = PlayerPrefs.GetInt ("player_client_created");
 		this.level = PlayerPrefs.GetInt ("player_level");
 		this.no_ads = PlayerPrefs.GetInt ("player_no_ads", 1);

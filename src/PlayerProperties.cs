@@ -224,7 +224,8 @@ public class PlayerProperties
             List<int> placeholderList = new List<int>();
             Dictionary<string, object> dict = new Dictionary<string, object> ();
             // The date comes back as text from JSON and is parsed into a DateTime.
-            DateTime parsedDate = DateTime.Parse ((pair.Value as IDictionary) ["available"].ToString ());
+            DateTime parsedDate;
+            DateTime.TryParse ((pair.Value as IDictionary) ["available"].ToString (), out parsedDate);
 
             dict.Add ("scraps", placeholderList);
             dict.Add ("available", parsedDate);
@@ -291,7 +292,8 @@ public class PlayerProperties
             
             // JSON object keys are strings, so ids are parsed back to int.
             int key = int.Parse (pair.Key);
-            DateTime value = DateTime.Parse (pair.Value.ToString ());
+            DateTime value;
+            DateTime.TryParse (pair.Value.ToString (), out value);
             
             eggs.Add (key, value);
         }
@@ -479,7 +481,7 @@ public class PlayerProperties
 
     private void SaveLastMoreGamesToLocal()
     {
-        // Stored as DateTime.ToString text and read back with DateTime.Parse in
+        // Stored as DateTime.ToString text and read back with DateTime.TryParse in
         // LoadLastMoreGamesFromLocal.
         PlayerPrefs.SetString(last_more_games_key, last_more_games_bonus.ToString());
     }
@@ -489,7 +491,7 @@ public class PlayerProperties
         // With no saved key, the field keeps its initial value.
         if(PlayerPrefs.HasKey(last_more_games_key))
         {
-            last_more_games_bonus = DateTime.Parse(PlayerPrefs.GetString(last_more_games_key));
+            DateTime.TryParse(PlayerPrefs.GetString(last_more_games_key), out last_more_games_bonus);
         }
     }
 

@@ -45,7 +45,8 @@ public class ScheduleNotificationManager
 			return;//no need to schedule anything
 		}
 		
-		System.DateTime lastScheduledTime = System.DateTime.Parse(PlayerPrefs.GetString("notifications_lastschedule", UnixTimeString));
+		System.DateTime lastScheduledTime;
+		System.DateTime.TryParse(PlayerPrefs.GetString("notifications_lastschedule", UnixTimeString), out lastScheduledTime);
 		System.TimeSpan span = System.DateTime.UtcNow - lastScheduledTime;
 		if (span.Days < 1)
 		{

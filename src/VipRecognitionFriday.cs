@@ -71,7 +71,8 @@ public class VipRecognitionFriday : MonoSingleton<VipRecognitionFriday>
 				return DateTime.UtcNow.AddDays(-15);
 			}
 
-			DateTime date = DateTime.Parse(cachedTime);
+			DateTime date;
+			DateTime.TryParse(cachedTime, out date);
 			return date;
 		}
 		set

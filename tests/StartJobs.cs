@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using Host;
 using Xunit;
@@ -32,6 +33,8 @@ public class StartJobs
 	{
 		string folder = Play.NewFolder();
 		string credits;
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("en-US");
 		using (Play play = new Play("slots", folder))
 		{
 			Session s = play.Session;
@@ -51,6 +54,20 @@ public class StartJobs
 		using (Play play = new Play("slots", folder))
 		{
 			Assert.Equal(credits, play.Session.Text("Lobby/Credits"));
+		}
+		// and after the phone's language has changed to one with another calendar
+		CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+		try
+		{
+			using (Play play = new Play("slots", folder))
+			{
+				Assert.Equal(credits, play.Session.Text("Lobby/Credits"));
+				Assert.Equal("1", play.Session.Text("Lobby/Level"));
+			}
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
 		}
 		Play.Delete(folder);
 	}
