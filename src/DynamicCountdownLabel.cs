@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Counts down on its label ("h:mm:ss") the time until a bonus can be collected again: the timed
-/// login bonus (from App.Player.last_daily_credits, every Economy.getPeriodicIntervalSeconds()) or
+/// login bonus (from App.Player.last_daily_credits, every GeneralBonusCollectWindow.BonusRefresh) or
 /// the more-games bonus (from last_more_games_bonus, every MoreGamesBonusManager.collectInterval).
 /// </summary>
 [RequireComponent(typeof(UILabel))]
@@ -33,7 +33,7 @@ public class DynamicCountdownLabel : MonoBehaviour
 		DateTime next;
 		if (countdown == Countdown.LoginBonus)
 		{
-			next = App.Player.last_daily_credits.AddSeconds(Economy.getPeriodicIntervalSeconds());
+			next = App.Player.last_daily_credits.AddSeconds(GeneralBonusCollectWindow.BonusRefresh);
 		}
 		else
 		{

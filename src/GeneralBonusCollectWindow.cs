@@ -15,7 +15,7 @@ public class GeneralBonusCollectWindow
 	
     public static bool GetCollectState()
     {
-        if ((DateTime.UtcNow - App.Player.last_daily_credits).TotalSeconds > Economy.getPeriodicIntervalSeconds())
+        if ((DateTime.UtcNow - App.Player.last_daily_credits).TotalSeconds > BonusRefresh)
         {
             return true;
         }

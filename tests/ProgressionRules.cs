@@ -65,7 +65,7 @@ public class ProgressionRules
 	[InlineData(true, false, false, 400, 4)]
 	[InlineData(false, true, false, 200, 2)]
 	[InlineData(true, true, false, 400, 2)]
-	[InlineData(false, false, true, 200, 4)]
+	[InlineData(false, false, true, 200, 2)]
 	public void TheBonusAmountAndTimerFollowTheSpecials(bool doubleBonus, bool everyTwoHours, bool halfTimePurchased, int amount, int hours)
 	{
 		using (Play play = new Play("slots"))
