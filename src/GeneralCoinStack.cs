@@ -85,7 +85,7 @@ public class GeneralCoinStack : MonoBehaviour
 				cashOutTarget = myCashOutTarget.transform;
 				originalCashOutTargetPosition = myCashOutTarget.transform;
 			}
-		} else {
+		} else if (myCashOutTarget == null) {
 			myCashOutTarget = NGUITools.AddChild (cashOutTarget.parent.gameObject);
 			myCashOutTarget.transform.localPosition = cashOutTarget.transform.localPosition;
 			myCashOutTarget.transform.position = new Vector3 (cashOutTarget.transform.position.x, myCashOutTarget.transform.position.y, transform.position.z);
