@@ -50,5 +50,17 @@ public class GenericMessageScript : MonoBehaviour
 			Debug.Log(iparse);
 			eventReceiver.SendMessage(methodName, iparse, messageOptions);
 		}
+		
+		if (!argumentIsInt && !argumentIsFloat)
+		{
+			if (string.IsNullOrEmpty(argumentValue))
+			{
+				eventReceiver.SendMessage(methodName, messageOptions);
+			}
+			else
+			{
+				eventReceiver.SendMessage(methodName, argumentValue, messageOptions);
+			}
+		}
 	}
 }
