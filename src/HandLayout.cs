@@ -150,6 +150,10 @@ public class HandLayout : MonoBehaviour {
 	public void RemoveCard(GameObject playingCard, bool destroyIt)
 	{
 		handCards.Remove(playingCard);
+		if( playingCard == currentCard )
+		{
+			currentCard = handCards.Count > 0 ? handCards[handCards.Count - 1] : null;
+		}
 		if( destroyIt )
 		{
 			Destroy(playingCard);
@@ -450,7 +454,7 @@ public class HandLayout : MonoBehaviour {
 		}
 		else
 		{
-			Vector3 temp = new Vector3( previousCard.transform.localPosition.x + xDistance, transform.position.y, previousCard.transform.localPosition.z + zDistance );
+			Vector3 temp = new Vector3( previousCard.transform.localPosition.x + xDistance, previousCard.transform.localPosition.y, previousCard.transform.localPosition.z + zDistance );
 			playingCard.transform.localPosition = temp;
 			playingCard.transform.localRotation = Quaternion.identity;	
 		}
