@@ -71,7 +71,7 @@ public class LevelAtlasLoader : MonoBehaviour
         else
         {
             _levelName = levelDefinitionToLoad.levelName;
-            _backgroundSetName = _levelName + "_BG";
+            _backgroundSetName = levelDefinitionToLoad.backgroundSetName;
             _downloadOnly = levelDefinitionToLoad.downloadOnly;
         }
 
