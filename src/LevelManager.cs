@@ -209,6 +209,9 @@ public class LevelManager : MonoBehaviour
 
 	public void SaveLastLevel()
 	{
+		if(loadLastLevelInEditor == null) 
+			loadLastLevelInEditor = GetComponent<LoadLastLevelInEditor>();
+
 		if(loadLastLevelInEditor && CurrentLevel != null)
 		{
 			loadLastLevelInEditor.SaveLastLevel(CurrentLevel.levelName);
