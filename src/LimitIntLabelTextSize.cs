@@ -19,8 +19,8 @@ public class LimitIntLabelTextSize : MonoBehaviour {
     public void checkLabelDigits()
     {
         string digitsText = intString(label.text);
-        int textscaler = digitsText.Length > 0 ? System.Convert.ToInt32(digitsText) : 0;
-        int unitScaler = textscaler;
+        long textscaler = digitsText.Length > 0 ? System.Convert.ToInt64(digitsText) : 0;
+        long unitScaler = textscaler;
         int digits = 0;
         while (unitScaler > 0)
         {
