@@ -47,12 +47,12 @@ public class LimitWidgetSize : MonoBehaviour {
 			if(gap > gap2)
 			{
 				ratio = sizeLimits.x / widget.transform.localScale.x;
-				transform.localScale = new Vector2(transform.localScale.x, transform.localScale.y) * ratio;
+				transform.localScale = new Vector3(transform.localScale.x * ratio, transform.localScale.y * ratio, transform.localScale.z);
 			}
 			else
 			{
 				ratio = sizeLimits.y / widget.transform.localScale.y;
-				transform.localScale = new Vector2(transform.localScale.x, transform.localScale.y) * ratio;
+				transform.localScale = new Vector3(transform.localScale.x * ratio, transform.localScale.y * ratio, transform.localScale.z);
 			}
 		}
 	}
