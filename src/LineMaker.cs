@@ -119,11 +119,11 @@ public class LineMaker : MonoBehaviour {
 		VectorLine.SetCamera3D(Camera.main);
 		mWidth = thickness * (screenHeight / 129);
 
-        if (useEndPoint)
+        if (points.Length > 0 && useEndPoint)
         {
             lineStartingDot = points[points.Length - 1];
         }
-        else
+        else if (points.Length > 0)
         {
             lineStartingDot = points[0];
         }
