@@ -40,6 +40,7 @@ public class LobbyItem : MonoBehaviour
 
         if (!playButtonUI.activeSelf){
             StoreViewUI.Instance.OpenStore(Consumable.credits);
+            hasClicked = false;
             return;
         }
 
