@@ -3,7 +3,7 @@
  * xDistApart apart and wired to its level. CreateItems must run once before Update acts. Update
  * then keeps active only the items right of hideAtX in world space. Once the delayed call has set
  * the shared static flag, it also forwards ShowTotalWinnings to them. Swipes call Scroll, which
- * either moves the hinge object along X or rotates menuItemRoot, and spinning stays true until
+ * either rotates the hinge object about Y or rotates menuItemRoot, and spinning stays true until
  * iTween calls SpinFinished.
  */
 using UnityEngine;
@@ -184,9 +184,9 @@ public class MenuFlat : MonoBehaviour
 				totalAngle = hinge.limits.max- hinge.gameObject.transform.localRotation.eulerAngles.y;
 			}
 			
-			// With limits set, this moves the hinge object 0.5 units along its local X over
-			// spinTime.
-			iTween.MoveAdd(hinge.gameObject,iTween.Hash("x",0.5f,
+			// With limits set, this rotates the hinge object about its local Y by the clamped
+			// angle over spinTime.
+			iTween.RotateAdd(hinge.gameObject,iTween.Hash("y",totalAngle,
 					"isLocal",true,
 					"time",spinTime,
 					"delay",(double)0,
