@@ -31,9 +31,14 @@ public class MoreGamesWindow : MonoBehaviour {
 		var bundleLoader = WWW.LoadFromCacheOrDownload(url, version);
 		yield return bundleLoader;
 		if (bundleLoader.assetBundle == null)
+		{
+			bundleLoader.Dispose();
 			yield break;
+		}
 		
 		Texture2D promotionSprite = (Texture2D)bundleLoader.assetBundle.mainAsset;
+		bundleLoader.assetBundle.Unload(false);
+		bundleLoader.Dispose();
 		// Integer division truncates: 7 entries with a row length of 3 gives 2 rows.
 		int totalRows = data.Count / CrosspromoItem.ROW_LENGTH;
 		

@@ -92,5 +92,6 @@ namespace UnityEngine
 	{
 		public Object mainAsset { get { return null; } }
 		public Object Load(string name, Type type) { return null; }
+		public void Unload(bool unloadAllLoadedObjects) { }
 	}
 }
