@@ -57,6 +57,10 @@ public class MoveToPosition : MonoBehaviour
             this.ResetToDefault();
             return;
         }
+        if (selfTPCompo == null)
+        {
+            return;
+        }
         selfTPCompo.enabled = true;
         // Starting from false, the first run goes origin to destination and sets playFirst to
         // true, so ChangeWhenEnded then loads destination to origin.
@@ -69,6 +73,10 @@ public class MoveToPosition : MonoBehaviour
            || (!forLandscape && forPortrait && UISavedLayoutsManager.currentLayoutType == UISavedLayoutType.Landscape))
         {
             this.ResetToDefault();
+            return;
+        }
+        if (selfTPCompo == null)
+        {
             return;
         }
         direction = direction == AnimationOrTween.Direction.Forward ? direction = AnimationOrTween.Direction.Reverse : direction = AnimationOrTween.Direction.Forward;
