@@ -218,7 +218,8 @@ public abstract class NiceWidget : MonoBehaviour
         {
             s = t.GetComponent<UISprite>();
 
-            SetOverlayTheme(s, GameColorTheme.GameColorThemeSettings.ButtonBevelOverlay); 
+            if (s != null)
+                SetOverlayTheme(s, GameColorTheme.GameColorThemeSettings.ButtonBevelOverlay); 
         }
 
         if (s == null)
