@@ -56,6 +56,8 @@ public class OOCFlow : MonoBehaviour
 
     public static void Show()
     {
+        if (null == Instance) return;
+
         // Bail out if we're already showing OOC!
         if (Instance.showing) return;
 
