@@ -89,7 +89,7 @@ public class OnAwakeMoveChildrenToElsewhere : MonoBehaviour
 		{
 			// The count check is repeated on each pass, so with no configured entries and three
 			// children, three entries are appended, one per child.
-			if (childTransforms.Count != children.Count)
+			if (i >= childTransforms.Count)
 			{
 				childTransforms.Add(new ChildTransform(children[i].localPosition, children[i].localRotation.eulerAngles, children[i].localScale));
 			}
