@@ -107,7 +107,7 @@ public class OtherWindowsManager : AbstractWindowsManager
 	{
 		get
 		{
-			return backgroundFull.GetComponent<TweenAlpha>();
+			return backgroundBanner.GetComponent<TweenAlpha>();
 		}
 	}
 	#endregion
@@ -176,6 +176,7 @@ public class OtherWindowsManager : AbstractWindowsManager
 				// Passing null removes the first entry whose window compares equal to null, which
 				// under Unity's equality includes windows destroyed while queued.
 				RemoveFromQueue(null);
+				m_listCount--;
 			}
 			
 			//if there is basically nothing showing despite there being a list of queued windows, then start showing the list!
@@ -229,11 +230,14 @@ public class OtherWindowsManager : AbstractWindowsManager
 				// windows be picked too.
 				QueuedWindow[] allQueueableWindows = GetComponentsInChildren<QueuedWindow>(true);
 				
-				int index = UnityEngine.Random.Range(0, allQueueableWindows.Length);
-				string s = allQueueableWindows[index].gameObject.name;
-				ShowWindow(allQueueableWindows[index].gameObject);
-				
-				Debug.LogError("W = RANDOM. ADDING WINDOW: "+s);
+				if (allQueueableWindows.Length > 0)
+				{
+					int index = UnityEngine.Random.Range(0, allQueueableWindows.Length);
+					string s = allQueueableWindows[index].gameObject.name;
+					ShowWindow(allQueueableWindows[index].gameObject);
+					
+					Debug.LogError("W = RANDOM. ADDING WINDOW: "+s);
+				}
 			}
 			else if (Input.GetKeyDown(KeyCode.W))
 			{
@@ -268,6 +272,7 @@ public class OtherWindowsManager : AbstractWindowsManager
 			if (Input.GetKeyDown(KeyCode.E))
 			{
 				QueuedWindow[] allQueueableWindows = GetComponentsInChildren<QueuedWindow>(true);
+				if (0 == allQueueableWindows.Length) return;
 				
 				// E queues this object's windows in order; debugWindowIndex wraps to 0 after the
 				// last one.
@@ -348,6 +353,15 @@ public class OtherWindowsManager : AbstractWindowsManager
 		yield return new WaitForEndOfFrame(); //needed for proper counting of active windows
 		
 		SortListByPriority();
+		if (0 == queuedWindows.Count  ||  null == queuedWindows[0].windowObject)
+		{
+			if (queuedWindows.Count > 0)
+			{
+				queuedWindows.RemoveAt(0);
+			}
+			m_listCount = queuedWindows.Count;
+			yield break;
+		}
 		DisplayWindow(queuedWindows[0].windowObject);
 
 		QueuedWindow qw = queuedWindows[0].windowObject.GetComponent<QueuedWindow>();
@@ -614,7 +628,7 @@ public class OtherWindowsManager : AbstractWindowsManager
 	#region methods to fade or disable background dims
 	/// <summary>
 	/// Full and Banner each fade every active dim out, then fade themselves in to 0.75 alpha over
-	/// 0.15 seconds. When the requested dim is already active nothing changes, and None fades all
+	/// 0.15 seconds. When the requested dim is already active and not fading out nothing changes, and None fades all
 	/// dims out.
 	/// </summary>
 	public void ShowBackground(WindowDarkenType darkenType)
@@ -628,7 +642,7 @@ public class OtherWindowsManager : AbstractWindowsManager
 				}
 			case WindowDarkenType.Full :
 				{
-					if (!backgroundFull.activeInHierarchy)
+					if (!backgroundFull.activeInHierarchy  ||  (null != backgroundFullAlpha  &&  backgroundFullAlpha.to == 0f))
 					{
 						FadeAndDisableActiveBackgrounds(0.15f, 0f);
 						NGUITools.SetActive(backgroundFull, true);
@@ -638,7 +652,7 @@ public class OtherWindowsManager : AbstractWindowsManager
 				}
 			case WindowDarkenType.Banner :
 				{
-					if (!backgroundBanner.activeInHierarchy)
+					if (!backgroundBanner.activeInHierarchy  ||  (null != backgroundBannerAlpha  &&  backgroundBannerAlpha.to == 0f))
 					{
 						FadeAndDisableActiveBackgrounds(0.15f, 0f);
 						NGUITools.SetActive(backgroundBanner, true);
@@ -669,8 +683,8 @@ public class OtherWindowsManager : AbstractWindowsManager
 	}
 
 	/// <summary>
-	/// Checks activity only before waiting; after the delay the object is disabled without checking
-	/// again.
+	/// Checks activity only before waiting; after the delay the object is disabled unless it has
+	/// since been faded back in.
 	/// </summary>
 	private IEnumerator WaitAndDisableBackground(GameObject go, float delay)
 	{
@@ -679,14 +693,18 @@ public class OtherWindowsManager : AbstractWindowsManager
 			yield break;
 		}
 		yield return new WaitForSeconds(delay);
-		NGUITools.SetActive(go, false);
+		TweenAlpha ta = go.GetComponent<TweenAlpha>();
+		if (null == ta  ||  ta.to == 0f)
+		{
+			NGUITools.SetActive(go, false);
+		}
 	}
 
 	public void SetBackgroundsActive(bool active)
 	{
 		foreach (GameObject background in backgrounds)
 		{
-			NGUITools.SetActive(background, false);
+			NGUITools.SetActive(background, active);
 		}
 	}
 
