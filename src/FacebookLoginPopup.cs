@@ -11,7 +11,7 @@ public class FacebookLoginPopup : MonoBehaviour
     {
 		var p = PackagesManager.GetPackageByIndex("credits", 0);
 		
-		creditsAmountLabel.text = "+" + ((PackagesManager.GetTotalAmountByPackage(p))/2).ToString("##,##0");
+		creditsAmountLabel.text = "+" + ((PackagesManager.GetTotalAmountByPackage(p, PackagesManager.CREDITS))/2).ToString("##,##0");
     }
     public FacebookLoginPopup()
     {

@@ -9,7 +9,7 @@ public class FacebookLoginReceiptPopup : MonoBehaviour
     {
 		var p = PackagesManager.GetPackageByIndex("credits", 0);
 		
-		creditsAmountLabel.text = "+" + ((PackagesManager.GetTotalAmountByPackage(p))/2).ToString("##,##0");	
+		creditsAmountLabel.text = "+" + ((PackagesManager.GetTotalAmountByPackage(p, PackagesManager.CREDITS))/2).ToString("##,##0");	
 	}
 	
     //called from button

@@ -9,7 +9,7 @@ public class OOCWhaleRewardWindow : MonoBehaviour
     {
         if (creditsLabel)
         {
-            creditsLabel.text = "+" + PackagesManager.GetPackageByIndex("credits", 0).getInt("amount");
+            creditsLabel.text = "+" + PackagesManager.GetPackageByIndex("credits", 0).getInt(PackagesManager.CREDITS);
         }
     }
 

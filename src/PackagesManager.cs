@@ -392,9 +392,8 @@ public class PackagesManager
     public static int GetCreditsAmountByIndex(string packageType, int packageIndex)
     {
         var packages = GetListToUseForGame(packageType);
-        // Goes through the IDictionary overload, which reads the amount and bonus keys rather than
-        // CREDITS.
-        return GetTotalAmountByPackage(packages[packageIndex]);
+        // Reads the CREDITS key as the base amount, with the bonus key applied on top.
+        return GetTotalAmountByPackage(new JsonDictionary(packages[packageIndex]), CREDITS);
     }
 
     public static float GetSalePriceByIndex(string packageType, int index)
@@ -402,8 +401,8 @@ public class PackagesManager
         var packages = GetListToUseForGame(packageType);
         var package = new JsonDictionary(packages[index]);
 
-        // Reads the price key, falling back to 1.00; GetPriceByIndex has the same body.
-        var price = package.getFloat("price", 1.00f);
+        // Reads the sale price key, falling back to 1.00.
+        var price = package.getFloat(PRICE, 1.00f);
         return price;
     }
 
@@ -440,7 +439,7 @@ public class PackagesManager
         var bonus = thePack.getString("bonus", "0");
         if (bonus.Length == 1) bonus = "0" + bonus;
 
-        var multiplier = float.Parse("1." + bonus);
+        var multiplier = float.Parse("1." + bonus, CultureInfo.InvariantCulture);
 
         // A missing amount falls back to 100. For example, amount 80 with bonus 25 gives 80 * 1.25
         // = 100; Math.Round goes to the nearest whole number, with ties going to even.
@@ -456,7 +455,7 @@ public class PackagesManager
         var bonus = thePack.getString("bonus", "0");
         if (bonus.Length == 1) bonus = "0" + bonus;
 
-        var multiplier = float.Parse("1." + bonus);
+        var multiplier = float.Parse("1." + bonus, CultureInfo.InvariantCulture);
 
         return (int)Math.Round(thePack.getInt(currencyType, 100) * multiplier);
     }
@@ -507,11 +506,11 @@ public class PackagesManager
             {
                 // The sale price text is parsed and formatted back so it can key into
                 // dynamicModifier; prices without an entry keep their amount.
-                float salePrice = System.Convert.ToSingle(item[PRICE]);
+                float salePrice = System.Convert.ToSingle(item[PRICE], CultureInfo.InvariantCulture);
                 float currentModifier = 1;
-                if (dynamicModifier.ContainsKey(salePrice.ToString()))
+                if (dynamicModifier.ContainsKey(salePrice.ToString(CultureInfo.InvariantCulture)))
                 {
-                    currentModifier = System.Convert.ToSingle(dynamicModifier[salePrice.ToString()]);                    
+                    currentModifier = System.Convert.ToSingle(dynamicModifier[salePrice.ToString(CultureInfo.InvariantCulture)]);
                     // Equals base * (1 + (bonus - 100) / 500), so each 5 points above 100 adds 1
                     // percent, and a bonus below 100 lowers the amount. For example, base 30 with
                     // bonus 150 gives (3000 + 30 * 50 / 5) / 100 = 33.
@@ -559,7 +558,7 @@ public class PackagesManager
             if (packageId.Contains(item["id"].ToString()))
             {
                 // NumberStyles.Any lets the text carry signs, separators or a currency symbol.
-                return float.Parse(item[PRICE].ToString(), NumberStyles.Any);
+                return float.Parse(item[PRICE].ToString(), NumberStyles.Any, CultureInfo.InvariantCulture);
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using EngineLoop;
@@ -100,6 +101,30 @@ public class StoreJobs
 			Assert.Equal("35,100", s.Text("Lobby/Credits"));
 		}
 		Play.Delete(folder);
+	}
+
+	[Fact]
+	public void APaidPackAddsTheSameCreditsOnAPhoneThatWritesDecimalsWithAComma()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			using (Play play = new Play("slots"))
+			using (new Paid())
+			{
+				Session s = play.Session;
+				s.Click("More");
+				Assert.Equal("11.000", s.Text("Store/Packs/store_item_credits_2/Item/Amount"));
+				s.Click("Store/Packs/store_item_credits_2");
+				s.Wait(1f);
+				Assert.Equal(1000m + 33000m, App.Player.credits);
+			}
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 
 	[Fact]
