@@ -35,7 +35,7 @@ public class PaytableFactory : MonoBehaviour
 		for (int i = 0; i < numOfRows; i++)
 		{
 			//don't show more items then we are supposed to
-			if (i+1 < numOfRows - maxItemsToShow)
+			if (i < numOfRows - maxItemsToShow)
 			{
 				continue;
 			}
