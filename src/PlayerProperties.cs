@@ -357,6 +357,10 @@ public class PlayerProperties
         ParseScrapbooks (Json.Deserialize (PlayerPrefs.GetString ("player_scrapbooks", "{}")) as IDictionary);
         ParseEggs (Json.Deserialize (PlayerPrefs.GetString ("player_eggs", "{}")) as IDictionary);
         freeEgg = PlayerPrefs.GetInt ("player_free_egg", 0);
+        powerups = new Dictionary<string, int> ();
+        foreach (DictionaryEntry entry in Json.Deserialize (PlayerPrefs.GetString ("player_powerups", "{}")) as IDictionary) {
+            powerups [entry.Key.ToString ()] = int.Parse (entry.Value.ToString ());
+        }
         
         _profile_name = PlayerPrefs.GetString ("player_profile_name", "Player");
         profile_avatar_id = PlayerPrefs.GetInt ("player_profile_avatar_id", 0);
@@ -458,9 +462,9 @@ public class PlayerProperties
     private void SetLastMoreGamesFromDiff(IDictionary diff)
     {
         EditorLog(">> SETTING LAST MORE GAMES FROM DIFF...");
-        // A server value is applied only while the timestamp still equals DateTime.MinValue.
+        // A server value is applied only while the timestamp still equals JsonDictionary.UnixTimeZero.
         // Otherwise the local value is kept.
-        if(last_more_games_bonus == DateTime.MinValue)
+        if(last_more_games_bonus == JsonDictionary.UnixTimeZero)
         {
             if(diff.Contains(last_more_games_key))
             {
