@@ -91,6 +91,7 @@ public class PostLoadCollectBonus : MonoBehaviour {
 		// nothing revealed.
 		StopAllCoroutines();
 		DisableAllGrp();
+		UIEventListener.Get(gotoMoreGamesButton).onClick -= IncreaseBonusButtonClick;
 		// The total is credited only when the static collect flag is set, which
 		// CollectBonusAndClose does before it deactivates the window.
 		if(MoreGamesBonusManager.hasCollectLoginBonus) {
@@ -135,12 +136,12 @@ public class PostLoadCollectBonus : MonoBehaviour {
 	}
 
 	private void ShowZeroAmount() {
-		// The displayed index is the VIP level minus one, with level 0 kept at 0; for example,
-		// level 5 shows "Level 4 (+40%)". GetVipBonus maps levels differently.
-		int vipLevel = VipHandler.Instance.GetVIPLevel(-1) == 0 ? 0 : VipHandler.Instance.GetVIPLevel(-1) - 1;
+		// The displayed percentage uses the same tier index as GetVipBonus; for example,
+		// level 5 shows "Level 5 (+50%)".
+		int vipLevel = VipHandler.Instance.GetVIPLevel(-1) == 0 ? 0 : VipHandler.Instance.GetVIPLevel(-1) == 25 ? VipHandler.Instance.GetVIPLevel(-1) - 1 : VipHandler.Instance.GetVIPLevel(-1);
 		LoginBonusLabel.text = string.Empty;
 		VIPBonusLabel.text = string.Empty;
-		PlayerLevelLabel.text = Localization.Localize("viplevel", "Level") + " " + vipLevel.ToString() + " (+" + vipBonusTier[vipLevel].ToString() + "%)";
+		PlayerLevelLabel.text = Localization.Localize("viplevel", "Level") + " " + VipHandler.Instance.GetVIPLevel(-1).ToString() + " (+" + vipBonusTier[vipLevel].ToString() + "%)";
 		MoreGamesBonusLabel.text = string.Empty;
 		// The refresh runs before GamesInstalledRatio is read for the label.
 		MoreGamesBonusManager.Instance.OpportuneRefresh();
