@@ -443,7 +443,7 @@ public class Reel : MonoBehaviour
         Go.killAllTweensWithTarget(rotateRoot);
         Go.killAllTweensWithTarget(reel2DSymbolStrips[currentBackBufferIndex].gameObject.transform.parent);
 
-        rotateRoot.localRotation.eulerAngles.Set(nextStopAngle, 0f, 0f);
+        rotateRoot.localRotation = Quaternion.Euler(nextStopAngle, 0f, 0f);
         Vector3 pos = new Vector3(0f, 0f, reel2DSymbolStrips[currentBackBufferIndex].gameObject.transform.parent.localPosition.z);
         reel2DSymbolStrips[currentBackBufferIndex].gameObject.transform.parent.localPosition = pos;
         Go.to(reel2DSymbolStrips[currentBackBufferIndex].gameObject.transform.parent, animConfig.stopBounceTime, punchPositionConfig[GetCachedGoKitIndexForSpinDirection()]);
