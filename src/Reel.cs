@@ -727,7 +727,7 @@ public class Reel : MonoBehaviour
 
         if (motionBlurSymbolSprites[i] == false)
         {
-            Debug.LogError("Error - could not get UI sprite on motion blur " + motionBlurSymbolSprites[i].name + ". Reel: " + this.gameObject.name);
+            Debug.LogError("Error - could not get UI sprite on motion blur " + tempGameObject.name + ". Reel: " + this.gameObject.name);
         }
         else
         {
@@ -760,7 +760,7 @@ public class Reel : MonoBehaviour
 
             if (motionBlurBGSprites[i] == false)
             {
-                Debug.Log("Warning - cound not get UI sprite background on motion blur " + motionBlurBGSprites[i].name + ". Reel " + this.gameObject.name);
+                Debug.Log("Warning - cound not get UI sprite background on motion blur " + temp2GameObject.name + ". Reel " + this.gameObject.name);
             }
             else
             {

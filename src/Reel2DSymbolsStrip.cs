@@ -45,7 +45,7 @@ public class Reel2DSymbolsStrip : MonoBehaviour
 			
 			if (!symbols[rowIndex])
 			{
-				Debug.LogError("Reel2DSymbolsStrip - could not get ReelSymbol on symbol " + symbols[rowIndex].name + ". Reel: " + gameObject.name);
+				Debug.LogError("Reel2DSymbolsStrip - could not get ReelSymbol on symbol " + symbolObject.name + ". Reel: " + gameObject.name);
 			}
 			
 			float relativePosition = rowIndex - ((symbols.Length - 1) / 2.0f);
