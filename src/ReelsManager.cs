@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -702,7 +703,7 @@ public class ReelsManager : MonoSingleton<ReelsManager>
 		if (slotsEngine.machine.type == SlotMachine.MachineType.Starburst)
 		{
 			if ((slotsEngine.machine.spinType == SlotMachine.SpinType.RESPIN || slotsEngine.machine.spinType == SlotMachine.SpinType.FREESPIN) && 
-			     slotsEngine.machine.NextToken() != SlotMachine.SpinType.RESPIN && slotsEngine.machine.spinType != SlotMachine.SpinType.FREESPIN)
+			     slotsEngine.machine.NextToken() != SlotMachine.SpinType.RESPIN && slotsEngine.machine.NextToken() != SlotMachine.SpinType.FREESPIN)
 			{
 				expandingWildHandler.HideAllEnergyBG();
 			}
@@ -1066,7 +1067,7 @@ public class ReelsManager : MonoSingleton<ReelsManager>
 		{			 
 			PlayCoinStackAnimation();
 		}
-		else if (bigWinEffect.showCoinStack)
+		else if (bigWinEffect != null && bigWinEffect.showCoinStack)
 		{
 			PlayCoinStackAnimation();
 		}
@@ -1200,22 +1201,27 @@ public class ReelsManager : MonoSingleton<ReelsManager>
 	// load custom sound set reel spin sounds if they exist (otherwise keep defaults)
 	private void LoadCustomReelSounds(MachineSoundSet soundSet)
 	{
-		if (soundSet == null)
+		if (soundSet == null || soundSet.spinningSounds == null)
 		{
 			return;
 		}
 		
-		spinLoopsSounds = new AudioClip[soundSet.spinningSounds.Length];
+		List<AudioClip> customSounds = new List<AudioClip>();
 		for (int i = 0; i < soundSet.spinningSounds.Length; ++i)
 		{
 			if (soundSet.spinningSounds[i] != null)
 			{
-				spinLoopsSounds[i] = soundSet.spinningSounds[i];
+				customSounds.Add(soundSet.spinningSounds[i]);
 			}
 			else
 			{
 				Debug.LogError("did not find soundSet[" + i + "]");
 			}
+		}
+		
+		if (customSounds.Count > 0)
+		{
+			spinLoopsSounds = customSounds.ToArray();
 		}
 	}
 	
