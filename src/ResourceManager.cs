@@ -117,7 +117,7 @@ public class ResourceManager : MonoBehaviour
 			if(null != creeper && !FeatureLocker.IsFeatureUnlocked(creeper.featureName, creeper.GetUnlockLevel()))
 			{ 
 				NGUITools.SetActive(go, false);
-				return;
+				continue;
 			}
 			NGUITools.SetActive(go, !isHandStart);
 		}
@@ -401,7 +401,6 @@ public class ResourceManager : MonoBehaviour
 
 	public void ShowSideBetPanel(bool isActive)
 	{
-		if (!isActive) return;
 		PlaySwitch(isActive); 
 		if(!isActive){ 
 			StartCoroutine(SideBetActive(sideBetTweens[0].duration + 0.2f, false)); 
