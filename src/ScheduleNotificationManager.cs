@@ -100,8 +100,12 @@ public class ScheduleNotificationManager
 			cyclesToConsider = schedule_notifications.Length - 1;
 		}
 		
-		for (int i = 0; i < cyclesToConsider; i++)
+		for (int i = 0; i < schedule_notifications.Length && givenNotifications.Count < cyclesToConsider; i++)
 		{
+			if (cyclesToConsider < schedule_notifications.Length && System.Convert.ToBoolean(schedule_notifications[i]["onlyClubMember"]))
+			{
+				continue;
+			}
 			givenNotifications.Add(schedule_notifications[i]);
 		}
 
