@@ -256,9 +256,9 @@ public class ScratchCard : MonoBehaviour {
 	/// <param name="Y">The y coordinate.</param>
 	void ClampPixels (int X, int Y) {
 		if (X <= 0) X = 0;
-		if (X >= scratchWidth) X = scratchWidth;
+		if (X >= scratchWidth) X = scratchWidth - 1;
 		if (Y <= 0) Y = 0;
-		if (Y >= scratchHeight) Y = scratchHeight;
+		if (Y >= scratchHeight) Y = scratchHeight - 1;
 		ClearPixelAt(X, Y);
 	}
 
