@@ -101,6 +101,8 @@ public class ScriptedDebugPanelContent : ScriptedUI
 
     public void UpdatePlayerStats( )
     {
+        if (playerCredits == null || playerLevel == null || playerVipLevel == null)
+            return;
         playerCredits.Label.text = App.Player.credits.ToString();
         playerLevel.Label.text = App.Player.level.ToString();
         playerVipLevel.Label.text = VipHandler.Instance.GetVIPLevel().ToString();
@@ -356,6 +358,8 @@ public class ScriptedDebugPanelContent : ScriptedUI
 		UIEventListener.Get(AdsSectionTable2.GenerateButton ("Chartboost", button_lightYellow)).onClick += ForceChartboostAdsToShow;
 		UIEventListener.Get(AdsSectionTable2.GenerateButton ("Apploving", button_lightYellow)).onClick += ForceApplovinAdsToShow;
 
+		UpdatePlayerStats();
+
 	}
 
     public void ShowLevelSelector(GameObject sender)
@@ -446,6 +450,7 @@ public class ScriptedDebugPanelContent : ScriptedUI
 
 		App.Player.level--;
 		App.Player.SaveState();
+		Economy.setLevel(App.Player.level);
         UpdatePlayerStats();
 		NotificationCenter.DefaultCenter.PostNotification (this, "UpdatePlayerStats");
 	}
