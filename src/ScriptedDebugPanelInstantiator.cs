@@ -20,7 +20,7 @@ public class ScriptedDebugPanelInstantiator : MonoBehaviour
 	IEnumerator Load(float delayTime)
 	{
 		loadAtTime = Time.time + delayTime;
-		while(Time.time < loadAtTime)
+		while(Time.time < loadAtTime || dontShow)
 			yield return null;
 
 		GameObject tweakPanelPrefab = Resources.Load("Prefabs/DebugTweakPanel/Scripted/ScriptedDebugPanel", typeof(GameObject)) as GameObject;
