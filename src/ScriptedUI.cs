@@ -105,11 +105,9 @@ public class ScriptedUI : MonoBehaviour
 		sprite.transform.localScale = new Vector3(sizeX, sizeY, 1);
 		buttonCollider.size = new Vector2(sizeX, sizeY);
 		
-		sprite.transform.localPosition.SetX(posX);
-		sprite.transform.localPosition.SetY(posY);
+		sprite.transform.localPosition = new Vector3(posX, posY, sprite.transform.localPosition.z);
 		
-		buttonCollider.transform.localPosition.SetX(posX);
-		buttonCollider.transform.localPosition.SetY(posY);
+		buttonCollider.transform.localPosition = new Vector3(posX, posY, buttonCollider.transform.localPosition.z);
 
 		// Add local transform offset
 		go.gameObject.transform.localPosition += localTransformOffset;
