@@ -6,7 +6,8 @@ using UnityEngine;
 
 public class SetAlpha : MonoBehaviour {
 
-	private float alpha;
+	[SerializeField]
+	private float alpha = 1f;
 	private GameObject go = null;
 	
 	void OnEnable()
