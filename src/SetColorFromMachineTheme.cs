@@ -73,7 +73,7 @@ public class SetColorFromMachineTheme : MonoBehaviour {
 			this.camera.backgroundColor = new Color(color.r * colorMultiply, color.g * colorMultiply, color.b * colorMultiply, color.a);
 		}
 		
-		if (applyToParentButton) {
+		if (applyToParentButton && transform.parent != null) {
 			UIButton uiButton = transform.parent.GetComponent(typeof(UIButton)) as UIButton;
 			if (uiButton) {
 				uiButton.disabledColor = HSBColor.ChangeHSB(color, 0, 0.9f, 0.6f);
