@@ -32,7 +32,7 @@ public class SetTransformBasedOnGame : MonoBehaviour
 		{
 			for(int i=0;i<scaleSetting.gameNames.Length;i++)
 			{
-				if(SlotsLiteConstants.getGame() == SlotsLiteConstants.GameNames.SlotsLite && scaleSetting.gameNames[i] == SlotsLiteConstants.GameNames.Favorites)
+				if(scaleSetting.gameNames[i] == SlotsLiteConstants.getGame() || (SlotsLiteConstants.getGame() == SlotsLiteConstants.GameNames.SlotsLite && scaleSetting.gameNames[i] == SlotsLiteConstants.GameNames.Favorites))
 				{
 					ApplyTransform(scaleSetting);
 					foundMatch = true;
