@@ -5,6 +5,7 @@ public class SetUITextureToMachineLogo : MonoBehaviour {
 	public bool setToCurrentMachineOnAwake = false;
 	
 	private UITexture texture;
+	private Material createdMaterial;
 	
 	void Awake () {
 		this.texture = this.gameObject.GetComponent<UITexture>();
@@ -45,6 +46,10 @@ public class SetUITextureToMachineLogo : MonoBehaviour {
 			material = new Material(tex.material);
 		}
 		tex.material = material;
+		if (this.createdMaterial != null) {
+			Destroy(this.createdMaterial);
+		}
+		this.createdMaterial = material;
 		tex.mainTexture = temp;
 		
 
