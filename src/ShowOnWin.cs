@@ -72,10 +72,10 @@ public class ShowOnWin : MonoBehaviour {
 			}
 		}
 		else if (showType == ShowType.ShowByFadeAlpha) {
-			TweenAlpha.Begin(this.gameObject, fadeTime, alpha);
+			TweenAlpha.Begin(target.gameObject, fadeTime, alpha);
 		} 
 		else if (showType == ShowType.ShowByActive) {
-			NGUITools.SetActive(this.gameObject, state);
+			NGUITools.SetActive(target.gameObject, state);
 		}
 	}
 }
