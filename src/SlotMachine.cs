@@ -1189,23 +1189,23 @@ public abstract class SlotMachine
 		
 		
 		ret += "    Main Game\n";
-		ret += "        hitrate        :  "+this.perc(this.sampleMG_Hits, this.sampleMG_Spins)+", every "+this.div(this.sampleMG_Spins, this.sampleMG_Hits)+"\n";
+		if ( this.sampleMG_Hits > 0 ) ret += "        hitrate        :  "+this.perc(this.sampleMG_Hits, this.sampleMG_Spins)+", every "+this.div(this.sampleMG_Spins, this.sampleMG_Hits)+"\n";
 		if ( this.sampleMG_PriTrigs > 0 ) ret += "        FG trig rate   :  every "+this.div(this.sampleMG_Spins, this.sampleMG_PriTrigs)+"\n";
 		if ( this.sampleMG_SecTrigs > 0 ) ret += "        feat trig rate :  every "+this.div(this.sampleMG_Spins, this.sampleMG_SecTrigs)+"\n";
 		if ( this.sampleMG_Respins > 0 ) {
 			ret += "        respin rate    :  "+this.perc(this.sampleMG_Respins, this.sampleMG_Respins + this.sampleMG_Spins)+" of MG spins are respins\n";
-			ret += "        respin hitrate :  "+this.perc(this.sampleMG_RespinHits, this.sampleMG_Respins)+", every "+this.div(this.sampleMG_Respins, this.sampleMG_RespinHits)+"\n";
+			if ( this.sampleMG_RespinHits > 0 ) ret += "        respin hitrate :  "+this.perc(this.sampleMG_RespinHits, this.sampleMG_Respins)+", every "+this.div(this.sampleMG_Respins, this.sampleMG_RespinHits)+"\n";
 			if ( this.sampleMG_RespinPriTrigs > 0 ) ret += "        respin FG trig rate:  every "+this.div(this.sampleMG_Respins, this.sampleMG_RespinPriTrigs)+"\n";
 			if ( this.sampleMG_RespinSecTrigs > 0 ) ret += "        respin feature trig rate:  every"+this.div(this.sampleMG_Respins, this.sampleMG_RespinSecTrigs)+"\n";
 		}
 		if ( this.sampleFG_Spins > 0 ) {
 			ret += "    Free Game\n";
-			ret += "        hitrate        :  "+this.perc(this.sampleFG_Hits, this.sampleFG_Spins)+", every "+this.div(this.sampleFG_Spins, this.sampleFG_Hits)+"\n";
+			if ( this.sampleFG_Hits > 0 ) ret += "        hitrate        :  "+this.perc(this.sampleFG_Hits, this.sampleFG_Spins)+", every "+this.div(this.sampleFG_Spins, this.sampleFG_Hits)+"\n";
 			if ( this.sampleFG_PriTrigs > 0 ) ret += "        FG retrig rate :  every "+this.div(this.sampleFG_Spins, this.sampleFG_PriTrigs)+"\n";
 			if ( this.sampleFG_SecTrigs > 0 ) ret += "        feat trig rate :  every "+this.div(this.sampleFG_Spins, this.sampleFG_SecTrigs)+"\n";
 			if ( this.sampleFG_Respins > 0 ) {
 				ret += "        respin rate    :  "+this.perc(this.sampleFG_Respins, this.sampleFG_Respins + this.sampleFG_Spins)+" of FG spins are respins\n";
-				ret += "        respin hitrate :  "+this.perc(this.sampleFG_RespinHits, this.sampleFG_Respins)+", every "+this.div(this.sampleFG_Respins, this.sampleFG_RespinHits)+"\n";
+				if ( this.sampleFG_RespinHits > 0 ) ret += "        respin hitrate :  "+this.perc(this.sampleFG_RespinHits, this.sampleFG_Respins)+", every "+this.div(this.sampleFG_Respins, this.sampleFG_RespinHits)+"\n";
 				if ( this.sampleFG_RespinPriTrigs > 0 ) ret += "        respin FG trig rate:  every "+this.div(this.sampleFG_Respins, this.sampleFG_RespinPriTrigs)+"\n";
 				if ( this.sampleFG_RespinSecTrigs > 0 ) ret += "        respin feature trig rate:  every"+this.div(this.sampleFG_Respins, this.sampleFG_RespinSecTrigs)+"\n";
 			}
