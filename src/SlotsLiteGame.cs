@@ -21,7 +21,7 @@ public class SlotsLiteGame : MonoBehaviour
 			{
 				return this.id - (obj as SlotsLiteGame.TourneyPlayer).id;
 			}
-			return (int)((obj as SlotsLiteGame.TourneyPlayer).score - this.score);
+			return (obj as SlotsLiteGame.TourneyPlayer).score.CompareTo(this.score);
 		}
 	}
 	
