@@ -88,7 +88,7 @@ public class SmoothUISlider : MonoBehaviour
             Debug.LogError("StartTweeningSlider ---------> slider up (toValue: " + toValue + ", maxUpTimes: " + maxUpTimes + ")");
         }
 
-        float timeToUse = Mathf.Max(Mathf.Abs(1 - sliderValue) * sliderTime, minimumTime);
+        float timeToUse = Mathf.Max(Mathf.Abs(1 - previousSliderValue) * sliderTime, minimumTime);
 
         if (chain != null)
         {
