@@ -116,11 +116,11 @@ public class TickUpLabel : MonoBehaviour
 	{
 		if (!this.useMetricDisplay)
 		{
-			Label.text = prefix + currentValue.ToString(numberFormat);	
+			Label.text = prefix + currentValue.ToString(numberFormat) + suffix;	
 		}
 		else
 		{
-			Label.text = prefix + MetricSystem.ConvertCurrencyToMetric(currentValue);
+			Label.text = prefix + MetricSystem.ConvertCurrencyToMetric(currentValue) + suffix;
 		}
 	}
 
@@ -151,6 +151,6 @@ public class TickUpLabel : MonoBehaviour
 		
 	public float GetCountUpTimeLeft()
 	{
-			return CountUpEndTime - CountUpStartTime;
+			return Math.Max(0f, CountUpEndTime - Time.time);
 	}
 }
