@@ -65,7 +65,7 @@ public class TournamentDetails : MonoBehaviour {
 	private void SetPrizes(){
 		for (int i=0; i<displayCount; i++) {
 			creditLabels [i].text = i < prizePerRank.Length? prizePerRank[i].ToString("#,##0") : string.Empty;
-			xpLabels [i].text = i < prizePerRank.Length? expPerRank[i].ToString("#,##0") : string.Empty;
+			xpLabels [i].text = i < expPerRank.Length? expPerRank[i].ToString("#,##0") : string.Empty;
 		}
 	}
 }
