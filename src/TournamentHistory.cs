@@ -65,7 +65,7 @@ public class TournamentHistory : MonoBehaviour {
 		int d = 31 - int.Parse(s[1]);
 		int y = 9999 - int.Parse(s[2]);
 
-		_history.name			= m+"_"+d+"_"+y+"_"+rank+"_history";
+		_history.name			= y.ToString("D4")+"_"+m.ToString("D2")+"_"+d.ToString("D2")+"_"+rank+"_history";
 		HistoryPlate hp			= _history.GetComponent<HistoryPlate>();
 		historyList.Add(hp);
 		hp.SetInfo(tournamentName, date, rank, payout, exp);
