@@ -44,6 +44,7 @@ public class TournamentPanel : MonoBehaviour
         if (BlackjackApp.Data == null)
         {
             Debug.LogError("DATA WAS NOT READY!!");
+            return;
         }
         this.displayCount = BlackjackApp.Data.tournaments.Count;
         duelMode = false;
