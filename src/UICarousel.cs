@@ -16,6 +16,7 @@ public class UICarousel : MonoBehaviour {
 
 	bool hasStepped = false;
 	bool isDragging;
+	bool started = false;
 	
 	List<Transform> list = new List<Transform>();
 	
@@ -88,6 +89,13 @@ public class UICarousel : MonoBehaviour {
 		} 
 		else { 
 			Debug.LogError(this+"(Start) hingeJoint is null");
+		}
+		started = true;
+	}
+
+	void OnEnable(){
+		if (started && null != hingeJoint) {
+			UIEventListener.Get(hingeJoint.gameObject).onPress += OnHingePress;
 		}
 	}
 
@@ -180,6 +188,7 @@ public class UICarousel : MonoBehaviour {
 		BoxCollider[] colliders = list[0].transform.GetComponentsInChildren<BoxCollider>(true);
 		if( colliders.Length == 0 ){
 			Debug.LogError("Couldnt find box collider");
+			return;
 		}
 		
 		// This circumfrence is based on boxcollider height and this transform's lossy XYZ X direction. 
@@ -208,7 +217,7 @@ public class UICarousel : MonoBehaviour {
 				
 				//If the object in the list has no gameobject, than the object has DIED, yet in the carousel list. This is a BUG, and may happen
 				//because of a poorly implemented resource leak, or a race-condition set of calls in the slot machine.
-				if (list[i].gameObject == null) {
+				if (list[i] == null || list[i].gameObject == null) {
 					if(this.gameObject == null){
 						Debug.LogError("For some reason some gameobject in "+this+"[ZOMBIE] list is null.");
 					}
