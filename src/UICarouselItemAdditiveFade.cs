@@ -10,6 +10,7 @@ public class UICarouselItemAdditiveFade : MonoBehaviour {
     private int[] minDepth;
     private int[] maxDepth;
     private Color[] colors;
+	private bool carouselFound;
 
 	// Use this for initialization
 	void Start () {
@@ -71,10 +72,12 @@ public class UICarouselItemAdditiveFade : MonoBehaviour {
 		if( c == null){
 			foreach(Transform child in t){
 				GetCarouselInTransform(child);
+				if (carouselFound) return;
 			}
 		}
 		else {
 			carousel = c;
+			carouselFound = true;
 			return;
 		}
 	}

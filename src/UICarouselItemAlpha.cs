@@ -9,9 +9,11 @@ public class UICarouselItemAlpha : MonoBehaviour {
 	private int[] depths;
 	private int[] minDepth;
 	private int[] maxDepth;
+	private bool carouselFound;
 	
 	// Use this for initialization
 	void Start () {
+		carouselFound = false;
 		GetCarouselInTransform(transform.root);
         if (targets.Length > 0) {
             depths = new int[targets.Length];
@@ -68,10 +70,12 @@ public class UICarouselItemAlpha : MonoBehaviour {
 		if( c == null){
 			foreach(Transform child in t){
 				GetCarouselInTransform(child);
+				if (carouselFound) return;
 			}
 		}
 		else {
 			carousel = c;
+			carouselFound = true;
 			return;
 		}
 	}
