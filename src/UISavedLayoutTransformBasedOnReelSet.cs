@@ -111,9 +111,9 @@ public class UISavedLayoutTransformBasedOnReelSet : UISavedLayout
 			return;
 			
 		UISavedLayoutData layout = defaultLayout;
-		if(applyIfReelSet == LevelManager.CurrentLevel.machineType)
+		if(currentLayout == null)
 		{
-			layout = currentLayout;
+			currentLayout = defaultLayout;
 		}
 		
 		TweenPosition.Begin(this.gameObject, duration, state ? layout.position : currentLayout.position).method = easeType;
