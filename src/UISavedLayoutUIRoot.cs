@@ -35,7 +35,9 @@ public class UISavedLayoutUIRoot : UISavedLayout {
 		}
 	}
 	void OnEnable(){
-		adjustAspect();
+		if (scaleToFitAspect){
+			adjustAspect();
+		}
 	}
 	void adjustAspect(){
 		float w = Screen.width;
