@@ -235,7 +235,7 @@ public class VipRecognitionFriday : MonoSingleton<VipRecognitionFriday>
 			}
 			else
 			{
-				if (!GiftStillApplies(scheduledGift))
+				if (!GiftStillApplies(scheduledGift) || DateTime.Parse(scheduledGift["target_date"] as string).Date < DateTime.Now.Date)
 				{
 					return ScheduleFutureGiftAndNotification(); // Remove gift!
 				}
