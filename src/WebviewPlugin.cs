@@ -21,11 +21,12 @@ public class WebviewPlugin : MonoBehaviour {
 			return;
 		}
 		if (Application.platform == RuntimePlatform.Android) {
-			// The using block disposes the Java class handle after the call, and the instance is
-			// fetched through its static instance method on each call.
+			// The using blocks dispose the Java class and instance handles after the call, and the
+			// instance is fetched through its static instance method on each call.
 			using (AndroidJavaClass webviewClass = new AndroidJavaClass ("com.pririto.plugins.webview.WebviewPlugin")) {
-				AndroidJavaObject webviewPlugin = webviewClass.CallStatic<AndroidJavaObject> ("instance");
-				webviewPlugin.Call ("openWebview", new object[]{url});
+				using (AndroidJavaObject webviewPlugin = webviewClass.CallStatic<AndroidJavaObject> ("instance")) {
+					webviewPlugin.Call ("openWebview", new object[]{url});
+				}
 			}
 		} else {
 			Debug.Log ("WebviewPlugin not implemented on your platform");
