@@ -178,7 +178,8 @@ public class WinBoxHighlighter : MonoBehaviour
 			Debug.LogError("could not find 'specialParticles' for winboxhighlighter");
 		}
 		
-		specialParticlesBurst = topSymbolSprite.transform.FindChild("Particle Burst").GetComponent(typeof(ParticleSystem)) as ParticleSystem;
+		Transform burstTransform = topSymbolSprite.transform.FindChild("Particle Burst");
+		specialParticlesBurst = burstTransform != null ? burstTransform.GetComponent(typeof(ParticleSystem)) as ParticleSystem : null;
 		
 		swapReelSymbol = topSymbolSprite.GetComponent<AnimatedSwapReelSymbol>();
 		if(!swapReelSymbol)
