@@ -179,7 +179,7 @@ public class WinBoxes : MonoSingleton<WinBoxes>
 	}
 	public void DarkenReelsTimed(float time)
 	{
-		CancelInvoke();
+		CancelInvoke("Undarken");
 		if (!darkened)
 		{
 			darkened = true;
@@ -334,7 +334,7 @@ public class WinBoxes : MonoSingleton<WinBoxes>
 			floater.flyDelay = flyDelay;
 			floater.flyEaseType = easeType;
 			floater.time = effecttime;
-			floater.Fly(path);
+			floater.Fly(path, sendReachedEventTo);
 			Invoke("UpdateFreeSpinsText", effecttime);
 		}
 	}
