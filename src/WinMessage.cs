@@ -38,7 +38,10 @@ public class WinMessage : MonoBehaviour
 			Debug.LogError("No panel found for " + gameObject.name);
 		}
 
-		parentTable = transform.parent.gameObject.GetComponent<UITable>();
+		if (transform.parent)
+		{
+			parentTable = transform.parent.gameObject.GetComponent<UITable>();
+		}
 	
 		originalPos = transform.localPosition;
 		if (panel)
@@ -61,6 +64,7 @@ public class WinMessage : MonoBehaviour
 
 	public void ShowMessage(string msg)
 	{
+		StopAllCoroutines();
 		transform.localPosition = originalPos;
 		StartParticle();
 		StartCoroutine(ShowMessageDelayed(msg));
@@ -83,7 +87,7 @@ public class WinMessage : MonoBehaviour
 		if (tweenPositionIn)
 		{
 			gameObject.transform.localPosition = fadePosition;
-			TweenPosition.Begin(gameObject, fadeOutSpeed, originalPos).method = UITweener.Method.EaseIn;
+			TweenPosition.Begin(gameObject, fadeInSpeed, originalPos).method = UITweener.Method.EaseIn;
 		}
 		yield return StartCoroutine(WaitAndHideMessage(messageShowTime));
 	}
