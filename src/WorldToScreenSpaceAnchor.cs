@@ -112,7 +112,7 @@ public class WorldToScreenSpaceAnchor : MonoBehaviour
 	
 	private Camera FindCameraInHierarchy(Transform t)
 	{
-		Camera result = transform.GetComponentInParent<Camera>();
+		Camera result = t != null ? t.GetComponentInParent<Camera>() : null;
 		if (result == null)
 		{
 			Debug.LogError("Could not find camera");
