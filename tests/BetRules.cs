@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-// Issue 5: the bets and their prices, in the ReelsOne machine (20 lines) unless a test says otherwise.
+// The bets and their prices, in the ReelsOne machine (20 lines) unless a test says otherwise.
 [Collection("Jobs")]
 public class BetRules : IClassFixture<InMachine>
 {

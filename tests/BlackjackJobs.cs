@@ -6,7 +6,7 @@ using pririto.plugins;
 using UnityEngine;
 using Xunit;
 
-// Issue 12's jobs in the blackjack app, played from its start as a player would. The table's game itself is not in
+// The jobs in the blackjack app, played from its start as a player would. The table's game itself is not in
 // the code: where a job needs play, the test does what the table would, through the members that the files call.
 [Collection("Jobs")]
 public class BlackjackJobs

@@ -5,7 +5,7 @@ using Host;
 using UnityEngine;
 using Xunit;
 
-// The rules under issue 12's jobs: the daily goals' conditions, picks and progress, and the tournaments' places,
+// The rules under the blackjack jobs: the daily goals' conditions, picks and progress, and the tournaments' places,
 // prizes and settlement.
 [Collection("Jobs")]
 public class BlackjackRules

@@ -4,7 +4,7 @@ using Host;
 using UnityEngine;
 using Xunit;
 
-// Issue 12's debug panels: from either start they stay shut (this machine is neither one of the studio's devices
+// The debug panels: from either start they stay shut (this machine is neither one of the studio's devices
 // nor the editor); behind that check, a tester who has the panel up uses its controls.
 [Collection("Jobs")]
 public class DebugPanelJobs

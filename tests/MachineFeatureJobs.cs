@@ -98,7 +98,7 @@ public static class Machines
 	}
 }
 
-// Issue 8's jobs: the machines' features, played from the start as a player would. Luck is replaced by the game's
+// The machines' features, played from the start as a player would. Luck is replaced by the game's
 // own debug means: forced free spins or mini-game, fixed reels, a forced power charge, the double-up cheat.
 [Collection("Jobs")]
 public class MachineFeatureJobs

@@ -19,7 +19,7 @@ public sealed class ReelsOneFixture : IDisposable
 	}
 }
 
-// Issue 8: the rules under the machines' features.
+// The rules under the machines' features.
 [Collection("Jobs")]
 public class MachineFeatureRules : IClassFixture<ReelsOneFixture>
 {

@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 using static Machines;
 
-// Issue 9's jobs, progression and rewards, played from the start as a player would.
+// Progression and rewards, played from the start as a player would.
 [Collection("Jobs")]
 public class ProgressionJobs
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Xunit;
 
-// The rules under issue 9's jobs: experience to level, the timed bonus, VIP levels, unlock levels. They read and
+// The rules under progression: experience to level, the timed bonus, VIP levels, unlock levels. They read and
 // change the game's statics, so they run with the jobs, one at a time.
 [Collection("Jobs")]
 public class ProgressionRules

@@ -8,7 +8,7 @@ using pririto.plugins;
 using UnityEngine;
 using Xunit;
 
-// Issue 11's jobs, the settings and services, played from the start as a player would.
+// The settings and services, played from the start as a player would.
 [Collection("Jobs")]
 public class SettingsJobs
 {

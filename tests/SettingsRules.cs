@@ -9,7 +9,7 @@ using pririto.storage;
 using UnityEngine;
 using Xunit;
 
-// The rules under issue 11's jobs: the notification times, the models that the server's data fills and the knobs
+// The rules under the settings: the notification times, the models that the server's data fills and the knobs
 // that govern the game, the high-balance drain, the language chosen, and the save and restore round trip. They
 // read and change the game's statics, so they run with the jobs, one at a time.
 [Collection("Jobs")]

@@ -4,7 +4,7 @@ using Host;
 using Xunit;
 using static Machines;
 
-// Issue 7's jobs, played from the start as a new player would.
+// The first jobs, played from the start as a new player would.
 [Collection("Jobs")]
 public class StartJobs
 {

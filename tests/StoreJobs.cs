@@ -7,7 +7,7 @@ using EngineLoop;
 using Host;
 using Xunit;
 
-// Issue 10's jobs, the store and money, played from the start as a player would. The billing stand-in answers
+// The store and money, played from the start as a player would. The billing stand-in answers
 // unpaid; a test that buys makes it charge (Paid), and sets it back.
 [Collection("Jobs")]
 public class StoreJobs

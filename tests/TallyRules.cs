@@ -19,7 +19,7 @@ public sealed class InMachine : IDisposable
 	}
 }
 
-// Issue 5: the line, ways and scatter tally of a machine on fixed reels. The amounts are worked out by hand from
+// The line, ways and scatter tally of a machine on fixed reels. The amounts are worked out by hand from
 // each machine's payoutData (index = symbols in the run - 2) and lineStrings.
 [Collection("Jobs")]
 public class TallyRules : IClassFixture<InMachine>
@@ -147,7 +147,7 @@ public class TallyRules : IClassFixture<InMachine>
 	}
 }
 
-// Issue 5: RandomSet's draws, which pick the reel stops and the forced symbols (its Random is shared with the spins).
+// RandomSet's draws, which pick the reel stops and the forced symbols (its Random is shared with the spins).
 [Collection("Jobs")]
 public class DrawRules
 {
