@@ -61,7 +61,7 @@ public class AwardController : OnDataReadySubscriber
                 if (_instance == null)
                 {
                     GameObject go = new GameObject("AwardController");
-                    _instance = (AwardController)go.AddComponent<AwardController>();
+                    _instance = go.AddComponent<AwardController>();
                 }
 
             }                       

@@ -102,7 +102,7 @@ public class DailyGoalsWindow : MonoBehaviour
     #region collect effects
     private void CollectEffect()
     {
-        creditAnimValue = (int)DGManager.TotalReward;
+        creditAnimValue = DGManager.TotalReward;
 
 		GoTweenConfig config = new GoTweenConfig()
               .intProp("creditAnimValue", 0)

@@ -198,7 +198,7 @@ public class DebugGame : MonoBehaviour
 					// the cast.
 					if (VipHandler.Instance.GetVIPLevel(-1) < VipHandler.Instance.GetMaxVIPLevel())
 					{
-						App.Player.VipPonts += (int)(VipHandler.Instance.GetTotalPointsToEarnThisLevel(-1));
+						App.Player.VipPonts += VipHandler.Instance.GetTotalPointsToEarnThisLevel(-1);
 		                NotificationCenter.DefaultCenter.PostNotification(this, "UpdatePlayerVIPBar");
 		                NotificationCenter.DefaultCenter.PostNotification(this, "UpdatePlayerStats");
 					}
@@ -210,7 +210,7 @@ public class DebugGame : MonoBehaviour
 	                // the balance rather than subtracting from it.
 	                if (VipHandler.Instance.GetVIPLevel(-1) > 1)
 					{
-						App.Player.VipPonts = (int)VipHandler.Instance.GetRequiredPointsByIndex(VipHandler.Instance.GetVIPLevel(-1) - 2);
+						App.Player.VipPonts = VipHandler.Instance.GetRequiredPointsByIndex(VipHandler.Instance.GetVIPLevel(-1) - 2);
 						NotificationCenter.DefaultCenter.PostNotification(this, "UpdatePlayerVIPBar");
 	                    NotificationCenter.DefaultCenter.PostNotification(this, "UpdatePlayerStats");
 					}

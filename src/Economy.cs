@@ -86,7 +86,7 @@ public class Economy {
 	
 	public static int getPeriodicIntervalSeconds() {
 		if (SpecialsManager.IsActive(SpecialsManager.bonus_each_2_hours)) {
-			return (int)(60 * 60 * 2);              
+			return 60 * 60 * 2;              
 		}
 		return periodicIntervalSeconds;
 	}

@@ -778,7 +778,7 @@ public class GameControlUI : MonoSingleton<GameControlUI>
 
     // track mini games count - signal Analytics.
     Dictionary<string, object> args = new Dictionary<string, object>();
-    args.Add("Amount", (int)1);
+    args.Add("Amount", 1);
     App.Tracker.track(Events.LOCATION_MINIGAME + " " + LevelManager.CurrentLevel.levelName, args, false);
 
     ConnectionlessPopupManager.EnableWindow<WaitForMiniGameComplete>(WindowDepths.DEPTH_128,true);

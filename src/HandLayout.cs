@@ -251,8 +251,7 @@ public class HandLayout : MonoBehaviour {
 		{
 			for(int x = 0; x < handCards.Count; x++)
 			{
-				GameObject gO = (GameObject)handCards[x];
-				Destroy (gO);
+				Destroy (handCards[x]);
 			}
 			previousCard = null;
 			currentCard = null;

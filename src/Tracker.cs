@@ -20,7 +20,7 @@ public class Tracker
 
 	public void track(string eventName)
 	{
-		track(eventName, (Dictionary<string, object>)null, false);
+		track(eventName, null, false);
 	}
 
 	public void track(string eventName, Dictionary<string, object> parameters)

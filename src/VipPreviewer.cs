@@ -14,7 +14,7 @@ public class VipPreviewer
 	public static void NewPackSelected(PurchaseModel pack)
 	{
 		selectedPack = pack;
-		NotificationCenter.DefaultCenter.PostNotification((Component)null, "UpdateVipPreview");
+		NotificationCenter.DefaultCenter.PostNotification(null, "UpdateVipPreview");
 	}
 }
 

@@ -105,7 +105,7 @@ public class WinBoxes : MonoSingleton<WinBoxes>
 
 	IEnumerator AddWinBoxDelayed(int reel, int pos, int lineNumber, bool playFullEffect)
 	{
-		string symbol = (string)MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine.GetSymbol(reel, pos);
+		string symbol = MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine.GetSymbol(reel, pos);
 
 		if (lineNumber > 0 && highlightDelay > 0)
 			yield return new WaitForSeconds(reel * highlightDelay);
@@ -141,7 +141,7 @@ public class WinBoxes : MonoSingleton<WinBoxes>
 	
 	public void AddWinBoxLightning(int reel, int pos)
 	{
-		string symbol = (string)MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine.GetSymbol(reel, pos);
+		string symbol = MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine.GetSymbol(reel, pos);
 		
 		if(powerUpWinBox)
 		{
@@ -163,7 +163,7 @@ public class WinBoxes : MonoSingleton<WinBoxes>
 		if (reelWinBoxes[reel,row].locked)
 		{
 			
-			string symbol = (string)MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine.GetSymbol(reel, row);
+			string symbol = MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine.GetSymbol(reel, row);
 			reelWinBoxes[reel,row].ActivateTopSymbol(symbol, true, reel, row, false);
 		}
 	}
