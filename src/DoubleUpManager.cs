@@ -152,16 +152,16 @@ public class DoubleUpManager : MonoBehaviour
         {
             for (int j = 0; j < this.cards[i].suits.Length; j++)
             {
-                this.cards[i].suits[j].depth = 3;
+                this.cards[i].suits[j].depth = MIN_DEPTH_SUIT;
             }
-            this.cards[i].cardBG.depth = 2;
+            this.cards[i].cardBG.depth = MIN_DEPTH_BG;
         }
         for (int k = 0; k < this.numOfCards; k++)
         {
             vector.y = 0f;
             this.cards[k].gameObject.transform.localPosition = vector;
             vector.x += num;
-            vector.z -= 0.1f;
+            vector.z -= DEPTH_DECREMENT;
             this.cards[k].gameObject.transform.localScale = new Vector3(this.cardsScale, this.cardsScale, 1f);
             for (int l = 0; l < this.cards[k].suits.Length; l++)
             {
@@ -185,7 +185,7 @@ public class DoubleUpManager : MonoBehaviour
 
     private void chooseBlack()
     {
-        if (this.isReadyForInput && this.betTimes < 5 && SlotsLiteGame.DubZilch.last_awarded_amount > 0m)
+        if (this.isReadyForInput && this.betTimes < BET_MAX_TIMES && SlotsLiteGame.DubZilch.last_awarded_amount > 0m)
         {
             this.isReadyForInput = false;
             SlotsLiteGame.DubZilch.draw(SlotsLiteGame.DubZilch.BLACK);
@@ -196,7 +196,7 @@ public class DoubleUpManager : MonoBehaviour
 
     private void chooseRed()
     {
-        if (this.isReadyForInput && this.betTimes < 5 && SlotsLiteGame.DubZilch.last_awarded_amount > 0m)
+        if (this.isReadyForInput && this.betTimes < BET_MAX_TIMES && SlotsLiteGame.DubZilch.last_awarded_amount > 0m)
         {
             this.isReadyForInput = false;
             SlotsLiteGame.DubZilch.draw(SlotsLiteGame.DubZilch.RED);
@@ -207,7 +207,7 @@ public class DoubleUpManager : MonoBehaviour
 
     private void chooseSpade()
     {
-        if (this.isReadyForInput && this.betTimes < 5 && SlotsLiteGame.DubZilch.last_awarded_amount > 0m)
+        if (this.isReadyForInput && this.betTimes < BET_MAX_TIMES && SlotsLiteGame.DubZilch.last_awarded_amount > 0m)
         {
             this.isReadyForInput = false;
             SlotsLiteGame.DubZilch.draw(SlotsLiteGame.DubZilch.SPADE);
@@ -218,7 +218,7 @@ public class DoubleUpManager : MonoBehaviour
 
     private void chooseHeart()
     {
-        if (this.isReadyForInput && this.betTimes < 5 && SlotsLiteGame.DubZilch.last_awarded_amount > 0m)
+        if (this.isReadyForInput && this.betTimes < BET_MAX_TIMES && SlotsLiteGame.DubZilch.last_awarded_amount > 0m)
         {
             this.isReadyForInput = false;
             SlotsLiteGame.DubZilch.draw(SlotsLiteGame.DubZilch.HEART);
@@ -229,7 +229,7 @@ public class DoubleUpManager : MonoBehaviour
 
     private void chooseClub()
     {
-        if (this.isReadyForInput && this.betTimes < 5 && SlotsLiteGame.DubZilch.last_awarded_amount > 0m)
+        if (this.isReadyForInput && this.betTimes < BET_MAX_TIMES && SlotsLiteGame.DubZilch.last_awarded_amount > 0m)
         {
             this.isReadyForInput = false;
             SlotsLiteGame.DubZilch.draw(SlotsLiteGame.DubZilch.CLUB);
@@ -240,7 +240,7 @@ public class DoubleUpManager : MonoBehaviour
 
     private void chooseDiamond()
     {
-        if (this.isReadyForInput && this.betTimes < 5 && SlotsLiteGame.DubZilch.last_awarded_amount > 0m)
+        if (this.isReadyForInput && this.betTimes < BET_MAX_TIMES && SlotsLiteGame.DubZilch.last_awarded_amount > 0m)
         {
             this.isReadyForInput = false;
             SlotsLiteGame.DubZilch.draw(SlotsLiteGame.DubZilch.DIAMOND);
@@ -279,7 +279,7 @@ public class DoubleUpManager : MonoBehaviour
             this.showLost.SetActive(true);
             base.Invoke("deactivateThis", 4f);
         }
-        else if (this.betTimes >= 5)
+        else if (this.betTimes >= BET_MAX_TIMES)
         {
             this.showWin.SetActive(true);
             base.Invoke("deactivateThis", 4f);

@@ -70,7 +70,7 @@ public class OutOfCreditsMessage : MonoBehaviour
         if (OOCFlow.Showing)
         {
             // This will show the Store if it managed to gather any Store-pertinent prompts after this window appears.
-            ConnectionlessPopupManager.EnableWindow<StoreQueuePlaceHolder>(12);
+            ConnectionlessPopupManager.EnableWindow<StoreQueuePlaceHolder>(OOCFlow.priority_StoreQueuePlaceHolder);
         }
         
         // Hide this window; The activation of StoreQueuePlaceholder will not happen if 
