@@ -108,32 +108,32 @@ public class CollapsableSection : MonoBehaviour {
         if (target != null)
         {
             Vector3 localVector = cachedTransform.InverseTransformPoint(target.transform.position);
-            Vector3 vector2 = cachedTransform.InverseTransformPoint(cp);
-            Vector3 vector3 = localVector - vector2;
+            Vector3 localCenter = cachedTransform.InverseTransformPoint(cp);
+            Vector3 offset = localVector - localCenter;
             // Axes the panel cannot scroll, those with scale 0, get no movement.
             if (draggablePanel.scale.x == 0f)
             {
-                vector3.x = 0f;
+                offset.x = 0f;
             }
             if (draggablePanel.scale.y == 0f)
             {
-                vector3.y = 0f;
+                offset.y = 0f;
             }
             if (draggablePanel.scale.z == 0f)
             {
-                vector3.z = 0f;
+                offset.z = 0f;
             }
 			if (onlySpringDown) {
 				// When springing only downward, a target more than 80 units above the center point
 				// leaves the panel in place.
-				if (vector3.y > 80){
+				if (offset.y > 80){
 					return;				
 				}
 			}
-			vector3 = new Vector3(vector3.x, vector3.y + lVerticalOffset, vector3.z);
+			offset = new Vector3(offset.x, offset.y + lVerticalOffset, offset.z);
 			// The panel moves by the negative of the target's offset, so the target lands near the
 			// computed center point.
-			SpringPanel.Begin(draggablePanel.gameObject, cachedTransform.localPosition - vector3, this.springStrength);
+			SpringPanel.Begin(draggablePanel.gameObject, cachedTransform.localPosition - offset, this.springStrength);
         }
     }
 }

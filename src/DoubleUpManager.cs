@@ -116,9 +116,9 @@ public class DoubleUpManager : MonoBehaviour
         }
     }
 
-    private void randomCardsOut(int num)
+    private void randomCardsOut(int count)
     {
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < count; i++)
         {
             int suit = RandomSet.singleInRange(0, 3);
             DoubleUpCard doubleUpCard = this.addCard(suit, true, false);
@@ -144,10 +144,10 @@ public class DoubleUpManager : MonoBehaviour
 
     private void rearrangeCardsDepthPosition()
     {
-        float num = this.MAX_LENGTH / (float)(this.numOfCards - 1);
-        Vector3 vector = new Vector3(0f, 0f, 0f);
-        vector.x -= (float)(this.numOfCards - 1) * num / 2f;
-        int num2 = 0;
+        float cardSpacing = this.MAX_LENGTH / (float)(this.numOfCards - 1);
+        Vector3 position = new Vector3(0f, 0f, 0f);
+        position.x -= (float)(this.numOfCards - 1) * cardSpacing / 2f;
+        int depthOffset = 0;
         for (int i = 0; i < this.numOfCards; i++)
         {
             for (int j = 0; j < this.cards[i].suits.Length; j++)
@@ -158,17 +158,17 @@ public class DoubleUpManager : MonoBehaviour
         }
         for (int k = 0; k < this.numOfCards; k++)
         {
-            vector.y = 0f;
-            this.cards[k].gameObject.transform.localPosition = vector;
-            vector.x += num;
-            vector.z -= DEPTH_DECREMENT;
+            position.y = 0f;
+            this.cards[k].gameObject.transform.localPosition = position;
+            position.x += cardSpacing;
+            position.z -= DEPTH_DECREMENT;
             this.cards[k].gameObject.transform.localScale = new Vector3(this.cardsScale, this.cardsScale, 1f);
             for (int l = 0; l < this.cards[k].suits.Length; l++)
             {
-                this.cards[k].suits[l].depth += num2;
+                this.cards[k].suits[l].depth += depthOffset;
             }
-            this.cards[k].cardBG.depth += num2;
-            num2 += 2;
+            this.cards[k].cardBG.depth += depthOffset;
+            depthOffset += 2;
         }
     }
 

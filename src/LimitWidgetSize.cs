@@ -38,13 +38,13 @@ public class LimitWidgetSize : MonoBehaviour {
 	{
 		if(widget == null) return;
 
-		float gap = widget.transform.localScale.x - sizeLimits.x;
-		float gap2 = widget.transform.localScale.y - sizeLimits.y;
+		float overX = widget.transform.localScale.x - sizeLimits.x;
+		float overY = widget.transform.localScale.y - sizeLimits.y;
 		
-		if(gap > 0 || gap2 > 0)
+		if(overX > 0 || overY > 0)
 		{
 			float ratio;
-			if(gap > gap2)
+			if(overX > overY)
 			{
 				ratio = sizeLimits.x / widget.transform.localScale.x;
 				transform.localScale = new Vector3(transform.localScale.x * ratio, transform.localScale.y * ratio, transform.localScale.z);

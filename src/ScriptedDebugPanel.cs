@@ -98,17 +98,17 @@ public class ScriptedDebugPanel : MonoBehaviour {
 	
 	
 	void NextLanguage (){
-		// o becomes the index after the current language, and stays 0 if the current language
+		// next becomes the index after the current language, and stays 0 if the current language
 		// isn't found, which selects the first one.
-		int o = 0;
+		int next = 0;
 		for (int i = 0; i < Localization.instance.languages.Length; i++){
 			if (Localization.instance.languages[i].name == Localization.instance.currentLanguage){
-				o = i+1;
+				next = i+1;
 			}
 		}
 		// The modulo wraps from the last language to the first: with three languages and the
-		// current one at index 2, o is 3 and 3%3 is 0.
-		Localization.instance.currentLanguage = Localization.instance.languages[o%(Localization.instance.languages.Length)].name;
+		// current one at index 2, next is 3 and 3%3 is 0.
+		Localization.instance.currentLanguage = Localization.instance.languages[next%(Localization.instance.languages.Length)].name;
 		Debug.Log("Set Language to " + Localization.instance.currentLanguage);
 	}
 }
