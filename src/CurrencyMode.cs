@@ -7,9 +7,9 @@ using LitJson;
 public class CurrencyMode
 {
 	private static bool initialized = false;
-	private static string prefkey = "Mode_CreditBetSessions";
+	private static string betSessionsKey = "Mode_CreditBetSessions";
 	private static List<Dictionary<string, int>> creditBetSessions = new List<Dictionary<string, int>>();
-	private static string prefkey2 = "Mode_CreditSideBetSessions";
+	private static string sideBetSessionsKey = "Mode_CreditSideBetSessions";
 	private static List<Dictionary<string, int>> creditSideBetSessions = new List<Dictionary<string, int>>();
 	private static int[] mults = new int[] {5,5,5,4,4,4,3,3,2,2,0};
 	private static bool useExpoScale = false;
@@ -24,29 +24,29 @@ public class CurrencyMode
 		useExpoScale = true;
 		// bets
 		creditBetSessions.Add(new Dictionary<string, int>());
-		if (PlayerPrefs.HasKey(prefkey))
+		if (PlayerPrefs.HasKey(betSessionsKey))
 		{
-			string a = PlayerPrefs.GetString(prefkey);
-			List<object> b = Json.Deserialize(a) as List<object>;
-			foreach (Dictionary<string, object> x in b)
+			string saved = PlayerPrefs.GetString(betSessionsKey);
+			List<object> sessions = Json.Deserialize(saved) as List<object>;
+			foreach (Dictionary<string, object> session in sessions)
 			{
 				if (creditBetSessions.Count < mults.Length)
 				{
-					var d = new Dictionary<string, int>();
-					foreach (string e in x.Keys)
-						d.Add(e, Convert.ToInt32(x[e]));
-					if (d.Count > 0)	// catch the case where there's an empty entry in the first place
-						creditBetSessions.Add(d);
+					var counts = new Dictionary<string, int>();
+					foreach (string bet in session.Keys)
+						counts.Add(bet, Convert.ToInt32(session[bet]));
+					if (counts.Count > 0)	// catch the case where there's an empty entry in the first place
+						creditBetSessions.Add(counts);
 				}
 				else
 				{
-					Dictionary<string, int> e = creditBetSessions[creditBetSessions.Count-1];
-					foreach (string f in x.Keys)
+					Dictionary<string, int> oldest = creditBetSessions[creditBetSessions.Count-1];
+					foreach (string bet in session.Keys)
 					{
-						if (e.ContainsKey(f))
-							e[f] += Convert.ToInt32(x[f]);
+						if (oldest.ContainsKey(bet))
+							oldest[bet] += Convert.ToInt32(session[bet]);
 						else
-							e.Add(f, Convert.ToInt32(x[f]));
+							oldest.Add(bet, Convert.ToInt32(session[bet]));
 					}
 				}
 			}
@@ -59,29 +59,29 @@ public class CurrencyMode
 		}
 		// side bets
 		creditSideBetSessions.Add(new Dictionary<string, int>());
-		if (PlayerPrefs.HasKey(prefkey2))
+		if (PlayerPrefs.HasKey(sideBetSessionsKey))
 		{
-			string c = PlayerPrefs.GetString(prefkey2);
-			List<object> d = Json.Deserialize(c) as List<object>;
-			foreach (Dictionary<string, object> y in d)
+			string saved = PlayerPrefs.GetString(sideBetSessionsKey);
+			List<object> sessions = Json.Deserialize(saved) as List<object>;
+			foreach (Dictionary<string, object> session in sessions)
 			{
 				if (creditSideBetSessions.Count < mults.Length)
 				{
-					var f = new Dictionary<string, int>();
-					foreach (string g in y.Keys)
-						f.Add(g, Convert.ToInt32(y[g]));
-					if (f.Count > 0)	// catch the case where there's an empty entry in the first place
-						creditSideBetSessions.Add(f);
+					var counts = new Dictionary<string, int>();
+					foreach (string bet in session.Keys)
+						counts.Add(bet, Convert.ToInt32(session[bet]));
+					if (counts.Count > 0)	// catch the case where there's an empty entry in the first place
+						creditSideBetSessions.Add(counts);
 				}
 				else
 				{
-					Dictionary<string, int> g = creditSideBetSessions[creditSideBetSessions.Count-1];
-					foreach (string h in y.Keys)
+					Dictionary<string, int> oldest = creditSideBetSessions[creditSideBetSessions.Count-1];
+					foreach (string bet in session.Keys)
 					{
-						if (g.ContainsKey(h))
-							g[h] += Convert.ToInt32(y[h]);
+						if (oldest.ContainsKey(bet))
+							oldest[bet] += Convert.ToInt32(session[bet]);
 						else
-							g.Add(h, Convert.ToInt32(y[h]));
+							oldest.Add(bet, Convert.ToInt32(session[bet]));
 					}
 				}
 			}
@@ -91,8 +91,8 @@ public class CurrencyMode
 
 	public static void resetData()
 	{
-		PlayerPrefs.DeleteKey(prefkey);
-		PlayerPrefs.DeleteKey(prefkey2);
+		PlayerPrefs.DeleteKey(betSessionsKey);
+		PlayerPrefs.DeleteKey(sideBetSessionsKey);
 		creditBetSessions.Clear();
 		creditSideBetSessions.Clear();
 		initialized = false;
@@ -104,8 +104,8 @@ public class CurrencyMode
 		// only save out after the initial call, because otherwise data is blank
 		if (!initialized)
 			return;
-		PlayerPrefs.SetString(prefkey, Json.Serialize(creditBetSessions));
-		PlayerPrefs.SetString(prefkey2, Json.Serialize(creditSideBetSessions));
+		PlayerPrefs.SetString(betSessionsKey, Json.Serialize(creditBetSessions));
+		PlayerPrefs.SetString(sideBetSessionsKey, Json.Serialize(creditSideBetSessions));
 	}
 
 	public static void makeCreditBet(decimal amt)
@@ -165,10 +165,9 @@ public class CurrencyMode
 					counts.Add(key, 0);
 				int val = counts[key] + creditBetSessions[i][key] * mults[i];
 				counts[key] = val;
-				int ival = val;
-				if (ival > max)
+				if (val > max)
 				{
-					max = ival;
+					max = val;
 					modeAmt = dkey;
 				}
 			}
@@ -199,10 +198,9 @@ public class CurrencyMode
 					counts.Add(key, 0);
 				int val = counts[key] + creditSideBetSessions[i][key] * mults[i];
 				counts[key] = val;
-				int ival = val;
-				if (ival > max)
+				if (val > max)
 				{
-					max = ival;
+					max = val;
 					modeAmt = dkey;
 				}
 			}
