@@ -50,34 +50,28 @@ public class ButtonBackToMenu : MonoBehaviour
 		{
 			LoadLevel();
 		}
-		GameObject[] tweenThese = TweenThese;
-		foreach (GameObject gameObject in tweenThese)
+		foreach (GameObject go in TweenThese)
 		{
-			TweenPosition.Begin(gameObject, delay, new Vector3(gameObject.transform.localPosition.x - (float)Screen.width, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z)).method = easeType;
+			TweenPosition.Begin(go, delay, new Vector3(go.transform.localPosition.x - (float)Screen.width, go.transform.localPosition.y, go.transform.localPosition.z)).method = easeType;
 		}
-		GameObject[] array = scaleIn;
-		foreach (GameObject gameObject2 in array)
+		foreach (GameObject go in scaleIn)
 		{
-			TweenScale.Begin(gameObject2, delay, new Vector3(0.01f, 0.01f, 0.01f)).method = easeType;
+			TweenScale.Begin(go, delay, new Vector3(0.01f, 0.01f, 0.01f)).method = easeType;
 		}
-		GameObject[] array2 = scaleOut;
-		foreach (GameObject gameObject3 in array2)
+		foreach (GameObject go in scaleOut)
 		{
-			TweenScale.Begin(gameObject3, delay, new Vector3(gameObject3.transform.localScale.x * scaleAmount.x, gameObject3.transform.localScale.y * scaleAmount.y, gameObject3.transform.localScale.z * scaleAmount.z)).method = easeType;
+			TweenScale.Begin(go, delay, new Vector3(go.transform.localScale.x * scaleAmount.x, go.transform.localScale.y * scaleAmount.y, go.transform.localScale.z * scaleAmount.z)).method = easeType;
 		}
-		GameObject[] array3 = scaleOut2nd;
-		foreach (GameObject gameObject4 in array3)
+		foreach (GameObject go in scaleOut2nd)
 		{
-			TweenScale.Begin(gameObject4, delay, new Vector3(gameObject4.transform.localScale.x * scaleAmount2nd.x, gameObject4.transform.localScale.y * scaleAmount2nd.y, gameObject4.transform.localScale.z * scaleAmount2nd.z)).method = easeType;
+			TweenScale.Begin(go, delay, new Vector3(go.transform.localScale.x * scaleAmount2nd.x, go.transform.localScale.y * scaleAmount2nd.y, go.transform.localScale.z * scaleAmount2nd.z)).method = easeType;
 		}
-		Reel2DSymbolsStrip[] array4 = Object.FindObjectsOfType(typeof(Reel2DSymbolsStrip)) as Reel2DSymbolsStrip[];
-		UIPanel[] array5 = fadePanels;
-		foreach (UIPanel uIPanel in array5)
+		Reel2DSymbolsStrip[] strips = Object.FindObjectsOfType(typeof(Reel2DSymbolsStrip)) as Reel2DSymbolsStrip[];
+		foreach (UIPanel uIPanel in fadePanels)
 		{
 			TweenAlpha.Begin(uIPanel.gameObject, fadeTime, 0f).delay = delay - fadeTime;
 		}
-		Reel2DSymbolsStrip[] array6 = array4;
-		foreach (Reel2DSymbolsStrip reel2DSymbolsStrip in array6)
+		foreach (Reel2DSymbolsStrip reel2DSymbolsStrip in strips)
 		{
 			TweenAlpha.Begin(reel2DSymbolsStrip.gameObject, fadeTime, 0f).delay = delay - fadeTime;
 		}
@@ -103,32 +97,27 @@ public class ButtonBackToMenu : MonoBehaviour
 
 	public void ScaleIn()
 	{
-		UIPanel[] array = fadePanels;
-		foreach (UIPanel uIPanel in array)
+		foreach (UIPanel uIPanel in fadePanels)
 		{
 			TweenAlpha.Begin(uIPanel.gameObject, fadeTime, 1f).from = 0f;
 		}
-		Reel2DSymbolsStrip[] array2 = Object.FindObjectsOfType(typeof(Reel2DSymbolsStrip)) as Reel2DSymbolsStrip[];
-		Reel2DSymbolsStrip[] array3 = array2;
-		foreach (Reel2DSymbolsStrip reel2DSymbolsStrip in array3)
+		foreach (Reel2DSymbolsStrip reel2DSymbolsStrip in Object.FindObjectsOfType(typeof(Reel2DSymbolsStrip)) as Reel2DSymbolsStrip[])
 		{
 			TweenAlpha.Begin(reel2DSymbolsStrip.gameObject, fadeTime, 1f).from = 0f;
 		}
-		GameObject[] array4 = scaleOut;
-		foreach (GameObject gameObject in array4)
+		foreach (GameObject go in scaleOut)
 		{
-			Vector3 to = gameObject.transform.localScale;
-			gameObject.transform.localScale = new Vector3(gameObject.transform.localScale.x * scaleAmount.x, gameObject.transform.localScale.y * scaleAmount.y, gameObject.transform.localScale.z * scaleAmount.z);
-			TweenScale.Begin(gameObject, delay - delay / 12f, to).method = easeType;
+			Vector3 to = go.transform.localScale;
+			go.transform.localScale = new Vector3(go.transform.localScale.x * scaleAmount.x, go.transform.localScale.y * scaleAmount.y, go.transform.localScale.z * scaleAmount.z);
+			TweenScale.Begin(go, delay - delay / 12f, to).method = easeType;
 		}
-		GameObject[] array5 = scaleOut2nd;
-		foreach (GameObject gameObject2 in array5)
+		foreach (GameObject go in scaleOut2nd)
 		{
-			if (!(gameObject2 == null))
+			if (!(go == null))
 			{
-				Vector3 to2 = gameObject2.transform.localScale;
-				gameObject2.transform.localScale = new Vector3(gameObject2.transform.localScale.x * scaleAmount2nd.x, gameObject2.transform.localScale.y * scaleAmount2nd.y, gameObject2.transform.localScale.z * scaleAmount2nd.z);
-				TweenScale.Begin(gameObject2, delay, to2).method = easeType;
+				Vector3 to2 = go.transform.localScale;
+				go.transform.localScale = new Vector3(go.transform.localScale.x * scaleAmount2nd.x, go.transform.localScale.y * scaleAmount2nd.y, go.transform.localScale.z * scaleAmount2nd.z);
+				TweenScale.Begin(go, delay, to2).method = easeType;
 			}
 		}
 		Invoke("ScaleOutComplete", delay + 0.2f);
