@@ -123,16 +123,16 @@ public class BlazingSevensSlotMachine : SlotMachine
 		numWildSymbols = (numFreespinSymbols = (numMinigameSymbols = (numScatterSymbols = (numRubySymbols = 0))));
 		for (int i = 0; i < numberOfReels; i++)
 		{
-			string[] array = reelsData[i + currentReelData * numberOfReels];
-			stops[i] = RandomSet.singleInRange(0, array.Length - 1);
+			string[] strip = reelsData[i + currentReelData * numberOfReels];
+			stops[i] = RandomSet.singleInRange(0, strip.Length - 1);
 			for (int j = 0; j < numberOfRows; j++)
 			{
-				string text = array[(j + stops[i]) % array.Length];
-				if (text == SYMBOL_FREESPIN || text == SYMBOL_MINIGAME || text == SYMBOL_XP)
+				string symbol = strip[(j + stops[i]) % strip.Length];
+				if (symbol == SYMBOL_FREESPIN || symbol == SYMBOL_MINIGAME || symbol == SYMBOL_XP)
 				{
-					text = RandomLineSymbol();
+					symbol = RandomLineSymbol();
 				}
-				slotResults[i, j] = text;
+				slotResults[i, j] = symbol;
 				if (slotResults[i, j] == SYMBOL_SCATTER)
 				{
 					numScatterSymbols++;

@@ -95,16 +95,16 @@ public class CasinoSlotMachine : SlotMachine
 		{
 			return;
 		}
-		decimal num = scatterCreditValue;
+		decimal spinWin = scatterCreditValue;
 		for (int i = 0; i < numberOfLines; i++)
 		{
-			num += lineCreditValues[i];
+			spinWin += lineCreditValues[i];
 		}
-		if (winningStreak == 0 && num < (decimal)streakStartWin * spinBetLevel * scatterPayoutMult)
+		if (winningStreak == 0 && spinWin < (decimal)streakStartWin * spinBetLevel * scatterPayoutMult)
 		{
-			num = 0m;
+			spinWin = 0m;
 		}
-		if (num > 0m && freespinsGained == 0 && !minigameFeatureTriggered && winningStreak < maxStreak)
+		if (spinWin > 0m && freespinsGained == 0 && !minigameFeatureTriggered && winningStreak < maxStreak)
 		{
 			winningStreak++;
 			reelsLocked[numberOfReels - winningStreak] = true;

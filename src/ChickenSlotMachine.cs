@@ -100,12 +100,12 @@ public class ChickenSlotMachine : SlotMachine
 	{
 		if (spinType == SpinType.FREESPIN)
 		{
-			bool flag = scatterCreditValue > 0m;
+			bool won = scatterCreditValue > 0m;
 			for (int i = 0; i < numberOfLines; i++)
 			{
-				flag |= lineCreditValues[i] > 0m;
+				won |= lineCreditValues[i] > 0m;
 			}
-			if (flag)
+			if (won)
 			{
 				freespinMult = Math.Min(freespinMult + 1, maxFreespinMult);
 			}
@@ -119,18 +119,18 @@ public class ChickenSlotMachine : SlotMachine
 		{
 			return;
 		}
-		int num = 0;
+		int eggCount = 0;
 		for (int i = 0; i < numberOfReels; i++)
 		{
 			for (int j = 0; j < numberOfRows; j++)
 			{
 				if (slotResults[i, j] == SYMBOL_SPECIAL)
 				{
-					num++;
+					eggCount++;
 				}
 			}
 		}
-		if (num < eggsToTrigger)
+		if (eggCount < eggsToTrigger)
 		{
 			return;
 		}

@@ -83,27 +83,27 @@ public class GoldenDragonSlotMachine : SlotMachine
 
 	private void CheckForMinigame()
 	{
-		int num = -1;
-		int num2 = -1;
+		int firstReelRow = -1;
+		int lastReelRow = -1;
 		for (int i = 0; i < numberOfRows; i++)
 		{
 			if (slotResults[0, i] == SYMBOL_MINIGAME)
 			{
-				num = i;
+				firstReelRow = i;
 			}
 			if (slotResults[numberOfReels - 1, i] == SYMBOL_MINIGAME)
 			{
-				num2 = i;
+				lastReelRow = i;
 			}
 		}
-		if (num < 0 || num2 < 0)
+		if (firstReelRow < 0 || lastReelRow < 0)
 		{
 			return;
 		}
-		featurePrizeRowFirstReel = num;
-		featurePrizeRowLastReel = num2;
+		featurePrizeRowFirstReel = firstReelRow;
+		featurePrizeRowLastReel = lastReelRow;
 		minigameCreditValue = (decimal)prizeTable[RandomSet.rollIndex(prizeWeights)] * spinBetLevel * scatterPayoutMult;
-		slotWinningSymbols[0, num] = (slotWinningSymbols[numberOfReels - 1, num2] = true);
+		slotWinningSymbols[0, firstReelRow] = (slotWinningSymbols[numberOfReels - 1, lastReelRow] = true);
 	}
 
 	public override void AddMinigameScatter()

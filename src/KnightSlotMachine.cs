@@ -139,9 +139,9 @@ public class KnightSlotMachine : SlotMachine
 		if (freespinFeatureTriggered)
 		{
 			freegamePrize = PickChestPrize(prizeTable, prizeWeights, freegameOtherPrizes);
-			int num = RandomSet.rollIndex(multWeights);
-			colosseumMult = multTable[num];
-			int[] others = RandomSet.othersInRange(multTable.Length, num);
+			int pick = RandomSet.rollIndex(multWeights);
+			colosseumMult = multTable[pick];
+			int[] others = RandomSet.othersInRange(multTable.Length, pick);
 			for (int i = 0; i < others.Length; i++)
 			{
 				colosseumOtherMults[i] = multTable[others[i]];

@@ -111,18 +111,18 @@ public class PlatoSlotMachine : SlotMachine
 		base.ActuateResults();
 		if (spinType == SpinType.NORMAL)
 		{
-			int num = 0;
+			int hotSymbols = 0;
 			for (int i = 0; i < numberOfReels; i++)
 			{
 				for (int j = 0; j < numberOfRows; j++)
 				{
 					if (IsHot(slotResults[i, j]))
 					{
-						num++;
+						hotSymbols++;
 					}
 				}
 			}
-			if (num < hotSymbolsToTrigger || freespinsGained > 0 || minigameFeatureTriggered)
+			if (hotSymbols < hotSymbolsToTrigger || freespinsGained > 0 || minigameFeatureTriggered)
 			{
 				return;
 			}

@@ -104,16 +104,16 @@ public class PyramidSlotMachine : SlotMachine
 		if (freespinFeatureTriggered)
 		{
 			freegamePrize = PickChestPrize(prizeTable, prizeWeights, freegameOtherPrizes);
-			int num = RandomSet.rollIndex(spinsWeights);
-			freegameSpins = spinsTable[num];
-			int[] others = RandomSet.othersInRange(spinsTable.Length, num);
+			int pick = RandomSet.rollIndex(spinsWeights);
+			freegameSpins = spinsTable[pick];
+			int[] others = RandomSet.othersInRange(spinsTable.Length, pick);
 			for (int i = 0; i < others.Length; i++)
 			{
 				freegameOtherSpins[i] = spinsTable[others[i]];
 			}
-			num = RandomSet.rollIndex(multWeights);
-			freegameMult = multTable[num];
-			others = RandomSet.othersInRange(multTable.Length, num);
+			pick = RandomSet.rollIndex(multWeights);
+			freegameMult = multTable[pick];
+			others = RandomSet.othersInRange(multTable.Length, pick);
 			for (int i = 0; i < others.Length; i++)
 			{
 				freegameOtherMults[i] = multTable[others[i]];

@@ -38,12 +38,12 @@ public class RandomSet
 		RandomSet randomSet = new RandomSet();
 		randomSet.addIntRange(0, count - 1);
 		randomSet.use(picked);
-		int[] array = new int[count - 1];
-		for (int i = 0; i < array.Length; i++)
+		int[] others = new int[count - 1];
+		for (int i = 0; i < others.Length; i++)
 		{
-			array[i] = randomSet.roll(false);
+			others[i] = randomSet.roll(false);
 		}
-		return array;
+		return others;
 	}
 
 	public void add(int value, int weight)

@@ -1297,12 +1297,12 @@ public abstract class SlotMachine
 	// rest of the table, in random order
 	protected decimal PickChestPrize(int[] table, int[] weights, decimal[] otherPrizes)
 	{
-		int num = RandomSet.rollIndex(weights);
-		int[] others = RandomSet.othersInRange(table.Length, num);
+		int pick = RandomSet.rollIndex(weights);
+		int[] others = RandomSet.othersInRange(table.Length, pick);
 		for (int i = 0; i < others.Length; i++)
 		{
 			otherPrizes[i] = (decimal)table[others[i]] * spinBetLevel * scatterPayoutMult;
 		}
-		return (decimal)table[num] * spinBetLevel * scatterPayoutMult;
+		return (decimal)table[pick] * spinBetLevel * scatterPayoutMult;
 	}
 }

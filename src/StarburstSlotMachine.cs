@@ -120,7 +120,7 @@ public class StarburstSlotMachine : SlotMachine
 	protected override void ActuateResults()
 	{
 		base.ActuateResults();
-		bool flag = false;
+		bool wildsExpanded = false;
 		for (int i = 1; i < numberOfReels - 1; i++)
 		{
 			for (int j = 0; j < numberOfRows; j++)
@@ -134,7 +134,7 @@ public class StarburstSlotMachine : SlotMachine
 			}
 			if (reelsExpandingAndLocking[i])
 			{
-				flag = true;
+				wildsExpanded = true;
 				reelsLocked[i] = true;
 				for (int j = 0; j < numberOfRows; j++)
 				{
@@ -142,7 +142,7 @@ public class StarburstSlotMachine : SlotMachine
 				}
 			}
 		}
-		if (flag)
+		if (wildsExpanded)
 		{
 			// pay the spin again with the expanded wilds
 			for (int i = 0; i < numberOfReels; i++)
@@ -155,7 +155,7 @@ public class StarburstSlotMachine : SlotMachine
 			}
 			Tally();
 		}
-		if (flag && (spinType == SpinType.NORMAL || spinType == SpinType.RESPIN))
+		if (wildsExpanded && (spinType == SpinType.NORMAL || spinType == SpinType.RESPIN))
 		{
 			InsertToken(SpinType.RESPIN, spinBetLevel);
 			return;

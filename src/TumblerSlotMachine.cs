@@ -99,7 +99,7 @@ public class TumblerSlotMachine : SlotMachine
 		numRubySymbols = (numWildSymbols = (numMinigameSymbols = (numFreespinSymbols = (numScatterSymbols = 0))));
 		for (int i = 0; i < numberOfReels; i++)
 		{
-			string[] array = reelsData[i + currentReelData * numberOfReels];
+			string[] strip = reelsData[i + currentReelData * numberOfReels];
 			int burst = 0;
 			for (int j = 0; j < numberOfRows; j++)
 			{
@@ -108,7 +108,7 @@ public class TumblerSlotMachine : SlotMachine
 					burst++;
 				}
 			}
-			stops[i] = (stops[i] - burst + array.Length) % array.Length;
+			stops[i] = (stops[i] - burst + strip.Length) % strip.Length;
 			int row = numberOfRows - 1;
 			for (int j = numberOfRows - 1; j >= 0; j--)
 			{
@@ -120,38 +120,38 @@ public class TumblerSlotMachine : SlotMachine
 			}
 			for (; row >= 0; row--)
 			{
-				string text = array[(row + stops[i]) % array.Length];
+				string symbol = strip[(row + stops[i]) % strip.Length];
 				// like a spin, a reel shows one of each feature symbol at most
 				for (int j = row + 1; j < numberOfRows; j++)
 				{
-					if (slotResults[i, j] == text && !IsLineSymbol(text) && !IsWild(text))
+					if (slotResults[i, j] == symbol && !IsLineSymbol(symbol) && !IsWild(symbol))
 					{
-						text = RandomLineSymbol();
+						symbol = RandomLineSymbol();
 					}
 				}
-				slotResults[i, row] = text;
+				slotResults[i, row] = symbol;
 				symbolDropAmount[i, row] = burst;
 			}
 			for (int j = 0; j < numberOfRows; j++)
 			{
-				string text2 = slotResults[i, j];
-				if (text2 == SYMBOL_SCATTER)
+				string symbol = slotResults[i, j];
+				if (symbol == SYMBOL_SCATTER)
 				{
 					numScatterSymbols++;
 				}
-				if (text2 == SYMBOL_FREESPIN)
+				if (symbol == SYMBOL_FREESPIN)
 				{
 					numFreespinSymbols++;
 				}
-				if (text2 == SYMBOL_MINIGAME)
+				if (symbol == SYMBOL_MINIGAME)
 				{
 					numMinigameSymbols++;
 				}
-				if (text2 == SYMBOL_WILD)
+				if (symbol == SYMBOL_WILD)
 				{
 					numWildSymbols++;
 				}
-				if (text2 == SYMBOL_XP)
+				if (symbol == SYMBOL_XP)
 				{
 					numRubySymbols++;
 				}

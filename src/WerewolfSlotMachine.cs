@@ -88,14 +88,14 @@ public class WerewolfSlotMachine : SlotMachine
 	protected override void ActuateResults()
 	{
 		base.ActuateResults();
-		bool flag = scatterCreditValue > 0m;
+		bool won = scatterCreditValue > 0m;
 		for (int i = 0; i < numberOfLines; i++)
 		{
-			flag |= lineCreditValues[i] > 0m;
+			won |= lineCreditValues[i] > 0m;
 		}
 		if (spinType == SpinType.NORMAL && !hotStreak)
 		{
-			if (flag && numWildSymbols >= wildsToTrigger && freespinsGained == 0 && !minigameFeatureTriggered)
+			if (won && numWildSymbols >= wildsToTrigger && freespinsGained == 0 && !minigameFeatureTriggered)
 			{
 				hotStreak = true;
 				streakSpins = 0;
@@ -105,7 +105,7 @@ public class WerewolfSlotMachine : SlotMachine
 		}
 		else if (spinType == SpinType.RESPIN && hotStreak)
 		{
-			if (flag && ++streakSpins < maxStreakSpins && freespinsGained == 0)
+			if (won && ++streakSpins < maxStreakSpins && freespinsGained == 0)
 			{
 				InsertToken(SpinType.RESPIN, spinBetLevel);
 				return;
