@@ -110,14 +110,13 @@ public class UISavedLayoutTransformBasedOnReelSet : UISavedLayout
 		if(applyIfReelSet != LevelManager.CurrentLevel.machineType)
 			return;
 			
-		UISavedLayoutData layout = defaultLayout;
 		if(currentLayout == null)
 		{
 			currentLayout = defaultLayout;
 		}
 		
-		TweenPosition.Begin(this.gameObject, duration, state ? layout.position : currentLayout.position).method = easeType;
-        TweenScale.Begin(this.gameObject, duration, state ? layout.scale : currentLayout.scale).method = easeType;        
+		TweenPosition.Begin(this.gameObject, duration, state ? defaultLayout.position : currentLayout.position).method = easeType;
+        TweenScale.Begin(this.gameObject, duration, state ? defaultLayout.scale : currentLayout.scale).method = easeType;        
 	}
 
 	public static void TweenAllToNormal(bool state, float duration = 0.33f, UITweener.Method easeType = UITweener.Method.EaseInOut)
