@@ -403,21 +403,29 @@ public class MachineFeatureJobs
 		}
 	}
 
+	// A win on ReelsOne's fixed reels, taken to the double-up; credits are the player's before it.
+	static Session DoubleUpAWin(Play play, out decimal win, out decimal credits)
+	{
+		Session s = Enter(play, "ReelsOne");
+		Fix("03", "03", "03", "01", "02");
+		s.Click("Spin");
+		SlotsEngine.Instance.debugForceFixed = false;
+		Assert.True(Until(s, () => Idle(s)));
+		win = SlotsEngine.Instance.machine.finalCreditPayout;
+		credits = App.Player.credits;
+		Assert.True(win > 0);
+		s.Click("DoubleUpButton");
+		s.Wait(1f);
+		return s;
+	}
+
 	[Fact]
 	public void DoubleUpOffersTheWinAndTheExactSuitQuadruplesWhatCollectAdds()
 	{
 		using (Play play = new Play("slots"))
 		{
-			Session s = Enter(play, "ReelsOne");
-			Fix("03", "03", "03", "01", "02");
-			s.Click("Spin");
-			SlotsEngine.Instance.debugForceFixed = false;
-			Assert.True(Until(s, () => Idle(s)));
-			decimal win = SlotsEngine.Instance.machine.finalCreditPayout;
-			decimal credits = App.Player.credits;
-			Assert.True(win > 0);
-			s.Click("DoubleUpButton");
-			s.Wait(1f);
+			decimal win, credits;
+			Session s = DoubleUpAWin(play, out win, out credits);
 			Assert.Equal(credits - win, App.Player.credits);
 			Assert.Equal(Credits(win), s.Text("DoubleUp/Winnings"));
 			Assert.Equal(Credits(win * 2), s.Text("DoubleUp/TwoTimes"));
@@ -444,15 +452,8 @@ public class MachineFeatureJobs
 	{
 		using (Play play = new Play("slots"))
 		{
-			Session s = Enter(play, "ReelsOne");
-			Fix("03", "03", "03", "01", "02");
-			s.Click("Spin");
-			SlotsEngine.Instance.debugForceFixed = false;
-			Assert.True(Until(s, () => Idle(s)));
-			decimal win = SlotsEngine.Instance.machine.finalCreditPayout;
-			decimal credits = App.Player.credits;
-			s.Click("DoubleUpButton");
-			s.Wait(1f);
+			decimal win, credits;
+			Session s = DoubleUpAWin(play, out win, out credits);
 			SlotsLiteGame.DubZilch.cheat = true;
 			for (int bet = 1; bet <= 5; bet++)
 			{
