@@ -223,8 +223,10 @@ public class VipRecognitionFriday : MonoSingleton<VipRecognitionFriday>
 		}
 		else
 		{
+			DateTime targetDate;
+			DateTime.TryParse(scheduledGift["target_date"] as string, out targetDate);
 			//Check if gift has to be granted
-			if (SameDate(DateTime.Now, DateTime.Parse(scheduledGift["target_date"] as string)))
+			if (SameDate(DateTime.Now, targetDate))
 			{
 				if (GiftStillApplies(scheduledGift))
 				{
@@ -235,7 +237,7 @@ public class VipRecognitionFriday : MonoSingleton<VipRecognitionFriday>
 			}
 			else
 			{
-				if (!GiftStillApplies(scheduledGift) || DateTime.Parse(scheduledGift["target_date"] as string).Date < DateTime.Now.Date)
+				if (!GiftStillApplies(scheduledGift) || targetDate.Date < DateTime.Now.Date)
 				{
 					return ScheduleFutureGiftAndNotification(); // Remove gift!
 				}
@@ -262,7 +264,8 @@ public class VipRecognitionFriday : MonoSingleton<VipRecognitionFriday>
 		{
 			return false;
 		}
-		DateTime scheduledGiftTargetDate = DateTime.Parse(scheduledGift["target_date"] as string);
+		DateTime scheduledGiftTargetDate;
+		DateTime.TryParse(scheduledGift["target_date"] as string, out scheduledGiftTargetDate);
 		if (currentType == TypeOfUser.NonBuyer)
 		{
 			if ((scheduledGiftTargetDate - App.Player.last_daily_credits.ToLocalTime()).TotalDays >= 14)
