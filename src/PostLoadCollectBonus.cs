@@ -138,7 +138,7 @@ public class PostLoadCollectBonus : MonoBehaviour {
 	private void ShowZeroAmount() {
 		// The displayed percentage uses the same tier index as GetVipBonus; for example,
 		// level 5 shows "Level 5 (+50%)".
-		int vipLevel = VipHandler.Instance.GetVIPLevel(-1) == 0 ? 0 : VipHandler.Instance.GetVIPLevel(-1) == 25 ? VipHandler.Instance.GetVIPLevel(-1) - 1 : VipHandler.Instance.GetVIPLevel(-1);
+		int vipLevel = VipTierIndex();
 		LoginBonusLabel.text = string.Empty;
 		VIPBonusLabel.text = string.Empty;
 		PlayerLevelLabel.text = Localization.Localize("viplevel", "Level") + " " + VipHandler.Instance.GetVIPLevel(-1).ToString() + " (+" + vipBonusTier[vipLevel].ToString() + "%)";
@@ -162,10 +162,15 @@ public class PostLoadCollectBonus : MonoBehaviour {
 		return currentBonus + moreGamesBonus + tapWinnings + vipBonus;
 	}
 
-	private void GetVipBonus() {
+	private int VipTierIndex() {
 		// Level 0 maps to index 0, level 25 maps to the last index 24, and every other level is
-		// used as is. For example, level 3 with currentBonus 1000 gives 1000*30*0.01 = 300.
-		int vipLevel = VipHandler.Instance.GetVIPLevel(-1) == 0 ? 0 : VipHandler.Instance.GetVIPLevel(-1) == 25 ? VipHandler.Instance.GetVIPLevel(-1) - 1 : VipHandler.Instance.GetVIPLevel(-1);
+		// used as is.
+		return VipHandler.Instance.GetVIPLevel(-1) == 0 ? 0 : VipHandler.Instance.GetVIPLevel(-1) == 25 ? VipHandler.Instance.GetVIPLevel(-1) - 1 : VipHandler.Instance.GetVIPLevel(-1);
+	}
+
+	private void GetVipBonus() {
+		// For example, level 3 with currentBonus 1000 gives 1000*30*0.01 = 300.
+		int vipLevel = VipTierIndex();
 		float tempVipBonus = (float)currentBonus * (float)vipBonusTier[vipLevel] * 0.01f;
 		// The float product is truncated toward zero.
 		vipBonus = (int)tempVipBonus;
