@@ -77,8 +77,6 @@ public class PersonalBestManager : MonoBehaviour
 	
 	private void SetScore( int index, decimal score )
 	{
-		AchievementsManager.UnlockAchievement(AchievementsManager.BLACKJACK_HIGH_SCORE);
-		
 		if ( index < App.Player.Properties.highScores.Length )
 		{
 			App.Player.Properties.highScores[index] = score;
@@ -122,6 +120,8 @@ public class PersonalBestManager : MonoBehaviour
 		if ( IsHighScore( newScore ) )
 		{
 			Debug.Log ( "IS HIGH SCORE STARTED" );
+			AchievementsManager.UnlockAchievement(AchievementsManager.BLACKJACK_HIGH_SCORE);
+			
 			// Get the index of the high score
 			int index	 = getIndexInScores(newScore);
 			

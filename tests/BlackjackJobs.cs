@@ -312,9 +312,15 @@ public class BlackjackJobs
 				RankUpEffect.rankUpEffectComplete -= table;
 			}
 
+			// the table: the board shown again unlocks no achievement; a best score does
+			GameObject board = s.Find("PersonalBest");
+			board.SetActive(false);
+			board.SetActive(true);
+			Assert.DoesNotContain(AchievementsManager.BLACKJACK_HIGH_SCORE, GameServicesPlugin.UnlockedAchievements);
 			// the table: the hands' scores; the board keeps the best three
 			foreach (int score in new[] { 1500, 900, 2000, 100 })
 				hud.UpdateHighScores(score);
+			Assert.Contains(AchievementsManager.BLACKJACK_HIGH_SCORE, GameServicesPlugin.UnlockedAchievements);
 			Assert.Equal(new[] { "2,000", "1,500", "900" }, new[] { 1, 2, 3 }.Select(i => s.Text("PersonalBest/Best" + i)));
 			Assert.Equal(2000m, App.Player.Properties.highScores[0]);
 

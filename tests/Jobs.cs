@@ -36,6 +36,8 @@ public sealed class Play : IDisposable
 		((System.Collections.IDictionary)typeof(pririto.storage.ModelFactory).GetField("dataDefinitions", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 		// and the lobby's carousel its last stop
 		typeof(UICarousel).GetField("lastStopRotation", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0f);
+		// and the game services the achievements unlocked
+		typeof(pririto.plugins.GameServicesPlugin).GetField("unlocked", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		// the server reads its data at its start
 		string content = GameServer.ContentFolder;
 		GameServer.ContentFolder = OnDay(content, Path.Combine(this.folder, "server"), serverData);
