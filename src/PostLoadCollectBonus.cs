@@ -108,6 +108,7 @@ public class PostLoadCollectBonus : MonoBehaviour {
 		NGUITools.SetActive(BottomGrp, false);
 	}
 	private void Setup() {
+		bShowTimerState = GeneralBonusCollectWindow.GetCollectState();
 		if(bShowTimerState) {
 			// Every fifth collection triples the base bonus: with CreditsBonus 1000 and
 			// bonuses_collected 4, (4+1)%5 is 0, so the bonus is 3000; with 5 collected it is
