@@ -14,15 +14,6 @@ public class FadeInOnActivate : MonoBehaviour
     void OnEnable()
     {		
 		if(runOnce && ranAlready) return;
-		if(delay == 0)
-		{
-			FadeIt();
-		}
-		else
-		{
-			CancelInvoke();
-			Invoke("FadeIt", delay);
-		}
 		widget = gameObject.GetComponent<UIWidget>();
 		if(widget!=null)
 		{
@@ -32,6 +23,15 @@ public class FadeInOnActivate : MonoBehaviour
 		{
 			var tempPanel = gameObject.GetComponent<UIPanel>();
 			if(tempPanel!=null) tempPanel.alpha = 0;
+		}
+		if(delay == 0)
+		{
+			FadeIt();
+		}
+		else
+		{
+			CancelInvoke();
+			Invoke("FadeIt", delay);
 		}
     }
 	
