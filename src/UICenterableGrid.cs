@@ -138,9 +138,9 @@ public class UICenterableGrid : MonoBehaviour
 
     private void GrabObjects()
     {
+        children.Clear();
         if (transform.childCount > 0)
         {
-            children.Clear();
             for (int i=0; i<transform.childCount; i++)
             {
                 Transform t = transform.GetChild(i);
