@@ -93,7 +93,7 @@ public class MenuGrid : MonoBehaviour {
 		// for up to 100 items.
 		menuItem.name = index.ToString("00") + " - " + level.levelName;
 		menuItems[index] = (ButtonLevelLoader)menuItem.GetComponent(typeof(ButtonLevelLoader));
-		menuItems[index].Setup(level, levelManager.levels.Length);
+		menuItems[index].Setup(level, index);
 		// logoTweenTo must be set, since its game object and enclosing panel are handed to every
 		// item.
 		menuItems[index].logoTransformTweenTo = logoTweenTo.gameObject;
